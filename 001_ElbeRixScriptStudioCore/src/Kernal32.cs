@@ -1,0 +1,10 @@
+using System.Runtime.InteropServices;
+
+namespace ElbeRix.ScriptStudio.Core
+{
+	internal class Kernal32
+	{
+		[DllImport("kernel32.dll", SetLastError=true)]
+		internal static extern int GetLastError();
+	}
+}

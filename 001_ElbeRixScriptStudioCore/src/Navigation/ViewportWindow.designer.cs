@@ -1,0 +1,48 @@
+namespace ElbeRix.ScriptStudio.Core.Navigation
+{
+    partial class ViewportWindow
+    {
+        /// <summary> 
+        /// Required designer variable.
+        /// </summary>
+        private System.ComponentModel.IContainer components = null;
+
+        /// <summary> 
+        /// Clean up any resources being used.
+        /// </summary>
+        /// <param name="disposing">true if managed resources should be disposed; otherwise, false.</param>
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        #region Component Designer generated code
+
+        /// <summary> 
+        /// Required method for Designer support - do not modify 
+        /// the contents of this method with the code editor.
+        /// </summary>
+        private void InitializeComponent()
+        {
+            this.SuspendLayout();
+            // 
+            // NavigationViewportWindow
+            // 
+            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.BackColor = System.Drawing.Color.Transparent;
+            this.Cursor = System.Windows.Forms.Cursors.SizeAll;
+            this.Name = "NavigationViewportWindow";
+            this.MouseDown += new System.Windows.Forms.MouseEventHandler(this.NavigationViewportWindow_MouseDown);
+            this.MouseMove += new System.Windows.Forms.MouseEventHandler(this.NavigationViewportWindow_MouseMove);
+            this.MouseUp += new System.Windows.Forms.MouseEventHandler(this.NavigationViewportWindow_MouseUp);
+            this.ResumeLayout(false);
+        }
+
+        #endregion
+    }
+}

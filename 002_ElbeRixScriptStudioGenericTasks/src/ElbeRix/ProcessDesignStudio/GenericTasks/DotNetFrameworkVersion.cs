@@ -1,0 +1,11 @@
+namespace ElbeRix.ProcessDesignStudio.GenericTasks
+{
+    /// <summary>
+    /// Target framework choice with two values.
+    /// </summary>
+    enum DotNetFrameworkVersion
+    {
+        v20,
+        v35
+    }
+}

@@ -1,0 +1,64 @@
+using System;
+using System.Windows.Forms;
+using System.Drawing.Design;
+using System.ComponentModel;
+using System.Windows.Forms.Design;
+using ElbeRix.ScriptStudio.Core.Tasks;
+
+namespace ElbeRix.ScriptStudio.GenericTasks.Forms.PropertyEditors
+{
+    /// <summary>
+    /// This is a custom UITypeEditor that opens a dialog for editing registry values.
+    /// </summary>
+    public class RegistryValueEditor : UITypeEditor
+    {
+        #region Private Fields
+        private IWindowsFormsEditorService _editorService = null;
+        #endregion
+
+        #region Private Properties
+        private IWindowsFormsEditorService EditorService
+        {
+            get { return _editorService; }
+            set { _editorService = value; }
+        }
+        #endregion
+
+        #region Public Methods
+        public override UITypeEditorEditStyle GetEditStyle(ITypeDescriptorContext context)
+        {
+            return UITypeEditorEditStyle.Modal;
+        }
+
+        /// <summary>
+        /// The dialog edits the RegistryTask itself. Its result is ignored, and the original value
+        /// is always returned. Any change therefore has to be made by the form on the task, not
+        /// through the return value.
+        /// </summary>
+        public override object EditValue(ITypeDescriptorContext context,
+            IServiceProvider provider, object value)
+        {
+            EditorService =
+                (IWindowsFormsEditorService)provider.GetService(
+                    typeof(IWindowsFormsEditorService));
+
+
+            if (EditorService != null)
+            {
+                // This requires context.Instance to be an ITaskCore whose TaskImplementation is a
+                // RegistryTask. Otherwise the form receives null.
+                ITaskCore taskCore = context.Instance as ITaskCore;
+                RegistryTask task = taskCore.TaskImplementation as RegistryTask;
+
+                EditRegistryValueForm form = new EditRegistryValueForm(task);
+                form.ShowDialog();
+
+                
+            }
+            return value;
+
+        }
+        #endregion
+
+    }
+}
