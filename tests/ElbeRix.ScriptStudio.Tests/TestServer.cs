@@ -1,0 +1,80 @@
+using System;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading;
+using System.Windows.Forms;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace ElbeRix.ScriptStudio.Tests
+{
+    /// <summary>
+    /// A web server on 127.0.0.1 that answers every request with one fixed page.
+    /// </summary>
+    internal sealed class TestServer : IDisposable
+    {
+        private readonly HttpListener _listener = new HttpListener();
+
+        public TestServer(string page)
+        {
+            this.Url = "http://127.0.0.1:" + FreePort() + "/version.xml";
+            this._listener.Prefixes.Add(this.Url.Substring(0, this.Url.LastIndexOf('/') + 1));
+            this._listener.Start();
+            new Thread(() =>
+            {
+                try
+                {
+                    while (true)
+                    {
+                        HttpListenerContext context = this._listener.GetContext();
+                        byte[] body = Encoding.UTF8.GetBytes(page);
+                        context.Response.OutputStream.Write(body, 0, body.Length);
+                        context.Response.Close();
+                    }
+                }
+                catch (Exception)
+                {
+                    // the listener was stopped
+                }
+            }) { IsBackground = true }.Start();
+        }
+
+        public string Url { get; private set; }
+
+        /// <summary>
+        /// A port on 127.0.0.1 that nothing listens on.
+        /// </summary>
+        public static int FreePort()
+        {
+            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            return port;
+        }
+
+        public void Dispose()
+        {
+            this._listener.Close();
+        }
+    }
+
+    internal static class Ui
+    {
+        /// <summary>
+        /// Pumps this thread's window messages until the condition holds or ten seconds pass.
+        /// </summary>
+        public static bool WaitFor(Func<bool> condition)
+        {
+            DateTime end = DateTime.Now.AddSeconds(10);
+            while (!condition() && DateTime.Now < end)
+            {
+                Application.DoEvents();
+                Thread.Sleep(10);
+            }
+            return condition();
+        }
+    }
+}
