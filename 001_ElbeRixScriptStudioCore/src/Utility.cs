@@ -3,12 +3,9 @@ using System.Windows.Forms;
 using ElbeRix.ScriptStudio.Core.Design;
 using ElbeRix.ScriptStudio.Core.Tasks;
 using ElbeRix.ScriptStudio.Core.Data;
-using ElbeRix.ScriptStudio.Core.Data.XmlSerialization;
 using System.ComponentModel;
 using System.Windows.Forms.Design;
 using System.Reflection;
-using ElbeRix.ScriptStudio.Core.Converters;
-using ElbeRix.ScriptStudio.Core.Attributes;
 using System.Collections.Generic;
 using ElbeRix.ScriptStudio.Core.Navigation;
 

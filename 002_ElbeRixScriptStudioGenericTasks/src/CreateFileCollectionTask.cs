@@ -1,7 +1,6 @@
 using System;
 using System.ComponentModel;
 using System.Text;
-using ElbeRix.ScriptStudio.Core.Variables;
 using ElbeRix.ScriptStudio.Core.Design.PropertyEditors;
 using ElbeRix.ScriptStudio.Core.Tasks;
 using ElbeRix.ScriptStudio.GenericTasks.Forms.PropertyEditors;

@@ -4,7 +4,7 @@ using System.ComponentModel;
 using Microsoft.Win32;
 using ElbeRix.ScriptStudio.Core.Tasks;
 using System.Runtime.Serialization;
-using Ciloci.Flee;
+using Flee.PublicTypes;
 using System.Text.RegularExpressions;
 using System.Drawing.Design;
 

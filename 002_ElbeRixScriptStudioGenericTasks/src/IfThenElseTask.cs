@@ -2,12 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using ElbeRix.ScriptStudio.Core.Tasks;
-using ElbeRix.ScriptStudio.Core.Helpers;
 using System.Windows.Forms;
 using System.ComponentModel;
 using System.Runtime.Serialization;
 using ElbeRix.ScriptStudio.Core.Connections;
-using Ciloci.Flee;
+using Flee.PublicTypes;
 
 namespace ElbeRix.ScriptStudio.GenericTasks
 {

@@ -9,7 +9,7 @@ using System.Drawing.Design;
 using System.IO;
 using System.Diagnostics;
 using ElbeRix.ScriptStudio.Core;
-using Ciloci.Flee;
+using Flee.PublicTypes;
 using System.Timers;
 using System.ServiceProcess;
 

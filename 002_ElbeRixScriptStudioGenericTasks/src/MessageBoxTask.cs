@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using System.ComponentModel;
 using System.Drawing.Design;
 using System.Runtime.Serialization;
-using ElbeRix.ScriptStudio.Core.Design.TypeConverters;
 
 namespace ElbeRix.ScriptStudio.GenericTasks
 {

@@ -10,7 +10,6 @@ using ElbeRix.ScriptStudio.Core.Tasks;
 using SD = System.Drawing.Design;
 using ElbeRix.ScriptStudio.Core;
 using ElbeRix.ScriptStudio.GenericTasks.Forms;
-using ElbeRix.ScriptStudio.Core.Variables;
 using ElbeRix.ScriptStudio.Core.Design.PropertyEditors;
 using ElbeRix.ScriptStudio.GenericTasks.Forms.PropertyEditors;
 using DefaultTaskEditors = ElbeRix.ScriptStudio.Core.Design.PropertyEditors.TaskEditors;

@@ -6,7 +6,7 @@ using System.Windows.Forms;
 using System.ComponentModel;
 using System.Runtime.Serialization;
 using ElbeRix.ScriptStudio.Core.Connections;
-using Ciloci.Flee;
+using Flee.PublicTypes;
 
 namespace ElbeRix.ScriptStudio.GenericTasks
 {

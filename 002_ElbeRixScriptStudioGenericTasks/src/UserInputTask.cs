@@ -7,7 +7,6 @@ using SD = System.Drawing.Design;
 using System.Runtime.Serialization;
 using System.Security.Permissions;
 using ElbeRix.ScriptStudio.Core;
-using ElbeRix.ScriptStudio.Core.Variables;
 using ElbeRix.ScriptStudio.Core.Design.PropertyEditors;
 using IO = System.IO;
 using ElbeRix.ScriptStudio.GenericTasks.Forms.PropertyEditors;

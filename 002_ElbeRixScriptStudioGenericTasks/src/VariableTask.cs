@@ -8,7 +8,7 @@ namespace ElbeRix.ScriptStudio.GenericTasks
     using System.Runtime.Serialization;
     using System.Security.Permissions;
     using ElbeRix.ScriptStudio.Core.Expressions;
-    using Ciloci.Flee;
+    using Flee.PublicTypes;
     using ElbeRix.ScriptStudio.Core;
 
 

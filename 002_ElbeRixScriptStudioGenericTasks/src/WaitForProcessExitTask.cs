@@ -145,7 +145,7 @@ namespace ElbeRix.ScriptStudio.GenericTasks
                 }
             }
             // if Flee doesn't understand the expression, move on to next attempt
-            catch (Ciloci.Flee.ExpressionCompileException)
+            catch (Flee.PublicTypes.ExpressionCompileException)
             {
             }
 
@@ -159,7 +159,7 @@ namespace ElbeRix.ScriptStudio.GenericTasks
                     processName = TaskCore.EvaluateExpression<string>(this.Process);
                 }
                 // if Flee doesn't understand the expression, just treat it as the name of the process
-                catch (Ciloci.Flee.ExpressionCompileException)
+                catch (Flee.PublicTypes.ExpressionCompileException)
                 {
                     // Plain text such as notepad does not compile, so the raw property value is
                     // used as the process name.

@@ -304,8 +304,8 @@ namespace ElbeRix.ScriptStudio.Core.Connections
                 TaskControl outputTaskControl = ((ContainedDesignSurface)this.Parent).GetTaskControlFromTask(this.Connection.Output.Parent);
                 outputTaskControl.Move += new EventHandler(taskControl_Move);
 
-                this.InputSocketControl = ((ContainedDesignSurface)this.Parent).GetSocketControlFromInputOutputBase(this.Connection.Input) as InputSocketControl;
-                this.OutputSocketControl = ((ContainedDesignSurface)this.Parent).GetSocketControlFromInputOutputBase(this.Connection.Output) as OutputSocketControl;
+                this.InputSocketControl = ((ContainedDesignSurface)this.Parent).GetSocketControlFromInputOutputBase((InputOutputBase)this.Connection.Input) as InputSocketControl;
+                this.OutputSocketControl = ((ContainedDesignSurface)this.Parent).GetSocketControlFromInputOutputBase((InputOutputBase)this.Connection.Output) as OutputSocketControl;
             }
             else
             {

@@ -13,7 +13,6 @@ using System.Drawing;
 using ElbeRix.ScriptStudio.Core.Expressions;
 using ElbeRix.ScriptStudio.Core.Connections;
 using ElbeRix.ScriptStudio.Core.Serialization;
-using ElbeRix.ScriptStudio.Core.Tasks.Singletons;
 using ElbeRix.ScriptStudio.Core.Exceptions;
 
 namespace ElbeRix.ScriptStudio.Core.Data

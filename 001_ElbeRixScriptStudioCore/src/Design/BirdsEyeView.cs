@@ -274,6 +274,10 @@ namespace ElbeRix.ScriptStudio.Core.Design
 
         private void uxViewportWindow_Move(object sender, EventArgs e)
         {
+            // Mono scales the controls for its font while they are built, before any surface
+            // is referenced; there is nothing to align then.
+            if (ReferencedDesignSurface == null)
+                return;
             AlignContainedDesignSurfaceWithViewport();
         }
 

@@ -124,8 +124,7 @@ namespace ElbeRix.ScriptStudio.Core.Design
             // 
             // variableCollectionBindingSource
             // 
-            this.variableCollectionBindingSource.DataSource = typeof(ElbeRix.ScriptStudio.Core.Expressions.VariableCollection);
-            this.variableCollectionBindingSource.Sort = "Name";
+            this.variableCollectionBindingSource.DataSource = new ElbeRix.ScriptStudio.Core.Expressions.VariableCollection();
             // 
             // uxToolStrip
             // 
@@ -247,6 +246,7 @@ namespace ElbeRix.ScriptStudio.Core.Design
             this.Size = new System.Drawing.Size(296, 226);
             ((System.ComponentModel.ISupportInitialize)(this.uxDataGridView)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.variableCollectionBindingSource)).EndInit();
+            this.variableCollectionBindingSource.Sort = "Name";
             this.uxToolStrip.ResumeLayout(false);
             this.uxToolStrip.PerformLayout();
             this.ResumeLayout(false);

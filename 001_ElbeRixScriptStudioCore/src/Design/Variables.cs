@@ -297,7 +297,7 @@ namespace ElbeRix.ScriptStudio.Core.Design
             if (e.ListChangedType == ListChangedType.ItemAdded)
             {
                 VariableCollection variables = sender as VariableCollection;
-                if (variables[e.NewIndex].VariableScope == VariableScope.Unknown)
+                if (variables[e.NewIndex].VariableScope == VariableScope.None)
                 {
                     variables[e.NewIndex].VariableScope = VariableScope.Local;
                 }

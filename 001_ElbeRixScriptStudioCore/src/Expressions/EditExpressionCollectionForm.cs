@@ -4,12 +4,8 @@ using System.ComponentModel;
 using System.Linq;
 using System.Windows.Forms;
 
-using ElbeRix.ScriptStudio.Core.Drawing;
-using ElbeRix.ScriptStudio.Core.Extensions;
-using ElbeRix.ScriptStudio.Core.Geometry;
 using ElbeRix.ScriptStudio.Core.Serialization;
 using ElbeRix.ScriptStudio.Core.Tasks;
-using ElbeRix.ScriptStudio.Core.Bsp;
 
 namespace ElbeRix.ScriptStudio.Core.Expressions
 {
@@ -120,12 +116,12 @@ namespace ElbeRix.ScriptStudio.Core.Expressions
 					{
 						this.TaskCore.ExpressionsForEdit.Add( expression );
 					}
-					catch ( Ciloci.Flee.ExpressionCompileException exc )
+					catch ( Flee.PublicTypes.ExpressionCompileException exc )
 					{
 						// An undefined name is tolerated and the row is still processed, so
 						// expressions may refer to names that are not yet known; any other compile
 						// failure keeps the dialog open.
-						if ( exc.Reason != Ciloci.Flee.CompileExceptionReason.UndefinedName )
+						if ( exc.Reason != Flee.PublicTypes.CompileExceptionReason.UndefinedName )
 						{
 							MessageBox.Show( "The expression is invalid for the following reason: " + exc.Message, "Edit Expression", MessageBoxButtons.OK, MessageBoxIcon.Error );
 							e.Cancel = true;

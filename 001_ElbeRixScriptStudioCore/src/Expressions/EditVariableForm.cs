@@ -88,10 +88,10 @@ namespace ElbeRix.ScriptStudio.Core.Expressions
 				this.uxValue.Text = v.Value.ToString();
 			}
 			this.uxScope.Text = v.VariableScope.ToString();
-			// Bundle and shared-worker parameters are shown read-only; any of those flags locks
+			// Environment and command-line variables are shown read-only; any of those flags locks
 			// every field.
-			if ( ( v.VariableScope & VariableScope.BundleParameter ) != VariableScope.None ||
-				( v.VariableScope & VariableScope.GlobalShareWorkerParameter ) != VariableScope.None )
+			if ( ( v.VariableScope & VariableScope.Environment ) != VariableScope.None ||
+				( v.VariableScope & VariableScope.CommandLine ) != VariableScope.None )
 			{
 				this.uxName.ReadOnly = true;
 				this.uxDataType.Enabled = false;

@@ -1,6 +1,6 @@
 using System;
 
-using Ciloci.Flee;
+using Flee.PublicTypes;
 
 namespace ElbeRix.ScriptStudio.Core.Expressions
 {
@@ -31,7 +31,7 @@ namespace ElbeRix.ScriptStudio.Core.Expressions
             }
             // Compiling against T makes Flee reject an expression whose result cannot be converted
             // to T, which raises an ExpressionCompileException.
-            IGenericExpression<T> e = ExpressionFactory.CreateGeneric<T>(expression, context);
+            IGenericExpression<T> e = context.CompileGeneric<T>(expression);
             T result = e.Evaluate();
             
             return result;

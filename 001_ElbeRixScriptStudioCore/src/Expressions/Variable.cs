@@ -206,7 +206,7 @@ namespace ElbeRix.ScriptStudio.Core.Expressions
 					ExpressionUtility.EvaluateExpression(this.DataTypeAsIntegralType, this.Name, variables);
 					assignmentSuccessful = true;
 				}
-				catch (Ciloci.Flee.ExpressionCompileException)
+				catch (Flee.PublicTypes.ExpressionCompileException)
 				{ 
 				}
 

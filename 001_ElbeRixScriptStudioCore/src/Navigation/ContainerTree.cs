@@ -66,7 +66,7 @@ namespace ElbeRix.ScriptStudio.Core.Navigation
             RefreshView(true);
         }
 
-        private void uxContainedDesignSurface_TaskAdded(object sender, ElbeRix.ScriptStudio.Core.Tasks.TaskEventArgs e)
+        private void uxContainedDesignSurface_TaskAdded(object sender, ElbeRix.ScriptStudio.Core.TaskEventArgs e)
         {
             RefreshView(true);
         }

@@ -1,4 +1,4 @@
-using Ciloci.Flee;
+using Flee.PublicTypes;
 using ElbeRix.ScriptStudio.Core.Connections;
 using ElbeRix.ScriptStudio.Core.Data;
 using ElbeRix.ScriptStudio.Core.Expressions;
@@ -342,7 +342,7 @@ namespace ElbeRix.ScriptStudio.Core.Runtime
                         TaskCore nextTaskCore = (TaskCore)nextInput.Parent;
                         nextTaskCore.InputsArrived++;
                         connection.Followed = true;
-                        if (!(nextTaskCore.InputsArrived < nextInput.Connections.Count && nextTaskCore.InputConnectionsBehavior == InputConnectionsBehavior.All))
+                        if (!(nextTaskCore.InputsArrived < nextInput.Connections.Count && nextTaskCore.InputConnectionsBehavior == InputConnectionsBehavior.WaitForAllInputs))
                         {
                             Thread newThread = ExecuteTaskChain(nextInput.Parent, executeTaskInfo.ParentTaskPath);
                             if (newThread != null)

@@ -5,14 +5,10 @@ using System.ComponentModel;
 using System.Drawing.Design;
 using System.Runtime.Serialization;
 using System.Security.Permissions;
-using ElbeRix.ScriptStudio.Core.Editing.TaskPortEditors.VariableSelector;
-using ElbeRix.ScriptStudio.Core.Variables;
 using ElbeRix.ScriptStudio.Core.Data;
 using ElbeRix.ScriptStudio.Core.Exceptions;
 using ElbeRix.ScriptStudio.Core.Serialization;
 using ElbeRix.ScriptStudio.Core.Connections;
-using ElbeRix.ScriptStudio.Core.Debuggers;
-using ElbeRix.ScriptStudio.Core.Execution;
 using CoreExpressions = ElbeRix.ScriptStudio.Core.Expressions;
 
 namespace ElbeRix.ScriptStudio.Core.Tasks

@@ -5,7 +5,6 @@ using System.Drawing.Design;
 using System.ComponentModel;
 using System.Windows.Forms.Design;
 using ElbeRix.ScriptStudio.Core.Tasks;
-using ElbeRix.ScriptStudio.Core.Utilities;
 using System.Collections.ObjectModel;
 using ElbeRix.ScriptStudio.GenericTasks.IO;
 

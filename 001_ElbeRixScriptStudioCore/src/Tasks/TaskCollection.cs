@@ -1,0 +1,13 @@
+using System;
+using System.ComponentModel;
+
+namespace ElbeRix.ScriptStudio.Core.Tasks
+{
+    /// <summary>
+    /// The tasks of one program snippet.
+    /// </summary>
+    [Serializable]
+    public class TaskCollection : BindingList<TaskCore>
+    {
+    }
+}
