@@ -151,7 +151,7 @@ namespace ElbeRix.ScriptStudio.GenericTasks
                     bool eval = (bool)TaskCore.EvaluateExpression<bool>(IfCondition);
                     if (eval)
                     {
-                        TaskCore.RunResult = Core.RunResult.True;
+                        TaskCore.RunResult = Core.RunResult.SucceededTrue;
                         foreach (IConnection connection in TaskCore.Outputs[0].Connections)
                         {
                             nextConnections.Add(connection);
@@ -159,7 +159,7 @@ namespace ElbeRix.ScriptStudio.GenericTasks
                     }
                     else
                     {
-                        TaskCore.RunResult = Core.RunResult.False;
+                        TaskCore.RunResult = Core.RunResult.SucceededFalse;
                         foreach (IConnection connection in TaskCore.Outputs[1].Connections)
                         {
                             nextConnections.Add(connection);
@@ -178,7 +178,7 @@ namespace ElbeRix.ScriptStudio.GenericTasks
                             nextConnections.Add(connection);
                         }
                         TaskCore.Exception = expressionCompileException;
-                        TaskCore.RunResult = Core.RunResult.Error;
+                        TaskCore.RunResult = Core.RunResult.Failed;
                     }
                     else
                     {

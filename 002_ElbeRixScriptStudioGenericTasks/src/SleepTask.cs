@@ -12,7 +12,6 @@ using ElbeRix.ScriptStudio.Core;
 using ElbeRix.ScriptStudio.GenericTasks.Forms;
 using ElbeRix.ScriptStudio.Core.Design.PropertyEditors;
 using ElbeRix.ScriptStudio.GenericTasks.Forms.PropertyEditors;
-using DefaultTaskEditors = ElbeRix.ScriptStudio.Core.Design.PropertyEditors.TaskEditors;
 
 namespace ElbeRix.ScriptStudio.GenericTasks {
 	/// <summary>

@@ -282,7 +282,7 @@ namespace ElbeRix.ScriptStudio.GenericTasks
                             nextConnections.Add(connection);
                         }
                         TaskCore.Exception = expressionCompileException;
-                        TaskCore.RunResult = Core.RunResult.Error;
+                        TaskCore.RunResult = Core.RunResult.Failed;
                     }
                     else
                     {

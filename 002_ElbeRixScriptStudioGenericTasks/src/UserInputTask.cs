@@ -12,7 +12,6 @@ using IO = System.IO;
 using ElbeRix.ScriptStudio.GenericTasks.Forms.PropertyEditors;
 using Cd = ElbeRix.ScriptStudio.Core.Design;
 using Point = System.Drawing.Point;
-using DefaultTaskEditors = ElbeRix.ScriptStudio.Core.Design.PropertyEditors.TaskEditors;
 using ElbeRix.ScriptStudio.GenericTasks.Forms.UserInput;
 
 namespace ElbeRix.ScriptStudio.GenericTasks {
@@ -62,9 +61,9 @@ namespace ElbeRix.ScriptStudio.GenericTasks {
 		}
 
 		/// <summary>
-		/// Defaults to UserCancelled. Only Failure turns a cancel into an exception at run time.
+		/// Defaults to SucceededFalse. Only Failed turns a cancel into an exception at run time.
 		/// </summary>
-		RunResult _runResultIfUserCancels = RunResult.UserCancelled;
+		RunResult _runResultIfUserCancels = RunResult.SucceededFalse;
 
 		/// <summary>
 		/// This is set at run time from the dialog outcome, and it is saved and restored with the
@@ -418,10 +417,10 @@ namespace ElbeRix.ScriptStudio.GenericTasks {
 			if (result == DialogResult.Cancel) {
 				TaskCore.RunResult = RunResultIfUserCancels;
 			}
-			// Only the Failure setting raises an error. Every other cancel result ends the task
+			// Only the Failed setting raises an error. Every other cancel result ends the task
 			// normally.
 			if (result == DialogResult.Cancel) {
-				if (RunResultIfUserCancels == RunResult.Failure) {
+				if (RunResultIfUserCancels == RunResult.Failed) {
 					throw new InvalidOperationException(string.Format("User selected {0}.", result));
 				}
 			}

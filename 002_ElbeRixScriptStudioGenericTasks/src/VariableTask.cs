@@ -9,6 +9,7 @@ namespace ElbeRix.ScriptStudio.GenericTasks
     using System.Security.Permissions;
     using ElbeRix.ScriptStudio.Core.Expressions;
     using Flee.PublicTypes;
+    using VariableCollection = ElbeRix.ScriptStudio.Core.Expressions.VariableCollection;
     using ElbeRix.ScriptStudio.Core;
 
 
@@ -132,7 +133,7 @@ namespace ElbeRix.ScriptStudio.GenericTasks
         {
             // Collected once before the loop, so the fallback lookup below uses this snapshot
             // rather than values set during this run.
-            VariableCollection variables = TaskCore.GetVariables(VariableScopes.TaskScope | VariableScopes.ProgramVariables);
+            VariableCollection variables = TaskCore.GetVariables(VariableScopes.All);
 
             object evaluatorResult;
             bool batchEvaluatedCorrectly;

@@ -358,7 +358,8 @@ namespace ElbeRix.ScriptStudio.Core.Tasks
         }
 
         /// <summary>
-        /// The implementation's properties that an expression can set: visible and writable.
+        /// The implementation's properties that an expression can set: visible, writable and
+        /// not marked ExpressionOverrideAllowed(false).
         /// </summary>
         internal PropertyDescriptorCollection PropertiesThatCanHaveAnExpression
         {
@@ -367,7 +368,8 @@ namespace ElbeRix.ScriptStudio.Core.Tasks
                 PropertyDescriptorCollection ret = new PropertyDescriptorCollection(null);
                 foreach (PropertyDescriptor pd in this.GetImplementationProperties(null))
                 {
-                    if (!pd.IsReadOnly)
+                    ExpressionOverrideAllowedAttribute allowed = pd.Attributes[typeof(ExpressionOverrideAllowedAttribute)] as ExpressionOverrideAllowedAttribute;
+                    if (!pd.IsReadOnly && (allowed == null || allowed.Allow))
                     {
                         ret.Add(pd);
                     }

@@ -1,0 +1,292 @@
+using System;
+using System.Windows.Forms;
+
+namespace ElbeRix.ScriptStudio.GenericTasks.Forms.UserInput
+{
+	/// <summary>
+	/// Asks the user through three text boxes; the members for other controls throw.
+	/// </summary>
+	public partial class ThreeTextBoxes : UserControl, IUserInputControl
+	{
+		public ThreeTextBoxes()
+		{
+			InitializeComponent();
+		}
+
+		public bool CheckBox1
+		{
+			get
+			{
+				throw new NotImplementedException();
+			}
+			set
+			{
+				throw new NotImplementedException();
+			}
+		}
+
+		public bool CheckBox2
+		{
+			get
+			{
+				throw new NotImplementedException();
+			}
+			set
+			{
+				throw new NotImplementedException();
+			}
+		}
+
+		public bool CheckBox3
+		{
+			get
+			{
+				throw new NotImplementedException();
+			}
+			set
+			{
+				throw new NotImplementedException();
+			}
+		}
+
+		public string CheckBox1Label
+		{
+			get
+			{
+				throw new NotImplementedException();
+			}
+			set
+			{
+				throw new NotImplementedException();
+			}
+		}
+
+		public string CheckBox2Label
+		{
+			get
+			{
+				throw new NotImplementedException();
+			}
+			set
+			{
+				throw new NotImplementedException();
+			}
+		}
+
+		public string CheckBox3Label
+		{
+			get
+			{
+				throw new NotImplementedException();
+			}
+			set
+			{
+				throw new NotImplementedException();
+			}
+		}
+
+		public string TextBox1
+		{
+			get
+			{
+				return this.textBox1.Text;
+			}
+			set
+			{
+				this.textBox1.Text = value;
+			}
+		}
+
+		public string TextBox2
+		{
+			get
+			{
+				return this.textBox2.Text;
+			}
+			set
+			{
+				this.textBox2.Text = value;
+			}
+		}
+
+		public string TextBox3
+		{
+			get
+			{
+				return this.textBox3.Text;
+			}
+			set
+			{
+				this.textBox3.Text = value;
+			}
+		}
+
+		public string TextBox1Label
+		{
+			get
+			{
+				return this.label1.Text;
+			}
+			set
+			{
+				this.label1.Text = value;
+			}
+		}
+
+		public string TextBox2Label
+		{
+			get
+			{
+				return this.label2.Text;
+			}
+			set
+			{
+				this.label2.Text = value;
+			}
+		}
+
+		public string TextBox3Label
+		{
+			get
+			{
+				return this.label3.Text;
+			}
+			set
+			{
+				this.label3.Text = value;
+			}
+		}
+
+		public bool RadioButton1
+		{
+			get
+			{
+				throw new NotImplementedException();
+			}
+			set
+			{
+				throw new NotImplementedException();
+			}
+		}
+
+		public bool RadioButton2
+		{
+			get
+			{
+				throw new NotImplementedException();
+			}
+			set
+			{
+				throw new NotImplementedException();
+			}
+		}
+
+		public bool RadioButton3
+		{
+			get
+			{
+				throw new NotImplementedException();
+			}
+			set
+			{
+				throw new NotImplementedException();
+			}
+		}
+
+		public bool RadioButton4
+		{
+			get
+			{
+				throw new NotImplementedException();
+			}
+			set
+			{
+				throw new NotImplementedException();
+			}
+		}
+
+		public string RadioButton1Label
+		{
+			get
+			{
+				throw new NotImplementedException();
+			}
+			set
+			{
+				throw new NotImplementedException();
+			}
+		}
+
+		public string RadioButton2Label
+		{
+			get
+			{
+				throw new NotImplementedException();
+			}
+			set
+			{
+				throw new NotImplementedException();
+			}
+		}
+
+		public string RadioButton3Label
+		{
+			get
+			{
+				throw new NotImplementedException();
+			}
+			set
+			{
+				throw new NotImplementedException();
+			}
+		}
+
+		public string RadioButton4Label
+		{
+			get
+			{
+				throw new NotImplementedException();
+			}
+			set
+			{
+				throw new NotImplementedException();
+			}
+		}
+
+		public string ComboBox1
+		{
+			get
+			{
+				throw new NotImplementedException();
+			}
+			set
+			{
+				throw new NotImplementedException();
+			}
+		}
+
+		public string ComboBox1Label
+		{
+			get
+			{
+				throw new NotImplementedException();
+			}
+			set
+			{
+				throw new NotImplementedException();
+			}
+		}
+
+		public string[] ComboBox1Items
+		{
+			get
+			{
+				throw new NotImplementedException();
+			}
+			set
+			{
+				throw new NotImplementedException();
+			}
+		}
+	}
+}
