@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using ElbeRix.ScriptStudio.Core.Connections;
@@ -20,6 +21,7 @@ namespace ElbeRix.ScriptStudio.Tests
         {
             this.DesignSurface = new DesignSurface();
             this.DesignSurface.Dock = DockStyle.Fill;
+            this._form.Size = new Size(800, 600);
             this._form.Controls.Add(this.DesignSurface);
             this._form.Show();
             Application.DoEvents();
@@ -38,13 +40,16 @@ namespace ElbeRix.ScriptStudio.Tests
         }
 
         /// <summary>
-        /// Adds a task of the type the way a drop from the toolbox does.
+        /// Drops a task type from the toolbox onto the visible surface at the point.
         /// </summary>
-        public TaskCore Drop(Type taskType)
+        public TaskCore Drop(Type taskType, int x = 300, int y = 200)
         {
-            MethodInfo addNewTask = typeof(ContainedDesignSurface).GetMethod("AddNewTask", BindingFlags.Instance | BindingFlags.NonPublic, null, new[] { typeof(Type), typeof(Point) }, null);
-            TaskControl control = (TaskControl)addNewTask.Invoke(this.DesignSurface.ContainedDesignSurface, new object[] { taskType, new Point(300, 200) });
-            return control.TaskCore;
+            ContainedDesignSurface target = this.DesignSurface.ContainedDesignSurface;
+            TaskCore[] before = target.ProgramSnippet.Tasks.ToArray();
+            Point screen = this.DesignSurface.PointToScreen(new Point(x, y));
+            DragEventArgs drop = new DragEventArgs(new DataObject(taskType), 0, screen.X, screen.Y, DragDropEffects.Copy, DragDropEffects.None);
+            typeof(Control).GetMethod("OnDragDrop", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(target, new object[] { drop });
+            return target.ProgramSnippet.Tasks.Except(before).Single();
         }
 
         /// <summary>
@@ -53,6 +58,39 @@ namespace ElbeRix.ScriptStudio.Tests
         public static void Link(TaskCore from, TaskCore to, int output = 0)
         {
             new Connection(to.Inputs[0], from.Outputs[output]);
+        }
+
+        /// <summary>
+        /// Presses the left button on the task, moves the mouse by the offset and releases it.
+        /// </summary>
+        public static void Drag(TaskCore task, int dx, int dy)
+        {
+            Control control = task.Control;
+            Cursor.Position = control.PointToScreen(new Point(5, 5));
+            Mouse(control, "OnMouseDown", MouseButtons.Left);
+            Cursor.Position = new Point(Cursor.Position.X + dx, Cursor.Position.Y + dy);
+            Mouse(control, "OnMouseMove", MouseButtons.Left);
+            Mouse(control, "OnMouseUp", MouseButtons.Left);
+            Application.DoEvents();
+        }
+
+        /// <summary>
+        /// Clicks the task twice in a row.
+        /// </summary>
+        public static void DoubleClick(TaskCore task)
+        {
+            for (int click = 0; click < 2; click++)
+            {
+                Mouse(task.Control, "OnMouseDown", MouseButtons.Left);
+                Mouse(task.Control, "OnMouseUp", MouseButtons.Left);
+            }
+            Application.DoEvents();
+        }
+
+        private static void Mouse(Control control, string handler, MouseButtons button)
+        {
+            MethodInfo method = typeof(Control).GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic);
+            method.Invoke(control, new object[] { new MouseEventArgs(button, 1, 5, 5, 0) });
         }
 
         public void Run()

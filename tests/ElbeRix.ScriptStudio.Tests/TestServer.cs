@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
@@ -75,6 +76,29 @@ namespace ElbeRix.ScriptStudio.Tests
                 Thread.Sleep(10);
             }
             return condition();
+        }
+
+        /// <summary>
+        /// Acts on the first visible form of the type that opens within ten seconds, on the thread
+        /// that shows it, as a user answering a dialog.
+        /// </summary>
+        public static void Answer<T>(Action<T> action) where T : Form
+        {
+            new Thread(() =>
+            {
+                DateTime end = DateTime.Now.AddSeconds(10);
+                while (DateTime.Now < end)
+                {
+                    T form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible && f.IsHandleCreated);
+                    if (form != null)
+                    {
+                        Thread.Sleep(100);
+                        form.BeginInvoke(action, form);
+                        return;
+                    }
+                    Thread.Sleep(20);
+                }
+            }) { IsBackground = true }.Start();
         }
     }
 }

@@ -892,7 +892,9 @@ namespace ElbeRix.ScriptStudio.Core.Tasks
         {
             if (LicenseManager.UsageMode != LicenseUsageMode.Designtime &&
                 !this.DesignMode && !this.Disposing &&
-                this.Visible == true && this.TaskCore.RunResult == RunResult.Running)
+                // Mono raises VisibleChanged after ParentChanged when a deleted task's control
+                // leaves the surface, so TaskCore may already be null here.
+                this.Visible == true && this.TaskCore != null && this.TaskCore.RunResult == RunResult.Running)
             {
                 // Start the flash routine again
                 this.Invoke(new ThreadStart(StartFlash));
