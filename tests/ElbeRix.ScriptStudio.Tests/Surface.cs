@@ -3,9 +3,11 @@ using System.Drawing;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using ElbeRix.ScriptStudio.Core;
 using ElbeRix.ScriptStudio.Core.Connections;
 using ElbeRix.ScriptStudio.Core.Data;
 using ElbeRix.ScriptStudio.Core.Design;
+using ElbeRix.ScriptStudio.Core.Expressions;
 using ElbeRix.ScriptStudio.Core.Tasks;
 
 namespace ElbeRix.ScriptStudio.Tests
@@ -91,6 +93,22 @@ namespace ElbeRix.ScriptStudio.Tests
         {
             MethodInfo method = typeof(Control).GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic);
             method.Invoke(control, new object[] { new MouseEventArgs(button, 1, 5, 5, 0) });
+        }
+
+        /// <summary>
+        /// Gives the task's property an expression, as the Expressions editor does.
+        /// </summary>
+        public static void Express(TaskCore task, string property, string text)
+        {
+            task.Expressions.Add(new Expression(task.PropertiesThatCanHaveAnExpression[property], text));
+        }
+
+        /// <summary>
+        /// The value of a variable seen from the program's top snippet.
+        /// </summary>
+        public object Variable(string name)
+        {
+            return this.Program.ProgramSnippet.GetVariables(VariableScopes.All)[name].Value;
         }
 
         public void Run()

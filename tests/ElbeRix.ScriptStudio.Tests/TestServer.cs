@@ -65,11 +65,11 @@ namespace ElbeRix.ScriptStudio.Tests
     internal static class Ui
     {
         /// <summary>
-        /// Pumps this thread's window messages until the condition holds or ten seconds pass.
+        /// Pumps this thread's window messages until the condition holds or thirty seconds pass.
         /// </summary>
         public static bool WaitFor(Func<bool> condition)
         {
-            DateTime end = DateTime.Now.AddSeconds(10);
+            DateTime end = DateTime.Now.AddSeconds(30);
             while (!condition() && DateTime.Now < end)
             {
                 Application.DoEvents();
@@ -79,7 +79,7 @@ namespace ElbeRix.ScriptStudio.Tests
         }
 
         /// <summary>
-        /// Acts on the first visible form of the type that opens within ten seconds, on the thread
+        /// Acts on the first dialog of the type that opens within ten seconds, on the thread
         /// that shows it, as a user answering a dialog.
         /// </summary>
         public static void Answer<T>(Action<T> action) where T : Form
@@ -89,7 +89,7 @@ namespace ElbeRix.ScriptStudio.Tests
                 DateTime end = DateTime.Now.AddSeconds(10);
                 while (DateTime.Now < end)
                 {
-                    T form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible && f.IsHandleCreated);
+                    T form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Modal && f.Visible && f.IsHandleCreated);
                     if (form != null)
                     {
                         Thread.Sleep(100);

@@ -1,0 +1,540 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using ElbeRix.ScriptStudio.Core;
+using ElbeRix.ScriptStudio.Core.Expressions;
+using ElbeRix.ScriptStudio.Core.Tasks;
+using ElbeRix.ScriptStudio.GenericTasks;
+using ElbeRix.ScriptStudio.GenericTasks.Forms;
+using ElbeRix.ScriptStudio.GenericTasks.Forms.UserInput;
+using ElbeRix.ScriptStudio.GenericTasks.IO;
+using ElbeRix.ProcessDesignStudio.GenericTasks;
+using Microsoft.Win32;
+using Xunit;
+
+namespace ElbeRix.ScriptStudio.Tests
+{
+    /// <summary>
+    /// Each task type dropped on a surface, linked from Start and run in a program.
+    /// </summary>
+    public class GenericTasksTests : IDisposable
+    {
+        private readonly Surface _surface = new Surface();
+        private readonly string _folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
+
+        public GenericTasksTests()
+        {
+            Directory.CreateDirectory(this._folder);
+        }
+
+        public void Dispose()
+        {
+            this._surface.Dispose();
+            Directory.Delete(this._folder, true);
+        }
+
+        private TaskCore Add<T>(Action<T> configure, TaskCore after = null)
+        {
+            TaskCore task = this._surface.Drop(typeof(T));
+            configure((T)task.TaskImplementation);
+            Surface.Link(after ?? this._surface.Start, task);
+            return task;
+        }
+
+        private void Local(string name, object value)
+        {
+            this._surface.Program.ProgramSnippet.AddVariable(new Variable(name, value.GetType().FullName, VariableScope.Local, value));
+        }
+
+        /// <summary>
+        /// Opens the container and adds a task to its child snippet, linked from the snippet's start.
+        /// </summary>
+        private TaskCore AddInside<T>(TaskCore container, Action<T> configure)
+        {
+            Surface.DoubleClick(container);
+            return this.Add(configure, (TaskCore)((ContainerTaskCore)container).ChildSnippet.StartTasks[0]);
+        }
+
+        private static VariableInfo Set(string name, string expression)
+        {
+            return new VariableInfo { VariableName = name, Expression = expression };
+        }
+
+        private string Write(string name, string text)
+        {
+            string file = Path.Combine(this._folder, name);
+            File.WriteAllText(file, text);
+            return file;
+        }
+
+        [Fact]
+        public void CreateFileCollectionListsTheMatchingFiles()
+        {
+            this.Write("a.txt", "");
+            this.Write("b.log", "");
+            this.Add<CreateFileCollectionTask>(t =>
+            {
+                t.CollectionObject = new FileSystemUtility(this._folder, "*.txt", false);
+                t.VariableName = "Files";
+            });
+
+            this._surface.Run();
+
+            Assert.Equal(new[] { Path.Combine(this._folder, "a.txt") }, (List<string>)this._surface.Variable("Files"));
+        }
+
+        [Fact]
+        public void EditTextMatchesWithWildcards()
+        {
+            this.Add<EditTextTask>(t =>
+            {
+                t.SourceText = "v1.2 and v3.4, not v5x6";
+                t.MatchPattern = "v?.?";
+                t.MatchCountType = MatchCountType.All;
+                t.ResultVariable = "Versions";
+            });
+
+            this._surface.Run();
+
+            Assert.Equal(new[] { "v1.2", "v3.4" }, (string[])this._surface.Variable("Versions"));
+        }
+
+        [Fact]
+        public void ConvertTypeConvertsAVariable()
+        {
+            this.Local("Text", "42");
+            this.Add<ConvertTypeTask>(t =>
+            {
+                t.ConvertVariable = "Text";
+                t.ConversionType = "System.Int32";
+                t.ResultingVariable = "Number";
+            });
+
+            this._surface.Run();
+
+            Assert.Equal(42, this._surface.Variable("Number"));
+        }
+
+        [Fact]
+        public void EmailIsDeliveredToTheMailServer()
+        {
+            int port = TestServer.FreePort();
+            using (Process server = Process.Start(new ProcessStartInfo("/usr/bin/python3", "-m aiosmtpd -n -l 127.0.0.1:" + port) { UseShellExecute = false, RedirectStandardOutput = true }))
+            {
+                Ui.WaitFor(() => { try { new System.Net.Sockets.TcpClient("127.0.0.1", port).Close(); return true; } catch (Exception) { return false; } });
+                TaskCore email = this.Add<EmailTask>(t =>
+                {
+                    t.Host = "127.0.0.1";
+                    t.Port = port;
+                    t.From = "studio@example.org";
+                    t.To = "ada@example.org;bob@example.org";
+                    t.Subject = "Build done";
+                    t.Message = "All green.";
+                });
+
+                this._surface.Run();
+                server.Kill();
+
+                Assert.Equal(RunResult.SucceededTrue, email.RunResult);
+                string received = server.StandardOutput.ReadToEnd();
+                Assert.Contains("Subject: Build done", received);
+                Assert.Contains("bob@example.org", received);
+            }
+        }
+
+        [Fact]
+        public void FileSystemBrowserSetsTheChosenFile()
+        {
+            string file = this.Write("chosen.txt", "");
+            this.Add<FileSystemBrowserTask>(t =>
+            {
+                t.FileSystemBrowserType = FileSystemBrowserType.OpenFile;
+                t.DefaultPath = file;
+                t.ResultVariable = "Chosen";
+                t.DialogResultVariable = "Answer";
+            });
+            Ui.Answer<Form>(form => form.AcceptButton.PerformClick());
+
+            this._surface.Run();
+
+            Assert.Equal(DialogResult.OK, this._surface.Variable("Answer"));
+            Assert.Equal(file, this._surface.Variable("Chosen"));
+        }
+
+        [Fact]
+        public void FileSystemCopiesTheMatchingFiles()
+        {
+            this.Write("a.txt", "a");
+            this.Write("b.log", "b");
+            string destination = Directory.CreateDirectory(Path.Combine(this._folder, "copy")).FullName;
+            this.Add<FileSystemTask>(t =>
+            {
+                t.Operation = FileSystemOperation.CopyFiles;
+                t.SourceFolder = this._folder;
+                t.DestinationFolder = destination;
+                t.FileSearchPattern = "*.txt";
+            });
+
+            this._surface.Run();
+
+            Assert.Equal(new[] { "a.txt" }, Directory.GetFiles(destination).Select(Path.GetFileName));
+        }
+
+        [Fact]
+        public void ForEachRunsItsChildrenForEveryItem()
+        {
+            this.Local("Words", new[] { "a", "b", "c" });
+            this.Local("Joined", "");
+            TaskCore loop = this.Add<ForEachTask>(t =>
+            {
+                t.CollectionType = CollectionType.IEnumerableObject;
+                t.LoopVariableName = "Word";
+            });
+            Surface.Express(loop, "CollectionObject", "Words");
+            this.AddInside<VariableTask>(loop, t => t.Variables.Add(Set("Joined", "Joined + Word")));
+
+            this._surface.Run();
+
+            Assert.Equal("abc", this._surface.Variable("Joined"));
+        }
+
+        [Fact]
+        public void ForRunsItsChildrenWhileTheConditionHolds()
+        {
+            this.Local("Count", 0);
+            TaskCore loop = this.Add<ForTask>(t =>
+            {
+                t.LoopVariable = "i";
+                t.InitializeValue = "0";
+                t.ConditionExpression = "i < 3";
+                t.LoopValueExpression = "i + 1";
+            });
+            this.AddInside<VariableTask>(loop, t => t.Variables.Add(Set("Count", "Count + 1")));
+
+            this._surface.Run();
+
+            Assert.Equal(3, this._surface.Variable("Count"));
+        }
+
+        [Fact]
+        public void WhileRunsItsChildrenUntilTheConditionFails()
+        {
+            this.Local("Count", 0);
+            TaskCore loop = this.Add<WhileTask>(t => t.ConditionExpression = "Count < 4");
+            this.AddInside<VariableTask>(loop, t => t.Variables.Add(Set("Count", "Count + 1")));
+
+            this._surface.Run();
+
+            Assert.Equal(4, this._surface.Variable("Count"));
+        }
+
+        [Fact]
+        public void GaugeShowsTheValueOfItsExpression()
+        {
+            this.Local("Level", 21);
+            TaskCore gauge = this.Add<GaugeTask>(t => t.MaxValue = 100);
+            Surface.Express(gauge, "Value", "Level * 2");
+
+            this._surface.Run();
+
+            Assert.Equal(42, ((GaugeTask)gauge.TaskImplementation).Value);
+            Assert.Equal(42, gauge.Control.Controls.OfType<GaugeControl>().Single().Value);
+        }
+
+        [Fact]
+        public void IfThenElseTakesTheOutputOfItsCondition()
+        {
+            this.Local("Level", 5);
+            TaskCore branch = this.Add<IfThenElseTask>(t => t.IfCondition = "Level > 3");
+            TaskCore then = this.Add<SleepTask>(t => t.SleepTime = 0, branch);
+            TaskCore otherwise = this._surface.Drop(typeof(SleepTask));
+            Surface.Link(branch, otherwise, 1);
+
+            this._surface.Run();
+            Assert.Equal(RunResult.SucceededTrue, then.RunResult);
+            Assert.Equal(RunResult.None, otherwise.RunResult);
+
+            ((IfThenElseTask)branch.TaskImplementation).IfCondition = "Level > 7";
+            this._surface.Run();
+            Assert.Equal(RunResult.SucceededFalse, branch.RunResult);
+            Assert.Equal(RunResult.None, then.RunResult);
+            Assert.Equal(RunResult.SucceededTrue, otherwise.RunResult);
+        }
+
+        [Fact]
+        public void SwitchTakesTheOutputOfTheMatchingCaseOrTheDefault()
+        {
+            this.Local("Letter", "b");
+            TaskCore choice = this.Add<SwitchTask>(t =>
+            {
+                t.Cases.Add("a");
+                t.Cases.Add("b");
+                t.SwitchExpression = "Letter";
+            });
+            TaskCore[] targets = new TaskCore[3];
+            for (int output = 0; output < 3; output++)
+            {
+                targets[output] = this._surface.Drop(typeof(SleepTask));
+                Surface.Link(choice, targets[output], output);
+            }
+
+            this._surface.Run();
+            Assert.Equal(new[] { RunResult.None, RunResult.SucceededTrue, RunResult.None }, targets.Select(t => t.RunResult).ToArray());
+
+            ((SwitchTask)choice.TaskImplementation).SwitchExpression = "\"z\"";
+            this._surface.Run();
+            Assert.Equal(new[] { RunResult.None, RunResult.None, RunResult.SucceededTrue }, targets.Select(t => t.RunResult).ToArray());
+        }
+
+        [Fact]
+        public void StartProcessWaitForProcessExitAndKillProcessActOnARealProcess()
+        {
+            TaskCore quick = this.Add<StartProcessTask>(t =>
+            {
+                t.Filename = "sleep";
+                t.Arguments = "0.3";
+                t.WaitForExit = false;
+                t.ResultingProcessVariable = "Quick";
+            });
+            TaskCore wait = this.Add<WaitForProcessExitTask>(t =>
+            {
+                t.Process = "Quick";
+                t.Timeout = 5000;
+            }, quick);
+            TaskCore slow = this.Add<StartProcessTask>(t =>
+            {
+                t.Filename = "sleep";
+                t.Arguments = "60";
+                t.WaitForExit = false;
+                t.ResultingProcessVariable = "Slow";
+            }, wait);
+            TaskCore kill = this.Add<KillProcessTask>(t => t.Process = "Slow", slow);
+
+            this._surface.Run();
+
+            Assert.Equal(RunResult.SucceededTrue, wait.RunResult);
+            Assert.True(((Process)this._surface.Variable("Quick")).HasExited);
+            Assert.Equal(RunResult.SucceededTrue, kill.RunResult);
+            Assert.True(((Process)this._surface.Variable("Slow")).HasExited);
+        }
+
+        [Fact]
+        public void MessageBoxStoresTheAnswerAndFailsOnAnErrorAnswer()
+        {
+            TaskCore message = this.Add<MessageBoxTask>(t =>
+            {
+                t.Message = "Deploy now?";
+                t.Buttons = MessageBoxButtons.YesNo;
+                t.DialogResultVariable = "Answer";
+                t.ErrorDialogResults = new[] { DialogResult.No };
+            });
+
+            Ui.Answer<Form>(form => form.DialogResult = DialogResult.Yes);
+            this._surface.Run();
+            Assert.Equal(DialogResult.Yes, this._surface.Variable("Answer"));
+            Assert.Equal(RunResult.SucceededTrue, message.RunResult);
+
+            Ui.Answer<Form>(form => form.DialogResult = DialogResult.No);
+            this._surface.Run();
+            Assert.Equal(RunResult.Failed, message.RunResult);
+            Assert.Equal("User selected No.", message.Exception.Message);
+        }
+
+        [Fact]
+        public void UserInputStoresWhatTheUserTyped()
+        {
+            this.Add<UserInputTask>(t =>
+            {
+                t.UserInputType = UserInputType.OneTextBox;
+                t.Control1Label = "Name";
+                t.Control1ResultVariable = "Name";
+            });
+            Ui.Answer<UserInputForm>(form =>
+            {
+                form.TextBox1 = "Ada";
+                form.DialogResult = DialogResult.OK;
+            });
+
+            this._surface.Run();
+
+            Assert.Equal("Ada", this._surface.Variable("Name"));
+        }
+
+        [Fact]
+        public void ReadFilePutsTheTextInAVariable()
+        {
+            string file = this.Write("in.txt", "first line\nsecond line");
+            this.Add<ReadFileTask>(t =>
+            {
+                t.File = file;
+                t.ResultingVariable = "Text";
+            });
+
+            this._surface.Run();
+
+            Assert.Equal("first line\nsecond line", this._surface.Variable("Text"));
+        }
+
+        [Fact]
+        public void WriteFileWritesAndRefusesToOverwriteWhenTold()
+        {
+            string file = Path.Combine(this._folder, "out.txt");
+            TaskCore write = this.Add<WriteFileTask>(t =>
+            {
+                t.File = file;
+                t.FileContents = "written";
+                t.EncodingType = EncodingType.UTF8;
+                t.Overwrite = OverwriteType.DoNotOverwrite;
+            });
+
+            this._surface.Run();
+            Assert.Equal("written", File.ReadAllText(file));
+
+            this._surface.Run();
+            Assert.Equal(RunResult.Failed, write.RunResult);
+            Assert.Contains("will not be overwritten", write.Exception.Message);
+        }
+
+        [Fact]
+        public void RegexReplacesEveryMatch()
+        {
+            this.Add<RegexTask>(t =>
+            {
+                t.SourceText = "a1b22c333";
+                t.RegexMatchPattern = @"\d+";
+                t.RegexReplacePattern = "#";
+                t.MatchCountType = MatchCountType.All;
+                t.ResultVariable = "Masked";
+            });
+
+            this._surface.Run();
+
+            Assert.Equal("a#b#c#", this._surface.Variable("Masked"));
+        }
+
+        [Fact]
+        public void RegistryAddsAKeySetsAValueAndReadsItBack()
+        {
+            string keyPath = @"Software\ScriptStudioTests\" + Guid.NewGuid().ToString("N");
+            TaskCore add = this.Add<RegistryTask>(t =>
+            {
+                t.RegistryOperation = RegistryOperation.AddKey;
+                t.Hive = RegistryHive.CurrentUser;
+                t.KeyPath = keyPath;
+            });
+            TaskCore set = this.Add<RegistryTask>(t =>
+            {
+                t.RegistryOperation = RegistryOperation.SetValue;
+                t.Hive = RegistryHive.CurrentUser;
+                t.KeyPath = keyPath;
+                t.ValueName = "Greeting";
+                t.Value = "hello";
+                t.RegistryValueKind = RegistryValueKind.String;
+            }, add);
+            this.Add<RegistryTask>(t =>
+            {
+                t.RegistryOperation = RegistryOperation.QueryValue;
+                t.Hive = RegistryHive.CurrentUser;
+                t.KeyPath = keyPath;
+                t.ValueName = "Greeting";
+                t.ResultingVariable = "Read";
+            }, set);
+
+            this._surface.Run();
+            Registry.CurrentUser.DeleteSubKeyTree(keyPath);
+
+            Assert.Equal("hello", this._surface.Variable("Read"));
+        }
+
+        [Fact]
+        public void SleepWaitsItsDuration()
+        {
+            TaskCore sleep = this.Add<SleepTask>(t => t.SleepTime = 300);
+            DateTime started = DateTime.Now;
+
+            this._surface.Run();
+
+            Assert.True(sleep.TimeFinished - started >= TimeSpan.FromMilliseconds(300));
+        }
+
+        [Fact]
+        public void VariableSetsEachVariableInOrder()
+        {
+            this.Local("Total", 1);
+            this.Add<VariableTask>(t =>
+            {
+                t.Variables.Add(Set("Total", "Total + 2"));
+                t.Variables.Add(Set("Total", "Total * 10"));
+                t.Variables.Add(Set("Label", "plain words"));
+            });
+
+            this._surface.Run();
+
+            Assert.Equal(30, this._surface.Variable("Total"));
+        }
+
+        [Fact]
+        public void MSBuildEndsWhereTheWindowsFolderIsMissing()
+        {
+            TaskCore build = this.Add<MSBuildTask>(t =>
+            {
+                t.ProjectOrSolution = Path.Combine(this._folder, "App.sln");
+                t.Target = "Rebuild";
+                t.Configuration = "Release";
+            });
+
+            this._surface.Run();
+
+            // Mono has no Windows system folder to look for MSBuild.exe under.
+            Assert.Equal(RunResult.Failed, build.RunResult);
+            Assert.IsType<ArgumentException>(build.Exception);
+        }
+
+        [Fact]
+        public void ServiceControllerEndsWhereTheServiceManagerIsMissing()
+        {
+            TaskCore service = this.Add<ServiceControllerTask>(t =>
+            {
+                t.Action = ServiceControllerAction.GetStatus;
+                t.ServiceName = "cron";
+                t.ResultingStatusVariable = "Status";
+            });
+
+            this._surface.Run();
+
+            // Mono has no service manager to ask.
+            Assert.Equal(RunResult.Failed, service.RunResult);
+            Assert.IsType<NotImplementedException>(service.Exception);
+        }
+
+        [Theory]
+        [InlineData(typeof(CreateFileCollectionTask), "'Variable Name'")]
+        [InlineData(typeof(EditTextTask), "'Match Pattern'")]
+        [InlineData(typeof(FileSystemTask), "'Operation'")]
+        [InlineData(typeof(ForEachTask), "'Collection Object'")]
+        [InlineData(typeof(ForTask), "'InitializeValue'")]
+        [InlineData(typeof(WhileTask), "'Condition Expression'")]
+        [InlineData(typeof(IfThenElseTask), "'If Condition'")]
+        [InlineData(typeof(SwitchTask), "'Switch Expression'")]
+        [InlineData(typeof(KillProcessTask), "'Process'")]
+        [InlineData(typeof(WaitForProcessExitTask), "'Process'")]
+        [InlineData(typeof(ReadFileTask), "'File'")]
+        [InlineData(typeof(WriteFileTask), "'File'")]
+        [InlineData(typeof(RegexTask), "'Regex Match Pattern'")]
+        [InlineData(typeof(RegistryTask), "'Key Path'")]
+        [InlineData(typeof(ServiceControllerTask), "'Service Name'")]
+        public void ARequiredPropertyLeftEmptyFailsTheTaskWithItsMessage(Type taskType, string property)
+        {
+            TaskCore task = this._surface.Drop(taskType);
+            Surface.Link(this._surface.Start, task);
+
+            this._surface.Run();
+
+            Assert.Equal(RunResult.Failed, task.RunResult);
+            Assert.Contains(property, task.Exception.Message);
+        }
+    }
+}
