@@ -450,6 +450,43 @@ namespace ElbeRix.ScriptStudio.Tests
         }
 
         [Fact]
+        public void RegistryEditorBrowsesToAKeyAndItsValue()
+        {
+            // Mono's registry keeps key names in lower case.
+            string parent = @"software\scriptstudiotests\" + Guid.NewGuid().ToString("N");
+            using (RegistryKey key = Registry.CurrentUser.CreateSubKey(parent + @"\settings"))
+            {
+                key.SetValue("Greeting", "hello");
+            }
+            TaskCore task = this.Add<RegistryTask>(t =>
+            {
+                t.RegistryOperation = RegistryOperation.QueryValue;
+                t.Hive = RegistryHive.CurrentUser;
+                t.KeyPath = parent;
+            });
+            Ui.Answer<BrowseRegistryForm>(form =>
+            {
+                TreeView tree = (TreeView)form.Controls.Find("uxTree", true).Single();
+                tree.SelectedNode.Expand();
+                tree.SelectedNode = tree.SelectedNode.Nodes[0];
+                ((ListView)form.Controls.Find("uxValuesList", true).Single()).Items[0].Selected = true;
+                form.DialogResult = DialogResult.OK;
+            });
+            string[] browsed = null;
+            Ui.Answer<EditRegistryValueForm>(form =>
+            {
+                ((Button)form.Controls.Find("uxBrowse", true).Single()).PerformClick();
+                browsed = new[] { "uxHive", "uxKeyPath", "uxValueName" }.Select(name => form.Controls.Find(name, true).Single().Text).ToArray();
+                form.DialogResult = DialogResult.OK;
+            });
+
+            new EditRegistryValueForm((RegistryTask)task.TaskImplementation).ShowDialog();
+            Registry.CurrentUser.DeleteSubKeyTree(parent);
+
+            Assert.Equal(new[] { "CurrentUser", parent + @"\settings", "Greeting" }, browsed);
+        }
+
+        [Fact]
         public void SleepWaitsItsDuration()
         {
             TaskCore sleep = this.Add<SleepTask>(t => t.SleepTime = 300);

@@ -97,14 +97,14 @@ namespace ElbeRix.ScriptStudio.GenericTasks.Forms
 
         /// <summary>
         /// Builds a path from the root down, for example CurrentUser, Software and X give
-        /// "CurrentUser\Software\X\" with a trailing separator.
+        /// "CurrentUser\Software\X", with registry separators on every platform.
         /// </summary>
         string GetPathFromNode(TreeNode node)
         {
             string wPath = "";
             for (var i = node; i != null; i = i.Parent)
             {
-                wPath = System.IO.Path.Combine(i.Text, wPath);
+                wPath = (wPath.Length == 0) ? i.Text : i.Text + @"\" + wPath;
             }
 
             return wPath;
@@ -119,7 +119,7 @@ namespace ElbeRix.ScriptStudio.GenericTasks.Forms
             var wHiveKeyString = path;
             if (path.Contains(@"\"))
             {
-                wHiveKeyString = path.Substring(0, path.IndexOf(System.IO.Path.DirectorySeparatorChar));
+                wHiveKeyString = path.Substring(0, path.IndexOf('\\'));
             }
 
             var wHiveKey = (RegistryHive)Enum.Parse(typeof(RegistryHive), wHiveKeyString);
@@ -131,7 +131,7 @@ namespace ElbeRix.ScriptStudio.GenericTasks.Forms
             {
                 // What follows the first separator is the subkey path, and it may end in a
                 // separator.
-                wSubKeyPath = path.Substring(path.IndexOf(System.IO.Path.DirectorySeparatorChar) + 1);
+                wSubKeyPath = path.Substring(path.IndexOf('\\') + 1);
             }
 
             var wKey = wHive;
@@ -226,7 +226,7 @@ namespace ElbeRix.ScriptStudio.GenericTasks.Forms
                 var wHiveKeyString = wPath;
                 if (wPath.Contains(@"\"))
                 {
-                    wHiveKeyString = wPath.Substring(0, wPath.IndexOf(System.IO.Path.DirectorySeparatorChar));
+                    wHiveKeyString = wPath.Substring(0, wPath.IndexOf('\\'));
                 }
 
                 this.Hive = (RegistryHive)Enum.Parse(typeof(RegistryHive), wHiveKeyString);
@@ -235,7 +235,7 @@ namespace ElbeRix.ScriptStudio.GenericTasks.Forms
                 if (wPath.Contains(@"\"))
                 {
                     // KeyPath keeps any trailing separator produced by GetPathFromNode.
-                    wSubKeyPath = wPath.Substring(wPath.IndexOf(System.IO.Path.DirectorySeparatorChar) + 1);
+                    wSubKeyPath = wPath.Substring(wPath.IndexOf('\\') + 1);
                 }
                 this.KeyPath = wSubKeyPath;
             }
