@@ -547,6 +547,23 @@ namespace ElbeRix.ScriptStudio.Tests
             Assert.IsType<NotImplementedException>(service.Exception);
         }
 
+        [Fact]
+        public void EveryTaskTypeSurvivesSaveAndLoad()
+        {
+            Type[] taskTypes = typeof(SleepTask).Assembly.GetTypes().Where(t => typeof(ITaskImplementation).IsAssignableFrom(t) && !t.IsAbstract).ToArray();
+            foreach (Type taskType in taskTypes)
+            {
+                this._surface.Drop(taskType);
+            }
+            string file = Path.Combine(this._folder, "all.program");
+
+            this._surface.DesignSurface.SaveProgram(file);
+            this._surface.DesignSurface.LoadProgram(file);
+
+            Assert.Equal(25, taskTypes.Length);
+            Assert.Equal(taskTypes.OrderBy(t => t.Name), this._surface.Program.ProgramSnippet.Tasks.Select(t => t.TaskImplementation.GetType()).Where(taskTypes.Contains).OrderBy(t => t.Name));
+        }
+
         [Theory]
         [InlineData(typeof(CreateFileCollectionTask), "'Variable Name'")]
         [InlineData(typeof(EditTextTask), "'Match Pattern'")]
