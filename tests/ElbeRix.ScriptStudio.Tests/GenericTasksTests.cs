@@ -1,9 +1,13 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Diagnostics;
+using System.Drawing.Design;
 using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
+using System.Windows.Forms.Design;
 using ElbeRix.ScriptStudio.Core;
 using ElbeRix.ScriptStudio.Core.Expressions;
 using ElbeRix.ScriptStudio.Core.Tasks;
@@ -548,6 +552,23 @@ namespace ElbeRix.ScriptStudio.Tests
         }
 
         [Fact]
+        public void DropDownEditorsOfferTheWritableVariablesAndCombineFlags()
+        {
+            this.Local("Target", "x");
+            this._surface.DesignSurface.CommandlineArguments = new[] { "given=1" };
+            TaskCore read = this._surface.Drop(typeof(ReadFileTask));
+            TaskCore regex = this._surface.Drop(typeof(RegexTask));
+
+            DropDownHost host = new DropDownHost(read, "ResultingVariable", "Target");
+            Assert.Equal("Target", host.Edit(null));
+            Assert.Contains("Target", host.Offered);
+            Assert.DoesNotContain("given", host.Offered);
+
+            host = new DropDownHost(regex, "RegexOptions", "IgnoreCase", "Multiline");
+            Assert.Equal(RegexOptions.IgnoreCase | RegexOptions.Multiline, host.Edit(RegexOptions.None));
+        }
+
+        [Fact]
         public void EveryTaskTypeSurvivesSaveAndLoad()
         {
             Type[] taskTypes = typeof(SleepTask).Assembly.GetTypes().Where(t => typeof(ITaskImplementation).IsAssignableFrom(t) && !t.IsAbstract).ToArray();
@@ -589,6 +610,81 @@ namespace ElbeRix.ScriptStudio.Tests
 
             Assert.Equal(RunResult.Failed, task.RunResult);
             Assert.Contains(property, task.Exception.Message);
+        }
+
+        /// <summary>
+        /// The properties panel around a drop-down editor: it opens the task property's own editor
+        /// and picks the items a user clicks.
+        /// </summary>
+        private sealed class DropDownHost : ITypeDescriptorContext, IWindowsFormsEditorService
+        {
+            private readonly string[] _picks;
+
+            public DropDownHost(TaskCore task, string property, params string[] picks)
+            {
+                this.Instance = task;
+                this.PropertyDescriptor = TypeDescriptor.GetProperties(task)[property];
+                this._picks = picks;
+            }
+
+            public object Instance { get; private set; }
+
+            public PropertyDescriptor PropertyDescriptor { get; private set; }
+
+            public IContainer Container
+            {
+                get { return null; }
+            }
+
+            public string[] Offered { get; private set; }
+
+            public object Edit(object value)
+            {
+                UITypeEditor editor = (UITypeEditor)this.PropertyDescriptor.GetEditor(typeof(UITypeEditor));
+                return editor.EditValue(this, this, value);
+            }
+
+            public void DropDownControl(Control control)
+            {
+                ListBox list = (ListBox)control;
+                this.Offered = list.Items.Cast<object>().Select(item => item.ToString()).ToArray();
+                CheckedListBox checkedList = list as CheckedListBox;
+                foreach (string pick in this._picks)
+                {
+                    int index = Array.IndexOf(this.Offered, pick);
+                    if (checkedList != null)
+                    {
+                        checkedList.SetItemChecked(index, true);
+                    }
+                    else
+                    {
+                        list.SelectedIndex = index;
+                    }
+                }
+            }
+
+            public void CloseDropDown()
+            {
+            }
+
+            public DialogResult ShowDialog(Form dialog)
+            {
+                return dialog.ShowDialog();
+            }
+
+            public object GetService(Type serviceType)
+            {
+                return serviceType == typeof(IWindowsFormsEditorService) ? this : null;
+            }
+
+            public bool OnComponentChanging()
+            {
+                return true;
+            }
+
+            public void OnComponentChanged()
+            {
+            }
         }
     }
 }
