@@ -350,11 +350,11 @@ namespace ElbeRix.ScriptStudio.Tests
         [Fact]
         public void UserInputStoresWhatTheUserTyped()
         {
-            this.Add<UserInputTask>(t =>
+            TaskCore input = this.Add<UserInputTask>(t =>
             {
                 t.UserInputType = UserInputType.OneTextBox;
                 t.Control1Label = "Name";
-                t.Control1ResultVariable = "Name";
+                t.Control1ResultVariable = "TypedName";
             });
             Ui.Answer<UserInputForm>(form =>
             {
@@ -364,7 +364,8 @@ namespace ElbeRix.ScriptStudio.Tests
 
             this._surface.Run();
 
-            Assert.Equal("Ada", this._surface.Variable("Name"));
+            Assert.Equal(RunResult.SucceededTrue, input.RunResult);
+            Assert.Equal("Ada", this._surface.Variable("TypedName"));
         }
 
         [Fact]

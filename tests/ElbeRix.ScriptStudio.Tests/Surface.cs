@@ -113,6 +113,9 @@ namespace ElbeRix.ScriptStudio.Tests
 
         public void Run()
         {
+            // Lets the surface finish creating and painting its controls before the run's
+            // threads start updating them.
+            Application.DoEvents();
             this.Program.Run();
             Assert(Ui.WaitFor(() => !this.Program.IsRunning));
             Application.DoEvents();
