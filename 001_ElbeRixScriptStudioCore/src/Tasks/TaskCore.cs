@@ -440,9 +440,9 @@ namespace ElbeRix.ScriptStudio.Core.Tasks
             {
                 List<IConnection> connections = new List<IConnection>();
                 int errorOutputIndex = this.CreateErrorOutputSocket ? this.Outputs.Count - 1 : -1;
+                bool failed = this.RunResult == RunResult.Failed;
                 for (int i = 0; i < this.Outputs.Count; i++)
                 {
-                    bool failed = this.RunResult == RunResult.Failed;
                     if ((errorOutputIndex < 0) || ((i == errorOutputIndex) == failed))
                     {
                         connections.AddRange(this.Outputs[i].Connections);

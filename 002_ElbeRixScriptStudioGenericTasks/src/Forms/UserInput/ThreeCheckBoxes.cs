@@ -4,7 +4,7 @@ using System.Windows.Forms;
 namespace ElbeRix.ScriptStudio.GenericTasks.Forms.UserInput
 {
 	/// <summary>
-	/// Asks the user through three check boxs; the members for other controls throw.
+	/// Asks the user through three check boxes; the members for other controls throw.
 	/// </summary>
 	public partial class ThreeCheckBoxes : UserControl, IUserInputControl
 	{
