@@ -64,7 +64,7 @@ namespace ElbeRix.ScriptStudio.GenericTasks
         [Editor(typeof(Core.Design.PropertyEditors.ExpressionEditor), typeof(System.Drawing.Design.UITypeEditor))]
         [Category("Behavior")]
         [ExpressionOverrideAllowed(false)]
-        [ExpressionEditorResultType(typeof(bool))]
+        [ExpressionEditorResultType(typeof(string))]
         public string SwitchExpression
         {
             get { return _switchExpression; }

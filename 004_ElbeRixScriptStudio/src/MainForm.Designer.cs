@@ -33,9 +33,6 @@ namespace ElbeRix.ScriptStudio
             this.uxSaveMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.uxSaveAsMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.uxSeparator1 = new System.Windows.Forms.ToolStripSeparator();
-            this.uxLoadUserFunctionMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.uxSaveUserFunctionMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.uxSeparator2 = new System.Windows.Forms.ToolStripSeparator();
             this.uxExitMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.uxEditMenu = new System.Windows.Forms.ToolStripMenuItem();
             this.uxUndoMenuItem = new System.Windows.Forms.ToolStripMenuItem();
@@ -61,10 +58,6 @@ namespace ElbeRix.ScriptStudio
             this.uxRunMenu = new System.Windows.Forms.ToolStripMenuItem();
             this.uxRunMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.uxStopMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.uxUserFunctionsMenu = new System.Windows.Forms.ToolStripMenuItem();
-            this.uxCreateUserFunctionMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.uxEditUserFunctionMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.uxRemoveUserFunctionMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.uxHelpMenu = new System.Windows.Forms.ToolStripMenuItem();
             this.uxCheckForUpdatesMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.uxSplitContainer = new System.Windows.Forms.SplitContainer();
@@ -94,7 +87,6 @@ namespace ElbeRix.ScriptStudio
             this.uxEditMenu,
             this.uxViewMenu,
             this.uxRunMenu,
-            this.uxUserFunctionsMenu,
             this.uxHelpMenu});
             this.uxMenuStrip.Location = new System.Drawing.Point(0, 0);
             this.uxMenuStrip.Name = "uxMenuStrip";
@@ -108,9 +100,6 @@ namespace ElbeRix.ScriptStudio
             this.uxSaveMenuItem,
             this.uxSaveAsMenuItem,
             this.uxSeparator1,
-            this.uxLoadUserFunctionMenuItem,
-            this.uxSaveUserFunctionMenuItem,
-            this.uxSeparator2,
             this.uxExitMenuItem});
             this.uxFileMenu.Name = "uxFileMenu";
             this.uxFileMenu.Text = "&File";
@@ -134,18 +123,6 @@ namespace ElbeRix.ScriptStudio
             this.uxSaveAsMenuItem.Name = "uxSaveAsMenuItem";
             this.uxSaveAsMenuItem.Text = "Save &As...";
             this.uxSaveAsMenuItem.Click += new System.EventHandler(this.uxSaveAsMenuItem_Click);
-            // 
-            // uxLoadUserFunctionMenuItem
-            // 
-            this.uxLoadUserFunctionMenuItem.Name = "uxLoadUserFunctionMenuItem";
-            this.uxLoadUserFunctionMenuItem.Text = "&Load User Function...";
-            this.uxLoadUserFunctionMenuItem.Click += new System.EventHandler(this.uxLoadUserFunctionMenuItem_Click);
-            // 
-            // uxSaveUserFunctionMenuItem
-            // 
-            this.uxSaveUserFunctionMenuItem.Name = "uxSaveUserFunctionMenuItem";
-            this.uxSaveUserFunctionMenuItem.Text = "Sa&ve User Function...";
-            this.uxSaveUserFunctionMenuItem.Click += new System.EventHandler(this.uxSaveUserFunctionMenuItem_Click);
             // 
             // uxExitMenuItem
             // 
@@ -308,33 +285,6 @@ namespace ElbeRix.ScriptStudio
             this.uxStopMenuItem.Text = "&Stop";
             this.uxStopMenuItem.Click += new System.EventHandler(this.uxStopMenuItem_Click);
             // 
-            // uxUserFunctionsMenu
-            // 
-            this.uxUserFunctionsMenu.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
-            this.uxCreateUserFunctionMenuItem,
-            this.uxEditUserFunctionMenuItem,
-            this.uxRemoveUserFunctionMenuItem});
-            this.uxUserFunctionsMenu.Name = "uxUserFunctionsMenu";
-            this.uxUserFunctionsMenu.Text = "&User Functions";
-            // 
-            // uxCreateUserFunctionMenuItem
-            // 
-            this.uxCreateUserFunctionMenuItem.Name = "uxCreateUserFunctionMenuItem";
-            this.uxCreateUserFunctionMenuItem.Text = "&Create User Function...";
-            this.uxCreateUserFunctionMenuItem.Click += new System.EventHandler(this.uxCreateUserFunctionMenuItem_Click);
-            // 
-            // uxEditUserFunctionMenuItem
-            // 
-            this.uxEditUserFunctionMenuItem.Name = "uxEditUserFunctionMenuItem";
-            this.uxEditUserFunctionMenuItem.Text = "&Edit User Function...";
-            this.uxEditUserFunctionMenuItem.Click += new System.EventHandler(this.uxEditUserFunctionMenuItem_Click);
-            // 
-            // uxRemoveUserFunctionMenuItem
-            // 
-            this.uxRemoveUserFunctionMenuItem.Name = "uxRemoveUserFunctionMenuItem";
-            this.uxRemoveUserFunctionMenuItem.Text = "&Remove User Function...";
-            this.uxRemoveUserFunctionMenuItem.Click += new System.EventHandler(this.uxRemoveUserFunctionMenuItem_Click);
-            // 
             // uxHelpMenu
             // 
             this.uxHelpMenu.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
@@ -463,9 +413,6 @@ namespace ElbeRix.ScriptStudio
         private System.Windows.Forms.ToolStripMenuItem uxSaveMenuItem;
         private System.Windows.Forms.ToolStripMenuItem uxSaveAsMenuItem;
         private System.Windows.Forms.ToolStripSeparator uxSeparator1;
-        private System.Windows.Forms.ToolStripMenuItem uxLoadUserFunctionMenuItem;
-        private System.Windows.Forms.ToolStripMenuItem uxSaveUserFunctionMenuItem;
-        private System.Windows.Forms.ToolStripSeparator uxSeparator2;
         private System.Windows.Forms.ToolStripMenuItem uxExitMenuItem;
         private System.Windows.Forms.ToolStripMenuItem uxEditMenu;
         private System.Windows.Forms.ToolStripMenuItem uxUndoMenuItem;
@@ -491,10 +438,6 @@ namespace ElbeRix.ScriptStudio
         private System.Windows.Forms.ToolStripMenuItem uxRunMenu;
         private System.Windows.Forms.ToolStripMenuItem uxRunMenuItem;
         private System.Windows.Forms.ToolStripMenuItem uxStopMenuItem;
-        private System.Windows.Forms.ToolStripMenuItem uxUserFunctionsMenu;
-        private System.Windows.Forms.ToolStripMenuItem uxCreateUserFunctionMenuItem;
-        private System.Windows.Forms.ToolStripMenuItem uxEditUserFunctionMenuItem;
-        private System.Windows.Forms.ToolStripMenuItem uxRemoveUserFunctionMenuItem;
         private System.Windows.Forms.ToolStripMenuItem uxHelpMenu;
         private System.Windows.Forms.ToolStripMenuItem uxCheckForUpdatesMenuItem;
         private System.Windows.Forms.SplitContainer uxSplitContainer;

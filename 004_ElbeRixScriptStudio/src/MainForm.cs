@@ -4,7 +4,6 @@ using System.IO;
 using System.Windows.Forms;
 using ElbeRix.ScriptStudio.Core.Design;
 using ElbeRix.Utilities.Update;
-using Microsoft.VisualBasic;
 
 namespace ElbeRix.ScriptStudio
 {
@@ -15,24 +14,15 @@ namespace ElbeRix.ScriptStudio
     {
         #region Fields
         private readonly Version _localVersion = UpgradeComponent.GetLocalVersion();
+        private readonly string[] _args;
         #endregion
 
         #region Constructors
         public MainForm(string[] args)
         {
             this.InitializeComponent();
-            this.uxDesigner.DesignProperties.ReferencedDesignSurface = this.DesignSurface;
-            this.uxLog.ReferencedDesignSurface = this.DesignSurface;
-            this.uxVariables.ReferencedDesignSurface = this.DesignSurface;
-            this.uxUserFunctions.ReferencedDesignSurface = this.DesignSurface;
-            this.uxNavigation.ReferencedDesignSurface = this.DesignSurface;
-
-            // A program file given first is opened; name=value arguments become command-line variables.
-            if (args.Length > 0 && File.Exists(args[0]))
-            {
-                this.DesignSurface.LoadProgram(args[0]);
-            }
-            this.DesignSurface.CommandlineArguments = args;
+            this._args = args;
+            this.JoinPanes();
         }
         #endregion
 
@@ -41,12 +31,33 @@ namespace ElbeRix.ScriptStudio
             get { return this.uxDesigner.DesignSurface; }
         }
 
+        /// <summary>
+        /// The panes hook the surface's Program when their surface is set, so they are joined
+        /// again whenever a load replaces it; name=value arguments become command-line variables
+        /// of every program.
+        /// </summary>
+        private void JoinPanes()
+        {
+            this.DesignSurface.CommandlineArguments = this._args;
+            this.uxDesigner.DesignProperties.ReferencedDesignSurface = this.DesignSurface;
+            this.uxLog.ReferencedDesignSurface = this.DesignSurface;
+            this.uxVariables.ReferencedDesignSurface = this.DesignSurface;
+            this.uxUserFunctions.ReferencedDesignSurface = this.DesignSurface;
+            this.uxNavigation.ReferencedDesignSurface = this.DesignSurface;
+        }
+
         #region File
+        private void OpenProgram(string filename)
+        {
+            this.DesignSurface.LoadProgram(filename);
+            this.JoinPanes();
+        }
+
         private void uxOpenMenuItem_Click(object sender, EventArgs e)
         {
             if (this.uxOpenFileDialog.ShowDialog(this) == DialogResult.OK)
             {
-                this.DesignSurface.LoadProgram(this.uxOpenFileDialog.FileName);
+                this.OpenProgram(this.uxOpenFileDialog.FileName);
             }
         }
 
@@ -67,23 +78,6 @@ namespace ElbeRix.ScriptStudio
             if (this.uxSaveFileDialog.ShowDialog(this) == DialogResult.OK)
             {
                 this.DesignSurface.SaveProgram(this.uxSaveFileDialog.FileName);
-            }
-        }
-
-        private void uxLoadUserFunctionMenuItem_Click(object sender, EventArgs e)
-        {
-            if (this.uxOpenFileDialog.ShowDialog(this) == DialogResult.OK)
-            {
-                this.DesignSurface.LoadUserFunction(this.uxOpenFileDialog.FileName);
-            }
-        }
-
-        private void uxSaveUserFunctionMenuItem_Click(object sender, EventArgs e)
-        {
-            string name = Interaction.InputBox("User function to save:", "Save User Function", "", -1, -1);
-            if (name.Length > 0 && this.uxSaveFileDialog.ShowDialog(this) == DialogResult.OK)
-            {
-                this.DesignSurface.SaveUserFunction(name, this.uxSaveFileDialog.FileName);
             }
         }
         #endregion
@@ -115,39 +109,23 @@ namespace ElbeRix.ScriptStudio
         private void uxStopMenuItem_Click(object sender, EventArgs e) { this.DesignSurface.Program.Stop(); }
         #endregion
 
-        #region User functions
-        private void uxCreateUserFunctionMenuItem_Click(object sender, EventArgs e) { this.DesignSurface.CreateUserDefinedFunction(); }
-
-        private void uxEditUserFunctionMenuItem_Click(object sender, EventArgs e)
-        {
-            string name = Interaction.InputBox("User function to edit:", "Edit User Function", "", -1, -1);
-            if (name.Length > 0)
-            {
-                this.DesignSurface.EditUserDefinedFunction(name);
-            }
-        }
-
-        private void uxRemoveUserFunctionMenuItem_Click(object sender, EventArgs e)
-        {
-            string name = Interaction.InputBox("User function to remove:", "Remove User Function", "", -1, -1);
-            if (name.Length > 0)
-            {
-                this.DesignSurface.RemoveUserDefinedFunction(name);
-            }
-        }
-        #endregion
-
         #region Update
         private UpgradeForm CreateUpgradeForm()
         {
-            return new UpgradeForm(this._localVersion, ConfigurationManager.AppSettings["UpdateUrl"], null, ConfigurationManager.AppSettings["UpdateVersionKey"]);
+            return new UpgradeForm(this._localVersion, ConfigurationManager.AppSettings["UpdateUrl"], ConfigurationManager.AppSettings["WebsiteUrl"], ConfigurationManager.AppSettings["UpdateVersionKey"]);
         }
 
         /// <summary>
-        /// Checks for a newer version in the background; the dialog appears only when one is found.
+        /// Opens a program file given first, once the window and its controls exist, so its lines
+        /// are drawn between their sockets; then checks for a newer version in the background, and
+        /// the dialog appears only when one is found.
         /// </summary>
         private void MainForm_Shown(object sender, EventArgs e)
         {
+            if (this._args.Length > 0 && File.Exists(this._args[0]))
+            {
+                this.OpenProgram(this._args[0]);
+            }
             this.CreateUpgradeForm().ShowDialogAsync(this);
         }
 

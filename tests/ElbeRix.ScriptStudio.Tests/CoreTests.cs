@@ -1,4 +1,5 @@
 using System;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -7,9 +8,11 @@ using ElbeRix.ScriptStudio.Core;
 using ElbeRix.ScriptStudio.Core.Connections;
 using ElbeRix.ScriptStudio.Core.Data;
 using ElbeRix.ScriptStudio.Core.Expressions;
+using ElbeRix.ScriptStudio.Core.Navigation;
 using ElbeRix.ScriptStudio.Core.Tasks;
 using ElbeRix.ScriptStudio.Core.Tasks.UserFunctions;
 using ElbeRix.ScriptStudio.GenericTasks;
+using ElbeRix.ProcessDesignStudio.GenericTasks;
 using Xunit;
 
 namespace ElbeRix.ScriptStudio.Tests
@@ -275,6 +278,178 @@ namespace ElbeRix.ScriptStudio.Tests
                 Assert.Same(((ContainerTaskCore)loop).ChildSnippet, surface.DesignSurface.ProgramSnippet);
                 surface.DesignSurface.NavigateToTopMostSnippet();
                 Assert.Same(surface.Program.ProgramSnippet, surface.DesignSurface.ProgramSnippet);
+            }
+        }
+
+        [Fact]
+        public void DeletingCuttingAndUndoingLinkedTasksRemoveTheirLines()
+        {
+            using (Surface surface = new Surface())
+            {
+                TaskCore first = surface.Drop(typeof(SleepTask));
+                TaskCore second = surface.Drop(typeof(SleepTask));
+                Surface.Link(surface.Start, first);
+                Surface.Link(first, second);
+                Func<int> lines = () => surface.DesignSurface.ContainedDesignSurface.ConnectionControls.Cast<object>().Count();
+                Assert.Equal(2, lines());
+
+                first.Control.Selected = true;
+                surface.DesignSurface.Delete();
+                Assert.Equal(0, lines());
+                Assert.Empty(surface.Start.Outputs[0].Connections);
+
+                surface.DesignSurface.Undo();
+                Assert.Equal(2, lines());
+                first.Control.Selected = false;
+                second.Control.Selected = true;
+                surface.DesignSurface.Cut();
+                Assert.Equal(1, lines());
+                surface.DesignSurface.Undo();
+                Assert.Equal(2, lines());
+            }
+        }
+
+        [Fact]
+        public void PasteWithNothingCopiedDoesNothing()
+        {
+            using (Surface surface = new Surface())
+            {
+                Clipboard.Clear();
+
+                surface.DesignSurface.Paste();
+
+                Assert.Single(surface.Program.ProgramSnippet.Tasks);
+            }
+        }
+
+        [Fact]
+        public void ExpressionsEditorPicksAPropertyWithTheMouse()
+        {
+            using (Surface surface = new Surface())
+            {
+                TaskCore sleep = surface.Drop(typeof(SleepTask));
+                Ui.Answer<EditExpressionCollectionForm>(form =>
+                {
+                    DataGridView grid = (DataGridView)form.Controls.Find("uxGrid", true).Single();
+                    Rectangle cell = grid.GetCellDisplayRectangle(0, 0, false);
+                    // The first click makes the cell current, the second opens its drop-down.
+                    Ui.Click(grid, new Point(cell.Right - 5, cell.Top + 5));
+                    Ui.Click(grid, new Point(cell.Right - 5, cell.Top + 5));
+                    ComboBox property = (ComboBox)grid.EditingControl;
+                    property.SelectedIndex = property.FindStringExact("Duration (ms)");
+                    grid.EndEdit();
+                    grid.Rows[0].Cells[1].Value = "20 + 5";
+                    form.DialogResult = DialogResult.OK;
+                });
+
+                new GenericTasksTests.DropDownHost(sleep, "Expressions").Edit(sleep.Expressions);
+
+                Assert.Equal("SleepTime = 20 + 5", sleep.Expressions.Single().ToString());
+            }
+        }
+
+        [Fact]
+        public void ARunAfterAClosedExpressionEditorAddsItsVariables()
+        {
+            using (Surface surface = new Surface())
+            {
+                TaskCore loop = surface.Drop(typeof(ForTask));
+                ForTask forTask = (ForTask)loop.TaskImplementation;
+                forTask.LoopVariable = "i";
+                forTask.InitializeValue = "0";
+                forTask.ConditionExpression = "i < 2";
+                forTask.LoopValueExpression = "i + 1";
+                Surface.Link(surface.Start, loop);
+                Ui.Answer<EditExpressionForm>(form => form.DialogResult = DialogResult.Cancel);
+                new GenericTasksTests.DropDownHost(loop, "ConditionExpression").Edit(forTask.ConditionExpression);
+
+                surface.Run();
+
+                Assert.Equal(RunResult.SucceededTrue, loop.RunResult);
+            }
+        }
+
+        [Fact]
+        public void BranchesRunningAtOnceEachSetTheirOwnVariable()
+        {
+            using (Surface surface = new Surface())
+            {
+                surface.Program.ProgramSnippet.AddVariable(new Variable("Text", "System.String", VariableScope.Local, "42"));
+                TaskCore[] branches = Enumerable.Range(1, 8).Select(branch =>
+                {
+                    TaskCore convert = surface.Drop(typeof(ConvertTypeTask));
+                    ConvertTypeTask task = (ConvertTypeTask)convert.TaskImplementation;
+                    task.ConvertVariable = "Text";
+                    task.ConversionType = "System.Int32";
+                    task.ResultingVariable = "Number" + branch;
+                    Surface.Link(surface.Start, convert);
+                    return convert;
+                }).ToArray();
+
+                for (int run = 0; run < 5; run++)
+                {
+                    surface.Run();
+
+                    Assert.All(branches, branch => Assert.Equal(RunResult.SucceededTrue, branch.RunResult));
+                    Assert.All(Enumerable.Range(1, 8), branch => Assert.Equal(42, surface.Variable("Number" + branch)));
+                }
+            }
+        }
+
+        [Fact]
+        public void ATaskFrameHoldsItsNameAndKeepsItsSocketsApart()
+        {
+            using (Surface surface = new Surface())
+            {
+                TaskControl frame = surface.Drop(typeof(VariableTask)).Control;
+                Label name = (Label)typeof(TaskControl).GetField("uxName", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(frame);
+
+                Assert.True(frame.InputControls[0].Bottom <= name.Top, "the input socket covers the name");
+                Assert.True(name.Top + name.PreferredHeight <= frame.OutputControls[0].Top, "the output socket covers the name");
+                Assert.True(frame.OutputControls[0].Bottom <= frame.Height, "the name is cut off");
+            }
+        }
+
+        [Fact]
+        public void AutoArrangePutsEachTaskBelowItsPredecessorsAndUndoPutsThemBack()
+        {
+            using (Surface surface = new Surface())
+            {
+                TaskCore first = surface.Drop(typeof(SleepTask));
+                TaskCore second = surface.Drop(typeof(VariableTask));
+                TaskCore branch = surface.Drop(typeof(VariableTask));
+                Surface.Link(first, second);
+                Surface.Link(surface.Start, first);
+                Surface.Link(surface.Start, branch);
+                PointF[] scrambled = new[] { first, second, branch }.Select(task => task.LocationUnzoomed).ToArray();
+
+                surface.DesignSurface.AutoArrange();
+
+                Assert.True(first.Control.Top > surface.Start.Control.Bottom);
+                Assert.True(branch.Control.Top > surface.Start.Control.Bottom);
+                Assert.True(second.Control.Top > first.Control.Bottom);
+                Assert.False(first.Control.Bounds.IntersectsWith(branch.Control.Bounds));
+                foreach (ConnectionControl line in surface.DesignSurface.ContainedDesignSurface.ConnectionControls)
+                {
+                    TaskControl to = ((TaskCore)line.Connection.Input.Parent).Control;
+                    Assert.Equal(to.InputControls[0].InputPointOnDesignSurface, line.EndPointOnDesignSurface);
+                }
+
+                surface.DesignSurface.Undo();
+                Assert.Equal(scrambled, new[] { first, second, branch }.Select(task => task.LocationUnzoomed).ToArray());
+            }
+        }
+
+        [Fact]
+        public void NavigationTreeListsADroppedContainerAtOnce()
+        {
+            using (Surface surface = new Surface())
+            using (ContainerTree tree = new ContainerTree(surface.DesignSurface))
+            {
+                TaskCore loop = surface.Drop(typeof(ForTask));
+
+                TreeView nodes = (TreeView)tree.Controls.Find("uxTreeView", true).Single();
+                Assert.Equal("For (" + loop.ID + ")", nodes.Nodes[0].Nodes.Cast<TreeNode>().Single().Text);
             }
         }
     }

@@ -5,6 +5,7 @@ using System.Diagnostics;
 using System.Drawing.Design;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using System.Windows.Forms.Design;
@@ -60,6 +61,31 @@ namespace ElbeRix.ScriptStudio.Tests
         {
             Surface.DoubleClick(container);
             return this.Add(configure, (TaskCore)((ContainerTaskCore)container).ChildSnippet.StartTasks[0]);
+        }
+
+        /// <summary>
+        /// Gives the task's property an expression in its Expressions editor, opened as the grid
+        /// opens it, and answers OK; returns the message the editor showed, or null.
+        /// </summary>
+        private static string Express(TaskCore task, string property, string expression)
+        {
+            string message = null;
+            bool editing = true;
+            Ui.Answer<EditExpressionCollectionForm>(form =>
+            {
+                // A refused expression keeps the editor open behind its message; it is then cancelled.
+                Ui.Answer<Form>(box =>
+                {
+                    message = string.Join("|", box.GetType().GetFields(BindingFlags.Instance | BindingFlags.NonPublic).Where(field => field.FieldType == typeof(string)).Select(field => field.GetValue(box)));
+                    Ui.Answer<EditExpressionCollectionForm>(editor => editor.DialogResult = DialogResult.Cancel);
+                    box.Close();
+                }, box => editing && box.Text == "Edit Expression");
+                ((DataGridView)form.Controls.Find("uxGrid", true).Single()).Rows.Add(property, expression);
+                form.DialogResult = DialogResult.OK;
+            });
+            new DropDownHost(task, "Expressions").Edit(task.Expressions);
+            editing = false;
+            return message;
         }
 
         private static VariableInfo Set(string name, string expression)
@@ -197,7 +223,10 @@ namespace ElbeRix.ScriptStudio.Tests
                 t.CollectionType = CollectionType.IEnumerableObject;
                 t.LoopVariableName = "Word";
             });
-            Surface.Express(loop, "CollectionObject", "Words");
+            Assert.Null(Express(loop, "Collection", "Words"));
+            this._surface.DesignSurface.Undo();
+            Assert.Empty(loop.Expressions);
+            this._surface.DesignSurface.Redo();
             this.AddInside<VariableTask>(loop, t => t.Variables.Add(Set("Joined", "Joined + Word")));
 
             this._surface.Run();
@@ -468,6 +497,7 @@ namespace ElbeRix.ScriptStudio.Tests
                 t.RegistryOperation = RegistryOperation.QueryValue;
                 t.Hive = RegistryHive.CurrentUser;
                 t.KeyPath = parent;
+                t.ResultingVariable = "Read";
             });
             Ui.Answer<BrowseRegistryForm>(form =>
             {
@@ -477,18 +507,97 @@ namespace ElbeRix.ScriptStudio.Tests
                 ((ListView)form.Controls.Find("uxValuesList", true).Single()).Items[0].Selected = true;
                 form.DialogResult = DialogResult.OK;
             });
-            string[] browsed = null;
             Ui.Answer<EditRegistryValueForm>(form =>
             {
                 ((Button)form.Controls.Find("uxBrowse", true).Single()).PerformClick();
-                browsed = new[] { "uxHive", "uxKeyPath", "uxValueName" }.Select(name => form.Controls.Find(name, true).Single().Text).ToArray();
                 form.DialogResult = DialogResult.OK;
             });
 
-            new EditRegistryValueForm((RegistryTask)task.TaskImplementation).ShowDialog();
+            // Opened from the Key Path row; the grid writes the editor's result back to that row.
+            DropDownHost host = new DropDownHost(task, "KeyPath");
+            host.PropertyDescriptor.SetValue(task, host.Edit(parent));
+            this._surface.Run();
             Registry.CurrentUser.DeleteSubKeyTree(parent);
 
-            Assert.Equal(new[] { "CurrentUser", parent + @"\settings", "Greeting" }, browsed);
+            RegistryTask registry = (RegistryTask)task.TaskImplementation;
+            Assert.Equal(new[] { parent + @"\settings", "Greeting" }, new[] { registry.KeyPath, registry.ValueName });
+            Assert.Equal("hello", this._surface.Variable("Read"));
+        }
+
+        [Fact]
+        public void ExpressionsEditorRefusesAnInvalidOrEmptyExpression()
+        {
+            TaskCore sleep = this.Add<SleepTask>(t => t.SleepTime = 0);
+
+            Assert.Contains("The expression is invalid", Express(sleep, "Duration (ms)", "1 >"));
+            Assert.Contains("The expression for property Duration (ms) is empty", Express(sleep, "Duration (ms)", null));
+            Assert.Null(Express(sleep, "Duration (ms)", "Later + 1"));
+            Assert.Equal("SleepTime = Later + 1", sleep.Expressions.Single().ToString());
+        }
+
+        [Fact]
+        public void CreateFileCollectionTakesItsSourceFolderFromAnExpression()
+        {
+            this.Write("a.txt", "");
+            TaskCore files = this.Add<CreateFileCollectionTask>(t =>
+            {
+                t.CollectionObject = new FileSystemUtility(Path.GetTempPath(), "*.txt", false);
+                t.VariableName = "Files";
+            });
+            this.Local("Folder", this._folder);
+            Assert.Null(Express(files, "Source Folder", "Folder"));
+
+            this._surface.Run();
+
+            Assert.Equal(new[] { Path.Combine(this._folder, "a.txt") }, (List<string>)this._surface.Variable("Files"));
+        }
+
+        [Fact]
+        public void EnumEditorShowsDescriptionsAndSetsThePickedValue()
+        {
+            TaskCore task = this._surface.Drop(typeof(FileSystemTask));
+
+            DropDownHost host = new DropDownHost(task, "Operation", "Copy Files");
+            Assert.Equal(FileSystemOperation.CopyFiles, host.Edit(FileSystemOperation.None));
+            Assert.Contains("Move Files", host.Offered);
+        }
+
+        [Fact]
+        public void SwitchEditorAcceptsAStringExpression()
+        {
+            this.Local("Letter", "b");
+            TaskCore choice = this._surface.Drop(typeof(SwitchTask));
+            string result = null;
+            Ui.Answer<EditExpressionForm>(form =>
+            {
+                form.Expression = "Letter";
+                result = form.Controls.Find("uxExpressionResult", true).Single().Text;
+                form.DialogResult = DialogResult.OK;
+            });
+
+            Assert.Equal("Letter", new DropDownHost(choice, "SwitchExpression").Edit(null));
+            Assert.Equal("Expression (result = 'b')", result);
+        }
+
+        [Fact]
+        public void OneComboBoxWithNoItemsOpensItsDialog()
+        {
+            TaskCore input = this.Add<UserInputTask>(t =>
+            {
+                t.UserInputType = UserInputType.OneComboBox;
+                t.Control1Label = "Pick";
+            });
+            bool shown = false;
+            Ui.Answer<UserInputForm>(form =>
+            {
+                shown = true;
+                form.DialogResult = DialogResult.OK;
+            });
+
+            this._surface.Run();
+
+            Assert.True(shown);
+            Assert.Equal(RunResult.SucceededTrue, input.RunResult);
         }
 
         [Fact]
@@ -617,7 +726,7 @@ namespace ElbeRix.ScriptStudio.Tests
         /// The properties panel around a drop-down editor: it opens the task property's own editor
         /// and picks the items a user clicks.
         /// </summary>
-        private sealed class DropDownHost : ITypeDescriptorContext, IWindowsFormsEditorService
+        internal sealed class DropDownHost : ITypeDescriptorContext, IWindowsFormsEditorService
         {
             private readonly string[] _picks;
 

@@ -42,24 +42,31 @@ namespace ElbeRix.ScriptStudio.Tests
         }
 
         /// <summary>
-        /// Drops a task type from the toolbox onto the visible surface at the point.
+        /// Drops a task type from the toolbox onto the surface, right of the tasks already there,
+        /// so that it lands on no line (a task dropped on a line is put into it).
         /// </summary>
-        public TaskCore Drop(Type taskType, int x = 300, int y = 200)
+        public TaskCore Drop(Type taskType)
         {
             ContainedDesignSurface target = this.DesignSurface.ContainedDesignSurface;
             TaskCore[] before = target.ProgramSnippet.Tasks.ToArray();
-            Point screen = this.DesignSurface.PointToScreen(new Point(x, y));
+            Rectangle[] frames = target.TaskControls.Select(control => control.Bounds).ToArray();
+            Point screen = target.PointToScreen(new Point(frames.Max(frame => frame.Right) + 150, frames.Min(frame => frame.Bottom) + 100));
             DragEventArgs drop = new DragEventArgs(new DataObject(taskType), 0, screen.X, screen.Y, DragDropEffects.Copy, DragDropEffects.None);
             typeof(Control).GetMethod("OnDragDrop", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(target, new object[] { drop });
             return target.ProgramSnippet.Tasks.Except(before).Single();
         }
 
         /// <summary>
-        /// Links an output of one task to the first input of another, as a drag between sockets does.
+        /// Links an output of one task to the first input of another by dropping the input on the
+        /// output's socket, as a drag between sockets does, so the surface draws the line.
         /// </summary>
         public static void Link(TaskCore from, TaskCore to, int output = 0)
         {
-            new Connection(to.Inputs[0], from.Outputs[output]);
+            OutputSocketControl socket = from.Control.OutputControls.Single(control => control.Output == from.Outputs[output]);
+            DataObject dragged = new DataObject(typeof(Input).FullName, to.Inputs[0]);
+            DragEventArgs drop = new DragEventArgs(dragged, 0, 0, 0, DragDropEffects.Copy, DragDropEffects.None);
+            typeof(Control).GetMethod("OnDragDrop", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(socket, new object[] { drop });
+            Application.DoEvents();
         }
 
         /// <summary>

@@ -1,7 +1,9 @@
 using System;
+using System.Drawing;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Reflection;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
@@ -18,9 +20,9 @@ namespace ElbeRix.ScriptStudio.Tests
     {
         private readonly HttpListener _listener = new HttpListener();
 
-        public TestServer(string page)
+        public TestServer(string page, int port = 0)
         {
-            this.Url = "http://127.0.0.1:" + FreePort() + "/version.xml";
+            this.Url = "http://127.0.0.1:" + (port == 0 ? FreePort() : port) + "/version.xml";
             this._listener.Prefixes.Add(this.Url.Substring(0, this.Url.LastIndexOf('/') + 1));
             this._listener.Start();
             new Thread(() =>
@@ -79,17 +81,17 @@ namespace ElbeRix.ScriptStudio.Tests
         }
 
         /// <summary>
-        /// Acts on the first dialog of the type that opens within ten seconds, on the thread
-        /// that shows it, as a user answering a dialog.
+        /// Acts on the first dialog of the type (and that the filter takes, when one is given) that
+        /// opens within ten seconds, on the thread that shows it, as a user answering a dialog.
         /// </summary>
-        public static void Answer<T>(Action<T> action) where T : Form
+        public static void Answer<T>(Action<T> action, Func<T, bool> which = null) where T : Form
         {
             new Thread(() =>
             {
                 DateTime end = DateTime.Now.AddSeconds(10);
                 while (DateTime.Now < end)
                 {
-                    T form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Modal && f.Visible && f.IsHandleCreated);
+                    T form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Modal && f.Visible && f.IsHandleCreated && (which == null || which(f)));
                     if (form != null)
                     {
                         Thread.Sleep(100);
@@ -99,6 +101,19 @@ namespace ElbeRix.ScriptStudio.Tests
                     Thread.Sleep(20);
                 }
             }) { IsBackground = true }.Start();
+        }
+
+        /// <summary>
+        /// Presses and releases the left button at the point of the control.
+        /// </summary>
+        public static void Click(Control control, Point point)
+        {
+            MouseEventArgs click = new MouseEventArgs(MouseButtons.Left, 1, point.X, point.Y, 0);
+            foreach (string handler in new[] { "OnMouseDown", "OnMouseUp" })
+            {
+                typeof(Control).GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, new object[] { click });
+            }
+            Application.DoEvents();
         }
     }
 }

@@ -391,7 +391,9 @@ namespace ElbeRix.ScriptStudio.Core.Connections
                 try
                 {
                     VisibleChangedReentry = true;
-                    if (this.Visible)
+                    // Mono raises VisibleChanged while the control leaves the surface, with Parent
+                    // already null; there is nothing to lay out against then.
+                    if (this.Visible && this.Parent != null)
                     {
                         RefreshView();
                     }

@@ -41,6 +41,12 @@ namespace ElbeRix.ScriptStudio.Core.Data
 
         private object _runSnippetSyncObject = new object();
 
+        // The engine runs each branch on its own thread, so the variable lists of every snippet
+        // are read and changed under this one lock. It is never held while LocalVariableListChanged
+        // is raised, because the Variables pane's handler waits for the window's thread, which may
+        // be reading the variables itself.
+        private static readonly object VariablesLock = new object();
+
         private static System.Windows.Forms.Timer _notStolenTimer;
 
         #endregion
@@ -185,6 +191,20 @@ namespace ElbeRix.ScriptStudio.Core.Data
         private VariableCollection Variables
         {
             get
+            {
+                lock (VariablesLock)
+                {
+                    return this.CollectVariables();
+                }
+            }
+        }
+
+        /// <summary>
+        /// The local variables and those of the snippets above, each marked with the scope it has
+        /// as seen from this snippet.
+        /// </summary>
+        private VariableCollection CollectVariables()
+        {
             {
                 VariableCollection variables = new VariableCollection();
 
@@ -470,6 +490,16 @@ namespace ElbeRix.ScriptStudio.Core.Data
 
         internal VariableCollection GetVariables(VariableScopes scopes)
         {
+            // The scopes that Variables marks are read under the same lock, before another
+            // snippet marks the shared variables again.
+            lock (VariablesLock)
+            {
+                return this.GetVariablesUnlocked(scopes);
+            }
+        }
+
+        private VariableCollection GetVariablesUnlocked(VariableScopes scopes)
+        {
             VariableCollection ret = new VariableCollection();
 
 
@@ -524,8 +554,13 @@ namespace ElbeRix.ScriptStudio.Core.Data
 
         internal void AddVariable(Variable variable)
         {
-            ValidateVariable(variable);
-            VariablesForEditing.Add(variable);
+            int index;
+            lock (VariablesLock)
+            {
+                ValidateVariable(variable);
+                VariablesForEditing.Add(variable);
+                index = VariablesForEditing.Count - 1;
+            }
             
             // Add undo items
             string displayText = String.Format("Add Variable '{0}'", variable.Name);
@@ -537,7 +572,7 @@ namespace ElbeRix.ScriptStudio.Core.Data
 
             if (LocalVariableListChanged != null)
             {
-                ListChangedEventArgs lc = new ListChangedEventArgs(ListChangedType.ItemAdded, VariablesForEditing.Count - 1);    
+                ListChangedEventArgs lc = new ListChangedEventArgs(ListChangedType.ItemAdded, index);    
                 LocalVariableListChanged(this, lc);
             }
         }

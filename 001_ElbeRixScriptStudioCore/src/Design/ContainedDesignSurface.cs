@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Drawing.Drawing2D;
+using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
@@ -1007,6 +1008,11 @@ namespace ElbeRix.ScriptStudio.Core.Design
         {
             ClipboardData data = null;
             IDataObject dataObject = Clipboard.GetDataObject();
+            // Mono's clipboard gives no data object at all when nothing was copied.
+            if (dataObject == null)
+            {
+                return;
+            }
             string[] formats = dataObject.GetFormats();
 
             // An empty clipboard returns at once. Any other content that is not ClipboardData
@@ -1254,9 +1260,79 @@ namespace ElbeRix.ScriptStudio.Core.Design
             return socketControl;
         }
 
+        /// <summary>
+        /// Lays out the tasks of the snippet in view from its start tasks along their links: each
+        /// task one row below the lowest task that links into it, the tasks of a row side by side
+        /// in their present left-to-right order, rows and tasks spaced by their frames, the first
+        /// start task staying where it is. The moves are recorded as a drag records them, as one
+        /// undo step.
+        /// </summary>
         internal void AutoArrangeTasks()
         {
+            List<TaskControl> controls = new List<TaskControl>(this.TaskControls);
+            Dictionary<TaskCore, int> levels = new Dictionary<TaskCore, int>();
+            foreach (TaskControl control in controls)
+            {
+                levels[control.TaskCore] = 0;
+            }
+
+            // A link back up (a loop) can raise a level only as far as there are tasks.
+            for (int pass = 0; pass < controls.Count; pass++)
+            {
+                foreach (TaskControl control in controls)
+                {
+                    foreach (IOutput output in control.TaskCore.Outputs)
+                    {
+                        foreach (IConnection connection in output.Connections)
+                        {
+                            TaskCore next = connection.Input.Parent as TaskCore;
+                            if (next != null && levels.ContainsKey(next) && levels[next] <= levels[control.TaskCore] && levels[control.TaskCore] < controls.Count)
+                            {
+                                levels[next] = levels[control.TaskCore] + 1;
+                            }
+                        }
+                    }
+                }
+            }
+
+            List<ITaskCore> startTasks = this.ProgramSnippet.StartTasks;
+            TaskControl origin = startTasks.Count > 0 ? this.GetTaskControlFromTask(startTasks[0]) : null;
+            if (origin == null)
+            {
+                return;
+            }
+            int centreX = origin.Left + origin.Width / 2;
+            int top = origin.Top;
+
+            try
+            {
+                this.Program.BeginUndoChain("Auto Arrange");
+                foreach (IGrouping<int, TaskControl> row in controls.GroupBy(control => levels[control.TaskCore]).OrderBy(row => row.Key))
+                {
+                    List<TaskControl> rowControls = row.OrderBy(control => control.Left).ToList();
+                    int left = centreX - (rowControls.Sum(control => control.Width) + AutoArrangeSpacing * (rowControls.Count - 1)) / 2;
+                    foreach (TaskControl control in rowControls)
+                    {
+                        TaskCore task = control.TaskCore;
+                        task.LocationOnBeginMove = task.LocationUnzoomed;
+                        control.Location = new Point(left, top);
+                        task.AddUndoItem(string.Format("Move Task '{0}'", task.TaskInstanceName), task, "LocationUnzoomed", task.LocationOnBeginMove, task.LocationUnzoomed);
+                        left += control.Width + AutoArrangeSpacing;
+                    }
+                    top += rowControls.Max(control => control.Height) + AutoArrangeSpacing * 2;
+                }
+            }
+            finally
+            {
+                this.Program.EndUndoChain("Auto Arrange");
+            }
+
+            // Mono raises Move before a task's window has moved, so a line that followed the move
+            // still ends at the task's old sockets; the surface is drawn again from the new places.
+            this.RefreshView();
         }
+
+        private const int AutoArrangeSpacing = 30;
 
         internal void ChainSelectedTasks()
         {
@@ -1502,7 +1578,8 @@ namespace ElbeRix.ScriptStudio.Core.Design
 
         internal void AutoArrange()
         {
-            MessageBox.Show("To be implemented...", "Script Studio", MessageBoxButtons.OK, MessageBoxIcon.Information);
+            this.AutoArrangeTasks();
+            this.CenterView();
         }
 
         // Internal method...
@@ -1887,6 +1964,9 @@ namespace ElbeRix.ScriptStudio.Core.Design
         private TaskControl AddNewTask(TaskCore task)
         {
             TaskControl taskControl = task.CreateControl();
+            // The task joins the snippet before AddTask raises TaskAdded, so that the handlers,
+            // such as the Navigation tree, find it there.
+            this.ProgramSnippet.Tasks.Add(task);
             this.AddTask(task, taskControl);
 
             // The stored point is the task's centre. The control is shifted left and up by half
@@ -1897,7 +1977,6 @@ namespace ElbeRix.ScriptStudio.Core.Design
             try
             {
                 this.AlteringTasksInSnippet = true;
-                this.ProgramSnippet.Tasks.Add(task);
                 // Adding is checked for circular references, such as a function containing itself.
                 // On failure the task is deleted again and null is returned.
                 this.Program.CheckForCircularReference();

@@ -190,7 +190,10 @@ namespace ElbeRix.ScriptStudio.Core.Expressions
 
 		private void uxGrid_CellMouseDown( object sender, DataGridViewCellMouseEventArgs e )
 		{
-			if ( this.uxGrid.Columns[e.ColumnIndex].Name == this.uxProperty.Name )
+			// Mono opens the cell's combo editor before this event and, on a rebuilt list, looks
+			// up the editor's selection, throwing while nothing is selected; the open editor
+			// already holds the list.
+			if ( this.uxGrid.Columns[e.ColumnIndex].Name == this.uxProperty.Name && !this.uxGrid.IsCurrentCellInEditMode )
 			{
 				// The combo list is rebuilt on every mouse-down in the Property column before the
 				// cell opens its editor.

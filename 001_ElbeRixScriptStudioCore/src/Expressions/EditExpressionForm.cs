@@ -83,6 +83,9 @@ namespace ElbeRix.ScriptStudio.Core.Expressions
 
         private void EditExpressionForm_FormClosing(object sender, FormClosingEventArgs e)
         {
+            // Lets go of the snippet, whose variable changes during a run would otherwise keep
+            // refreshing this closed dialog; under Mono its handle is gone and Invoke throws.
+            ProgramSnippet = null;
         }
 
         private void uxExpression_Validating(object sender, CancelEventArgs e)

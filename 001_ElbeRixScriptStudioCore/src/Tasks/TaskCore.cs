@@ -78,6 +78,7 @@ namespace ElbeRix.ScriptStudio.Core.Tasks
             this._taskInstanceName = taskImplementation.TaskTypeName;
             this.AddNewInput();
             this.AddNewOutput();
+            this._expressions.ListChanged += this.Expressions_ListChanged;
             taskImplementation.Initialize(this);
         }
 
@@ -237,7 +238,12 @@ namespace ElbeRix.ScriptStudio.Core.Tasks
         public ExpressionCollection ExpressionsForEdit
         {
             get { return _expressions; }
-            set { _expressions = value; }
+            set
+            {
+                _expressions.ListChanged -= this.Expressions_ListChanged;
+                _expressions = value;
+                _expressions.ListChanged += this.Expressions_ListChanged;
+            }
         }
 
         [Browsable(false)]
@@ -358,20 +364,21 @@ namespace ElbeRix.ScriptStudio.Core.Tasks
         }
 
         /// <summary>
-        /// The implementation's properties that an expression can set: visible, writable and
-        /// not marked ExpressionOverrideAllowed(false).
+        /// The implementation's properties that an expression can set: writable, not hidden, and
+        /// either visible and not marked ExpressionOverrideAllowed(false) or, like an override
+        /// that only expressions set, marked ExpressionOverrideAllowed(true).
         /// </summary>
         internal PropertyDescriptorCollection PropertiesThatCanHaveAnExpression
         {
             get
             {
                 PropertyDescriptorCollection ret = new PropertyDescriptorCollection(null);
-                foreach (PropertyDescriptor pd in this.GetImplementationProperties(null))
+                foreach (PropertyDescriptor pd in TypeDescriptor.GetProperties(this.TaskImplementation))
                 {
                     ExpressionOverrideAllowedAttribute allowed = pd.Attributes[typeof(ExpressionOverrideAllowedAttribute)] as ExpressionOverrideAllowedAttribute;
-                    if (!pd.IsReadOnly && (allowed == null || allowed.Allow))
+                    if (!pd.IsReadOnly && !this.IsHidden(pd) && (allowed == null ? pd.IsBrowsable : allowed.Allow))
                     {
-                        ret.Add(pd);
+                        ret.Add(this.CreateImplementationPropertyDescriptor(pd));
                     }
                 }
                 return ret;
@@ -479,6 +486,21 @@ namespace ElbeRix.ScriptStudio.Core.Tasks
             {
                 object value = ExpressionUtility.EvaluateExpression(expression.PropertyType, expression.ExpressionText, this.GetVariables(VariableScopes.All));
                 expression.SetValue(this, value);
+            }
+        }
+
+        /// <summary>
+        /// An expression added to the task is checked against the variables in scope as the
+        /// Expressions editor adds it: Flee's ExpressionCompileException (UndefinedName for a name
+        /// not known yet) or ArgumentNullException for an empty expression reaches the editor,
+        /// with the expression already in the collection.
+        /// </summary>
+        private void Expressions_ListChanged(object sender, ListChangedEventArgs e)
+        {
+            if (e.ListChangedType == ListChangedType.ItemAdded)
+            {
+                Expression expression = this._expressions[e.NewIndex];
+                ExpressionUtility.EvaluateExpression(expression.PropertyType, expression.ExpressionText, this.GetVariables(VariableScopes.All));
             }
         }
 
@@ -637,7 +659,9 @@ namespace ElbeRix.ScriptStudio.Core.Tasks
                 this.ParentSnippet.Program.EndUndoChain(displayText);
         }
 
-        private void UndoExpressionsChanged(ExpressionCollection expressions)
+        // Not private: the undo item looks the method up on the task's runtime type, which may be
+        // a ContainerTaskCore.
+        internal void UndoExpressionsChanged(ExpressionCollection expressions)
         {
             this.ExpressionsForEdit = expressions;
         }
@@ -657,15 +681,20 @@ namespace ElbeRix.ScriptStudio.Core.Tasks
             {
                 if (pd.IsBrowsable && !this.IsHidden(pd))
                 {
-                    Attribute[] pdAttributes = new Attribute[pd.Attributes.Count];
-                    pd.Attributes.CopyTo(pdAttributes, 0);
-                    ret.Add(new DynamicPropertyDescriptor(typeof(TaskCore), pd.PropertyType, pd.Name, pd.DisplayName,
-                        new PropertyGetterEventHandler(this.GetImplementationPropertyValue),
-                        pd.IsReadOnly ? null : new PropertySetterEventHandler(this.SetImplementationPropertyValue),
-                        pdAttributes));
+                    ret.Add(this.CreateImplementationPropertyDescriptor(pd));
                 }
             }
             return ret;
+        }
+
+        private PropertyDescriptor CreateImplementationPropertyDescriptor(PropertyDescriptor pd)
+        {
+            Attribute[] pdAttributes = new Attribute[pd.Attributes.Count];
+            pd.Attributes.CopyTo(pdAttributes, 0);
+            return new DynamicPropertyDescriptor(typeof(TaskCore), pd.PropertyType, pd.Name, pd.DisplayName,
+                new PropertyGetterEventHandler(this.GetImplementationPropertyValue),
+                pd.IsReadOnly ? null : new PropertySetterEventHandler(this.SetImplementationPropertyValue),
+                pdAttributes);
         }
 
         private bool IsHidden(PropertyDescriptor pd)
@@ -780,6 +809,7 @@ namespace ElbeRix.ScriptStudio.Core.Tasks
                     _outputs = (NotifyingCollection<IOutput>)info.GetValue("Outputs", typeof(NotifyingCollection<IOutput>));
                     _hiddenProperties = (List<string>)info.GetValue("HiddenProperties", typeof(List<string>));
                     _expressions = (ExpressionCollection)info.GetValue("Expressions", typeof(ExpressionCollection));
+                    _expressions.ListChanged += this.Expressions_ListChanged;
                     break;
                 default:
                     throw new SerializationException("Version not recognized");

@@ -71,7 +71,7 @@ namespace ElbeRix.ScriptStudio.GenericTasks.Forms {
         uxValueName.Text = f.ValueName;
         // Pushes the values typed into the controls back into the task at once, so they stay even
         // if the dialog is later closed another way.
-        registryTaskBindingSource.EndEdit();
+        EndEdit();
       }
     }
     private void EditRegistryValueForm_FormClosing(object sender, FormClosingEventArgs e)
@@ -79,8 +79,19 @@ namespace ElbeRix.ScriptStudio.GenericTasks.Forms {
       // Changes are committed only when the dialog closes with OK.
       if (this.DialogResult == DialogResult.OK)
       {
-        registryTaskBindingSource.EndEdit();
+        EndEdit();
       }
+    }
+
+    /// <summary>
+    /// Mono's EndEdit does not pull the bound controls' values into the task as .NET's does, so
+    /// each binding writes its control's value first.
+    /// </summary>
+    void EndEdit() {
+      foreach (Control control in Controls)
+        foreach (Binding binding in control.DataBindings)
+          binding.WriteValue();
+      registryTaskBindingSource.EndEdit();
     }
     private void uxOperation_SelectedIndexChanged(object sender, EventArgs e) {
       RefreshView();

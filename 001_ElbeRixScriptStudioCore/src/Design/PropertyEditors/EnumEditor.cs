@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing.Design;
 using System.Windows.Forms;
@@ -7,7 +8,8 @@ using System.Windows.Forms.Design;
 namespace ElbeRix.ScriptStudio.Core.Design.PropertyEditors
 {
     /// <summary>
-    /// Edits an enum property; a [Flags] enum gets a check box for each of its values.
+    /// Edits an enum property; a [Flags] enum gets a check box for each of its values. Each value
+    /// is shown by its Description, or by its name where it has none.
     /// </summary>
     public class EnumEditor : UITypeEditor
     {
@@ -20,34 +22,46 @@ namespace ElbeRix.ScriptStudio.Core.Design.PropertyEditors
         {
             IWindowsFormsEditorService editorService = (IWindowsFormsEditorService)provider.GetService(typeof(IWindowsFormsEditorService));
             Type enumType = context.PropertyDescriptor.PropertyType;
+            Array values = Enum.GetValues(enumType);
             if (!enumType.IsDefined(typeof(FlagsAttribute), false))
             {
                 ListBox listBox = new ListBox();
-                listBox.Items.AddRange(Enum.GetNames(enumType));
-                listBox.SelectedItem = value.ToString();
+                foreach (object item in values)
+                {
+                    listBox.Items.Add(GetText(item));
+                }
+                listBox.SelectedIndex = Array.IndexOf(values, value);
                 listBox.Click += delegate { editorService.CloseDropDown(); };
                 editorService.DropDownControl(listBox);
-                return listBox.SelectedItem == null ? value : Enum.Parse(enumType, (string)listBox.SelectedItem);
+                return listBox.SelectedIndex < 0 ? value : values.GetValue(listBox.SelectedIndex);
             }
 
             long flags = Convert.ToInt64(value);
+            List<long> shownFlags = new List<long>();
             CheckedListBox checkedListBox = new CheckedListBox();
             checkedListBox.CheckOnClick = true;
-            foreach (object item in Enum.GetValues(enumType))
+            foreach (object item in values)
             {
                 long itemFlags = Convert.ToInt64(item);
                 if (itemFlags != 0)
                 {
-                    checkedListBox.Items.Add(item, (flags & itemFlags) == itemFlags);
+                    shownFlags.Add(itemFlags);
+                    checkedListBox.Items.Add(GetText(item), (flags & itemFlags) == itemFlags);
                 }
             }
             editorService.DropDownControl(checkedListBox);
             long result = 0;
-            foreach (object item in checkedListBox.CheckedItems)
+            foreach (int index in checkedListBox.CheckedIndices)
             {
-                result |= Convert.ToInt64(item);
+                result |= shownFlags[index];
             }
             return Enum.ToObject(enumType, result);
+        }
+
+        private static string GetText(object item)
+        {
+            DescriptionAttribute description = (DescriptionAttribute)Attribute.GetCustomAttribute(item.GetType().GetField(item.ToString()), typeof(DescriptionAttribute));
+            return description == null ? item.ToString() : description.Description;
         }
     }
 }

@@ -31,9 +31,9 @@ namespace ElbeRix.ScriptStudio.GenericTasks.Forms.PropertyEditors
         }
 
         /// <summary>
-        /// The dialog edits the RegistryTask itself. Its result is ignored, and the original value
-        /// is always returned. Any change therefore has to be made by the form on the task, not
-        /// through the return value.
+        /// The dialog edits the RegistryTask itself. Its result is ignored, and the property's value
+        /// as the dialog left it is returned, so a grid that writes the result back keeps the
+        /// change.
         /// </summary>
         public override object EditValue(ITypeDescriptorContext context,
             IServiceProvider provider, object value)
@@ -52,6 +52,9 @@ namespace ElbeRix.ScriptStudio.GenericTasks.Forms.PropertyEditors
 
                 EditRegistryValueForm form = new EditRegistryValueForm(task);
                 form.ShowDialog();
+                // Mono's grid writes the returned value back even when it is the one it passed in,
+                // which would undo the dialog's change to this very property.
+                value = context.PropertyDescriptor.GetValue(context.Instance);
 
                 
             }

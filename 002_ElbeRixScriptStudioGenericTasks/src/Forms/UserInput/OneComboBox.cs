@@ -288,7 +288,8 @@ namespace ElbeRix.ScriptStudio.GenericTasks.Forms.UserInput
 			set
 			{
 				this.comboBox1.Items.Clear();
-				this.comboBox1.Items.AddRange(value);
+				// An unset list is an empty one.
+				this.comboBox1.Items.AddRange(value ?? new string[0]);
 			}
 		}
 	}
