@@ -133,7 +133,10 @@ namespace ElbeRix.Utilities.Update
 
 		private void uxUpgrade_Click(object sender, EventArgs e)
 		{
-			if (this.WebsiteUrl != null)
+			// Mono off Windows hands no URL given to Process.Start to a browser; xdg-open does.
+			if (this.WebsiteUrl != null && Environment.OSVersion.Platform == PlatformID.Unix)
+				Process.Start("xdg-open", this.WebsiteUrl);
+			else if (this.WebsiteUrl != null)
 				Process.Start(this.WebsiteUrl);
 		}
 

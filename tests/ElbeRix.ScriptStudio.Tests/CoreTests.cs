@@ -12,7 +12,6 @@ using ElbeRix.ScriptStudio.Core.Navigation;
 using ElbeRix.ScriptStudio.Core.Tasks;
 using ElbeRix.ScriptStudio.Core.Tasks.UserFunctions;
 using ElbeRix.ScriptStudio.GenericTasks;
-using ElbeRix.ProcessDesignStudio.GenericTasks;
 using Xunit;
 
 namespace ElbeRix.ScriptStudio.Tests
@@ -282,7 +281,7 @@ namespace ElbeRix.ScriptStudio.Tests
         }
 
         [Fact]
-        public void DeletingCuttingAndUndoingLinkedTasksRemoveTheirLines()
+        public void DeletingCuttingUndoingAndRedoingLinkedTasksKeepTheirLines()
         {
             using (Surface surface = new Surface())
             {
@@ -300,12 +299,50 @@ namespace ElbeRix.ScriptStudio.Tests
 
                 surface.DesignSurface.Undo();
                 Assert.Equal(2, lines());
+                surface.DesignSurface.Redo();
+                Assert.Equal(0, lines());
+                Assert.DoesNotContain(first, surface.Program.ProgramSnippet.Tasks);
+                surface.DesignSurface.Undo();
+                Assert.Equal(2, lines());
+                Assert.Same(first, surface.Start.Outputs[0].Connections.Single().Input.Parent);
+                Assert.Same(second, first.Outputs[0].Connections.Single().Input.Parent);
                 first.Control.Selected = false;
                 second.Control.Selected = true;
                 surface.DesignSurface.Cut();
                 Assert.Equal(1, lines());
                 surface.DesignSurface.Undo();
                 Assert.Equal(2, lines());
+            }
+        }
+
+        [Fact]
+        public void UndoOfUnchainBringsBackEveryLinkAndRedoTakesThemAgain()
+        {
+            using (Surface surface = new Surface())
+            {
+                TaskCore first = surface.Drop(typeof(SleepTask));
+                TaskCore second = surface.Drop(typeof(SleepTask));
+                TaskCore third = surface.Drop(typeof(SleepTask));
+                Surface.Link(surface.Start, first);
+                Surface.Link(first, second);
+                Surface.Link(second, third);
+                Func<int> lines = () => surface.DesignSurface.ContainedDesignSurface.ConnectionControls.Cast<object>().Count();
+                Func<int> links = () => new[] { surface.Start, first, second }.Sum(task => task.Outputs[0].Connections.Count);
+
+                surface.DesignSurface.SelectAll();
+                ContextMenuStrip menu = (ContextMenuStrip)typeof(TaskControl).GetField("uxContextMenuStrip", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(first.Control);
+                menu.Show(first.Control, Point.Empty);
+                menu.Items.Cast<ToolStripItem>().Single(item => item.Text == "Unchain Selected Tasks").PerformClick();
+                menu.Close();
+                Assert.Equal(0, links());
+                Assert.Equal(0, lines());
+
+                surface.DesignSurface.Undo();
+                Assert.Equal(3, links());
+                Assert.Equal(3, lines());
+                surface.DesignSurface.Redo();
+                Assert.Equal(0, links());
+                Assert.Equal(0, lines());
             }
         }
 
@@ -366,33 +403,6 @@ namespace ElbeRix.ScriptStudio.Tests
                 surface.Run();
 
                 Assert.Equal(RunResult.SucceededTrue, loop.RunResult);
-            }
-        }
-
-        [Fact]
-        public void BranchesRunningAtOnceEachSetTheirOwnVariable()
-        {
-            using (Surface surface = new Surface())
-            {
-                surface.Program.ProgramSnippet.AddVariable(new Variable("Text", "System.String", VariableScope.Local, "42"));
-                TaskCore[] branches = Enumerable.Range(1, 8).Select(branch =>
-                {
-                    TaskCore convert = surface.Drop(typeof(ConvertTypeTask));
-                    ConvertTypeTask task = (ConvertTypeTask)convert.TaskImplementation;
-                    task.ConvertVariable = "Text";
-                    task.ConversionType = "System.Int32";
-                    task.ResultingVariable = "Number" + branch;
-                    Surface.Link(surface.Start, convert);
-                    return convert;
-                }).ToArray();
-
-                for (int run = 0; run < 5; run++)
-                {
-                    surface.Run();
-
-                    Assert.All(branches, branch => Assert.Equal(RunResult.SucceededTrue, branch.RunResult));
-                    Assert.All(Enumerable.Range(1, 8), branch => Assert.Equal(42, surface.Variable("Number" + branch)));
-                }
             }
         }
 

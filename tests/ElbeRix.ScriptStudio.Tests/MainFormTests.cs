@@ -1,12 +1,15 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using ElbeRix.ProcessDesignStudio.GenericTasks;
 using ElbeRix.ScriptStudio.Core;
 using ElbeRix.ScriptStudio.Core.Connections;
 using ElbeRix.ScriptStudio.Core.Design;
+using ElbeRix.ScriptStudio.Core.Expressions;
 using ElbeRix.ScriptStudio.Core.Navigation;
 using ElbeRix.ScriptStudio.Core.Tasks;
 using ElbeRix.ScriptStudio.Core.Tasks.UserFunctions;
@@ -113,9 +116,45 @@ namespace ElbeRix.ScriptStudio.Tests
         }
 
         [Fact]
-        public void UpgradeButtonIsEnabledWhenTheStandInHoldsAHigherVersion()
+        public void BranchesRunningAtOnceEachSetTheirOwnVariableWhileTheVariablesPageIsHidden()
         {
-            bool? enabled = null;
+            using (MainForm form = new MainForm(new string[0]))
+            {
+                form.Show();
+                Application.DoEvents();
+                Surface surface = new Surface(Field<Designer>(form, "uxDesigner").DesignSurface);
+                surface.Program.ProgramSnippet.AddVariable(new Variable("Text", "System.String", VariableScope.Local, "42"));
+                TaskCore[] branches = Enumerable.Range(1, 8).Select(branch =>
+                {
+                    TaskCore convert = surface.Drop(typeof(ConvertTypeTask));
+                    ConvertTypeTask task = (ConvertTypeTask)convert.TaskImplementation;
+                    task.ConvertVariable = "Text";
+                    task.ConversionType = "System.Int32";
+                    task.ResultingVariable = "Number" + branch;
+                    Surface.Link(surface.Start, convert);
+                    return convert;
+                }).ToArray();
+
+                for (int run = 0; run < 10; run++)
+                {
+                    surface.Run();
+
+                    Assert.All(branches, branch => Assert.Equal(RunResult.SucceededTrue, branch.RunResult));
+                    Assert.All(Enumerable.Range(1, 8), branch => Assert.Equal(42, surface.Variable("Number" + branch)));
+                }
+            }
+        }
+
+        [Fact]
+        public void UpgradeOpensTheWebsiteWhenTheStandInHoldsAHigherVersion()
+        {
+            // The browser that xdg-open starts writes the address it is given to a file.
+            string opened = Path.GetTempFileName();
+            string browser = Path.GetTempFileName();
+            File.WriteAllText(browser, "#!/bin/sh\necho \"$1\" > " + opened + "\n");
+            Process.Start("chmod", "+x " + browser).WaitForExit();
+            Environment.SetEnvironmentVariable("BROWSER", browser);
+            Exception escaped = null;
             using (new TestServer("<ScriptStudio>9.0.0.0</ScriptStudio>", 8766))
             using (MainForm form = new MainForm(new string[0]))
             {
@@ -127,14 +166,23 @@ namespace ElbeRix.ScriptStudio.Tests
                     Ui.WaitFor(() => !text.Text.Contains("Checking..."));
                     DateTime settled = DateTime.Now.AddSeconds(1);
                     Ui.WaitFor(() => DateTime.Now > settled);
-                    enabled = dialog.Controls.Find("uxUpgrade", true).Single().Enabled;
+                    try
+                    {
+                        ((Button)dialog.Controls.Find("uxUpgrade", true).Single()).PerformClick();
+                    }
+                    catch (Exception exception)
+                    {
+                        escaped = exception;
+                    }
                     dialog.Close();
                 });
                 form.Show();
 
-                Assert.True(Ui.WaitFor(() => enabled.HasValue));
+                Ui.WaitFor(() => escaped != null || File.ReadAllText(opened).Length > 0);
             }
-            Assert.True(enabled);
+            Environment.SetEnvironmentVariable("BROWSER", null);
+            Assert.Null(escaped);
+            Assert.Equal("http://127.0.0.1:8766/", File.ReadAllText(opened).Trim());
         }
     }
 }

@@ -29,6 +29,14 @@ namespace ElbeRix.ScriptStudio.Tests
             Application.DoEvents();
         }
 
+        /// <summary>
+        /// The design surface that a window of the program holds.
+        /// </summary>
+        public Surface(DesignSurface designSurface)
+        {
+            this.DesignSurface = designSurface;
+        }
+
         public DesignSurface DesignSurface { get; private set; }
 
         public Program Program
@@ -135,6 +143,10 @@ namespace ElbeRix.ScriptStudio.Tests
 
         public void Dispose()
         {
+            // The pointer leaves with the window. Line controls are pooled across surfaces and keep
+            // the handlers of the surface that drew them first, so a line of the next surface that
+            // appears under a pointer a drag left there calls this closed surface.
+            Cursor.Position = Point.Empty;
             this._form.Dispose();
         }
     }

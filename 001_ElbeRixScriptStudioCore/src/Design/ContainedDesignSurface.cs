@@ -987,6 +987,10 @@ namespace ElbeRix.ScriptStudio.Core.Design
                         control.AutoScrollViewPortRequested -= this.TaskControl_AutoScrollViewPortRequested;
 
                         undoDescription = string.Format("Delete Task '{0}'", control.TaskCore.TaskInstanceName);
+                        // The links are removed, and recorded, before the task: Undo then re-adds
+                        // the task before its links, and Redo removes the links before the task's
+                        // own Delete, which finds none left to remove again.
+                        control.TaskCore.ClearConnections();
                         // The undo item re-adds the task to the snippet it belonged to. Redo calls
                         // Delete on the task again.
                         this.ProgramSnippet.AddUndoItem(undoDescription, this, "AddTaskForUndo", new object[] { control.TaskCore, control.TaskCore.ParentSnippet }, control.TaskCore, "Delete", null);
@@ -1422,9 +1426,17 @@ namespace ElbeRix.ScriptStudio.Core.Design
                 }
             }
 
-            foreach (Connection c in connectionsToDeleteList)
+            try
             {
-                c.Disconnect();
+                this.Program.BeginUndoChain("Unchain Multiple Tasks");
+                foreach (Connection c in connectionsToDeleteList)
+                {
+                    c.Disconnect();
+                }
+            }
+            finally
+            {
+                this.Program.EndUndoChain("Unchain Multiple Tasks");
             }
         }
 

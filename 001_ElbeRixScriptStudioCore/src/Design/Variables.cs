@@ -202,9 +202,13 @@ namespace ElbeRix.ScriptStudio.Core.Design
         void RefreshView()
         {
             // Invoke blocks the calling thread until the refresh has run on the UI thread.
-            if (this.InvokeRequired)
+            // Mono answers InvokeRequired with false, and its Invoke runs on the calling thread,
+            // for a control whose window was never created (the Variables page not yet shown); the
+            // window that holds the pane answers for it there, as .NET does by itself.
+            Control owner = this.IsHandleCreated || this.TopLevelControl == null ? this : this.TopLevelControl;
+            if (owner.InvokeRequired)
             {
-                this.Invoke(new ThreadStart(RefreshViewThreadProc));
+                owner.Invoke(new ThreadStart(RefreshViewThreadProc));
             }
             else
             {
