@@ -16,6 +16,9 @@ namespace ElbeRix.ScriptStudio.Core
         //the parent program
         private Program _program;
 
+        //the name the dialog opened with, which the function being edited may keep
+        private string _openedWithName;
+
         #endregion
 
         #region "Properties"
@@ -72,6 +75,16 @@ namespace ElbeRix.ScriptStudio.Core
         #region "Event Handlers"
 
         /// <summary>
+        /// Remembers the name the dialog opens with
+        /// </summary>
+        /// <param name="e">The event args</param>
+        protected override void OnLoad(EventArgs e)
+        {
+            this._openedWithName = this.FunctionName;
+            base.OnLoad(e);
+        }
+
+        /// <summary>
         /// Handles the Validating event of the uxFunctionName control
         /// </summary>
         /// <param name="sender">The sender object</param>
@@ -89,8 +102,9 @@ namespace ElbeRix.ScriptStudio.Core
             {
                 foreach (UserFunction userFunction in this.Program.UserFunctions)
                 {
-                    // Case-insensitive comparison, so "Sum" clashes with an existing "sum".
-                    if (String.Compare(this.uxFunctionName.Text, userFunction.Name, true) == 0)
+                    // Case-insensitive comparison, so "Sum" clashes with an existing "sum"; the
+                    // function being edited does not clash with itself.
+                    if (String.Compare(this.uxFunctionName.Text, userFunction.Name, true) == 0 && userFunction.Name != this._openedWithName)
                     {
                         this.uxErrorProvider.SetError(uxFunctionName, "The name you provided matches another function's name.  Function names must be unique.");
                     }

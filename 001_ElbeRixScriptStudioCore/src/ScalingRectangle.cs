@@ -101,10 +101,8 @@ namespace ElbeRix.ScriptStudio.Core
                 newRect.InflateToContain(c);
             }
 
-            // Example: box (10,10,100,50) with padding 5 inflates to (0,0,120,70), then offsets to
-            // (-5,-5,120,70).
-            newRect.Inflate(padding * 2, padding * 2);
-            newRect.Offset(-padding, -padding);
+            // Example: box (10,10,100,50) with padding 5 inflates to (5,5,110,60).
+            newRect.Inflate(padding, padding);
 
             return newRect;
         }

@@ -26,7 +26,7 @@ namespace ElbeRix.ScriptStudio.Core
 		internal static extern IntPtr ReleaseDC(IntPtr hWnd,IntPtr hDc);
 
 		[DllImport("user32.dll", CharSet=CharSet.Auto)]
-		internal static extern bool GetWindowRect(IntPtr hWnd,out Rectangle lpRect);
+		internal static extern bool GetWindowRect(IntPtr hWnd,out RECT lpRect);
 	
 		[DllImport("user32.dll")]
 		internal static extern bool PrintWindow(IntPtr hWnd, IntPtr hdcDest, uint Flags);
@@ -35,7 +35,7 @@ namespace ElbeRix.ScriptStudio.Core
 		internal static extern int GetWindowLong(IntPtr hWnd,int nIndex);
 
 		[DllImport("user32.dll", EntryPoint="CreateWindowEx")]
-		internal static extern int CreateWindowExA(long dwExStyle, string lpClassName, String lpWindowName, long dwStyle, int x, int y, int nWidth, int nHeight, int hwndParent, int hMenu, int hInstance, long lpParam);
+		internal static extern IntPtr CreateWindowExA(uint dwExStyle, string lpClassName, String lpWindowName, uint dwStyle, int x, int y, int nWidth, int nHeight, IntPtr hwndParent, IntPtr hMenu, IntPtr hInstance, IntPtr lpParam);
 
 		[DllImport("user32.dll")]
 		internal static extern int ShowWindow(int hwnd,int nCmdShow);
@@ -59,7 +59,7 @@ namespace ElbeRix.ScriptStudio.Core
 		internal static extern IntPtr SendMessage(HandleRef hWnd,uint Msg,IntPtr wParam,IntPtr lParam); 
 
 		[DllImport("user32.dll",CharSet=CharSet.Auto)]
-		internal static extern IntPtr SendMessage(HandleRef hWnd, uint Msg, IntPtr wParam, ref StringBuilder  lParam);
+		internal static extern IntPtr SendMessage(HandleRef hWnd, uint Msg, IntPtr wParam, StringBuilder  lParam);
 
 		[DllImport("user32.dll",CharSet=CharSet.Auto)]
 		internal static extern void SendMessage(HandleRef hWnd,uint msg,IntPtr wParam,ref RECT lParam); 
@@ -79,13 +79,13 @@ namespace ElbeRix.ScriptStudio.Core
 		private delegate int EnumWindowsProc(IntPtr hwnd, int lParam);
 
 		[DllImport("user32.dll")]
-		internal static extern int GetActiveWindow(int hwnd);
+		internal static extern IntPtr GetActiveWindow();
 
 		[DllImport("user32.dll")]
-		internal static extern int GetTopWindow(int hwnd);
+		internal static extern IntPtr GetTopWindow(IntPtr hwnd);
 
 		[DllImport("user32.dll")]
-		internal static extern int GetForegroundWindow(int hwnd);
+		internal static extern IntPtr GetForegroundWindow();
 
 		[DllImport("user32.dll")]
 		internal static extern int GetKeyboardState(ref byte pbKeyState);

@@ -1,12 +1,15 @@
 using System;
+using System.ComponentModel;
 using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using ElbeRix.ScriptStudio.Core;
+using ElbeRix.ScriptStudio.Core.ComponentModel;
 using ElbeRix.ScriptStudio.Core.Connections;
 using ElbeRix.ScriptStudio.Core.Data;
+using ElbeRix.ScriptStudio.Core.Design;
 using ElbeRix.ScriptStudio.Core.Expressions;
 using ElbeRix.ScriptStudio.Core.Navigation;
 using ElbeRix.ScriptStudio.Core.Tasks;
@@ -95,6 +98,7 @@ namespace ElbeRix.ScriptStudio.Tests
             {
                 TaskCore sleep = surface.Drop(typeof(SleepTask));
                 ((SleepTask)sleep.TaskImplementation).SleepTime = 20;
+                Surface.Express(sleep, "SleepTime", "20 + 5");
                 Surface.Link(surface.Start, sleep);
                 surface.Program.ProgramSnippet.AddVariable(new Variable("Kept", "String", VariableScope.Local, "yes"));
                 surface.DesignSurface.SaveProgram(file);
@@ -103,8 +107,32 @@ namespace ElbeRix.ScriptStudio.Tests
 
                 TaskCore loaded = surface.Program.ProgramSnippet.Tasks.Single(t => t.TaskImplementation is SleepTask);
                 Assert.Equal(20, ((SleepTask)loaded.TaskImplementation).SleepTime);
+                Assert.Equal("SleepTime = 20 + 5", loaded.Expressions.Single().ToString());
                 Assert.Same(loaded, surface.Start.Outputs[0].Connections[0].Input.Parent);
                 Assert.Equal("yes", surface.Program.ProgramSnippet.GetVariables(VariableScopes.Local)["Kept"].Value);
+            }
+            File.Delete(file);
+        }
+
+        [Fact]
+        public void LoadRefusesAFileThatHoldsTypesNoProgramIsMadeOf()
+        {
+            string file = Path.GetTempFileName();
+            using (FileStream stream = File.OpenWrite(file))
+            {
+                new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter().Serialize(stream, new FileInfo(file));
+            }
+            using (Surface surface = new Surface())
+            {
+                string message = null;
+                Ui.Answer<Form>(box =>
+                {
+                    message = string.Join("|", box.GetType().GetFields(BindingFlags.Instance | BindingFlags.NonPublic).Where(field => field.FieldType == typeof(string)).Select(field => field.GetValue(box)));
+                    box.Close();
+                });
+
+                Assert.Throws<System.Runtime.Serialization.SerializationException>(() => surface.DesignSurface.LoadProgram(file));
+                Assert.Contains("System.IO.FileInfo' is not part of a program", message);
             }
             File.Delete(file);
         }
@@ -194,6 +222,164 @@ namespace ElbeRix.ScriptStudio.Tests
         }
 
         [Fact]
+        public void APastedContainerRecordsTheUndoOfItsTasksInTheProgram()
+        {
+            using (Surface surface = new Surface())
+            {
+                TaskCore loop = surface.Drop(typeof(ForTask));
+                Surface.DoubleClick(loop);
+                surface.Drop(typeof(SleepTask));
+                surface.DesignSurface.NavigateToTopMostSnippet();
+                loop.Control.Selected = true;
+                surface.DesignSurface.Copy();
+                surface.DesignSurface.Paste();
+
+                ContainerTaskCore pasted = (ContainerTaskCore)surface.Program.ProgramSnippet.Tasks.Single(t => t is ContainerTaskCore && t != loop);
+                SleepTask inner = (SleepTask)((TaskCore)pasted.ChildSnippet.Tasks.Single(t => t.TaskImplementation is SleepTask)).TaskImplementation;
+                inner.SleepTime = 70;
+                surface.DesignSurface.Undo();
+
+                Assert.Equal(1000, inner.SleepTime);
+            }
+        }
+
+        [Fact]
+        public void RenamingAUserFunctionMayKeepItsOwnNameButNotAnothers()
+        {
+            using (Surface surface = new Surface())
+            {
+                surface.Program.AddFunction("Twice", null);
+                surface.Program.AddFunction("Other", null);
+                Func<string, string> rename = (name) =>
+                {
+                    string refused = null;
+                    Ui.Answer<EditUserFunctionForm>(form =>
+                    {
+                        form.FunctionName = name;
+                        form.DialogResult = DialogResult.OK;
+                        // A refused name keeps the dialog open with its message; it is then cancelled.
+                        Timer settle = new Timer { Interval = 500 };
+                        settle.Tick += (sender, e) =>
+                        {
+                            settle.Dispose();
+                            if (form.Visible)
+                            {
+                                refused = ((ErrorProvider)typeof(EditUserFunctionForm).GetField("uxErrorProvider", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form)).GetError(form.Controls.Find("uxFunctionName", true).Single());
+                                form.DialogResult = DialogResult.Cancel;
+                            }
+                        };
+                        settle.Start();
+                    });
+                    surface.DesignSurface.EditUserDefinedFunction(surface.Program.UserFunctions.First().Name);
+                    return refused;
+                };
+
+                Assert.Null(rename("TWICE"));
+                Assert.Equal("TWICE", surface.Program.UserFunctions.First().Name);
+                Assert.Contains("matches another function's name", rename("other"));
+                Assert.Equal("TWICE", surface.Program.UserFunctions.First().Name);
+            }
+        }
+
+        [Fact]
+        public void StoppingARunFromATaskBeforeItsChainStartsEndsTheRun()
+        {
+            using (Surface surface = new Surface())
+            {
+                TaskCore sleep = surface.Drop(typeof(SleepTask));
+                ((SleepTask)sleep.TaskImplementation).SleepTime = 0;
+                Surface.Link(surface.Start, sleep);
+                surface.Run();
+
+                // The run's reset waits on this thread to show the task's result, so the stop
+                // comes before the run starts the task.
+                surface.Program.RunFromTask(sleep);
+                surface.Program.Stop();
+                DateTime settled = DateTime.Now.AddSeconds(1);
+                Ui.WaitFor(() => DateTime.Now > settled);
+
+                Assert.False(surface.Program.IsRunning);
+                Assert.Equal(RunResult.None, sleep.RunResult);
+            }
+        }
+
+        [Fact]
+        public void APropertiesPaneThatWasClosedLeavesTheSelectedTasksToRun()
+        {
+            using (Surface surface = new Surface())
+            {
+                TaskCore sleep = surface.Drop(typeof(SleepTask));
+                ((SleepTask)sleep.TaskImplementation).SleepTime = 0;
+                Surface.Link(surface.Start, sleep);
+                DesignProperties properties = new DesignProperties { ReferencedDesignSurface = surface.DesignSurface };
+                surface.DesignSurface.Parent.Controls.Add(properties);
+                surface.DesignSurface.SelectAll();
+                Assert.Contains(sleep, ((PropertyGrid)properties.Controls[0]).SelectedObjects);
+
+                properties.Dispose();
+                surface.Run();
+
+                Assert.Equal(RunResult.SucceededTrue, sleep.RunResult);
+            }
+        }
+
+        [Fact]
+        public void AWrappedPropertyIsResetThroughItsDescriptor()
+        {
+            Panel panel = new Panel { BackColor = Color.Red };
+            PropertyDescriptor backColor = new DynamicPropertyDescriptor(TypeDescriptor.GetProperties(panel)["BackColor"]);
+
+            Assert.True(backColor.CanResetValue(panel));
+            backColor.ResetValue(panel);
+
+            Assert.NotEqual(Color.Red, panel.BackColor);
+        }
+
+        [Fact]
+        public void VariablesPaneRefusesAVariableWithNoKnownTypeAndRemovesAHigherLevelVariableInOneUndoStep()
+        {
+            using (Surface surface = new Surface())
+            {
+                Variables pane = new Variables(surface.DesignSurface);
+                surface.DesignSurface.Parent.Controls.Add(pane);
+                Func<string, ToolStripButton> button = name => (ToolStripButton)((ToolStrip)pane.Controls.Find("uxToolStrip", true).Single()).Items[name];
+                DataGridView grid = (DataGridView)pane.Controls.Find("uxDataGridView", true).Single();
+                // A type the data type list does not hold leaves the list empty.
+                surface.Program.ProgramSnippet.AddVariable(new Variable("Count", "System.Int32", VariableScope.Local, 1));
+                grid.Rows.Cast<DataGridViewRow>().Single(row => ((Variable)row.DataBoundItem).Name == "Count").Selected = true;
+                string refused = null;
+                Ui.Answer<EditVariableForm>(form =>
+                {
+                    form.DialogResult = DialogResult.OK;
+                    // A refused variable keeps the dialog open with its message; it is then cancelled.
+                    Timer settle = new Timer { Interval = 500 };
+                    settle.Tick += (sender, e) =>
+                    {
+                        settle.Dispose();
+                        if (form.Visible)
+                        {
+                            refused = ((ErrorProvider)typeof(EditVariableForm).GetField("uxErrorProvider", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form)).GetError(form.Controls.Find("uxValue", true).Single());
+                            form.DialogResult = DialogResult.Cancel;
+                        }
+                    };
+                    settle.Start();
+                });
+                button("uxEditVariable").PerformClick();
+                Assert.Equal("Could not find the type ''.", refused);
+
+                TaskCore loop = surface.Drop(typeof(ForTask));
+                Surface.DoubleClick(loop);
+                grid.Rows.Cast<DataGridViewRow>().Single(row => ((Variable)row.DataBoundItem).Name == "Count").Selected = true;
+                button("uxDeleteVariable").PerformClick();
+                Assert.Null(surface.Program.ProgramSnippet.GetVariables(VariableScopes.All)["Count"]);
+
+                surface.DesignSurface.Undo();
+                Assert.NotNull(surface.Program.ProgramSnippet.GetVariables(VariableScopes.Local)["Count"]);
+                Assert.Null(((ContainerTaskCore)loop).ChildSnippet.GetVariables(VariableScopes.Local)["Count"]);
+            }
+        }
+
+        [Fact]
         public void UserFunctionFromSelectedTasksRunsAndSurvivesSaveAndLoad()
         {
             string file = Path.GetTempFileName();
@@ -253,8 +439,15 @@ namespace ElbeRix.ScriptStudio.Tests
                 surface.Run();
 
                 Assert.Equal(RunResult.SucceededTrue, setter.RunResult);
-                Assert.Equal(VariableScope.HigherLevel, setter.GetVariables(VariableScopes.HigherLevel)["Greeting"].VariableScope);
                 Assert.Equal("Hello World env", surface.Program.ProgramSnippet.GetVariables(VariableScopes.Local)["Greeting"].Value);
+                Assert.Equal(VariableScope.HigherLevel, setter.GetVariables(VariableScopes.HigherLevel)["Greeting"].VariableScope);
+
+                // Saved right after the loop has seen the top snippet's variable as a higher one.
+                string file = Path.GetTempFileName();
+                surface.DesignSurface.SaveProgram(file);
+                surface.DesignSurface.LoadProgram(file);
+                File.Delete(file);
+                Assert.NotNull(surface.Program.ProgramSnippet.GetVariables(VariableScopes.Local)["Greeting"]);
             }
         }
 

@@ -529,10 +529,14 @@ namespace ElbeRix.ScriptStudio.Tests
         {
             TaskCore sleep = this.Add<SleepTask>(t => t.SleepTime = 0);
 
+            Assert.Null(Express(sleep, "Duration (ms)", "Later + 1"));
             Assert.Contains("The expression is invalid", Express(sleep, "Duration (ms)", "1 >"));
             Assert.Contains("The expression for property Duration (ms) is empty", Express(sleep, "Duration (ms)", null));
-            Assert.Null(Express(sleep, "Duration (ms)", "Later + 1"));
             Assert.Equal("SleepTime = Later + 1", sleep.Expressions.Single().ToString());
+
+            // The refused edits recorded nothing, so Undo takes back the accepted one.
+            this._surface.DesignSurface.Undo();
+            Assert.Empty(sleep.Expressions);
         }
 
         [Fact]

@@ -79,7 +79,7 @@ namespace ElbeRix.ScriptStudio.Core.ComponentModel
         public override void ResetValue(object component)
         {
             if (Property != null)
-                Property.GetValue(component);
+                Property.ResetValue(component);
             else
                 GetMethod.Method.Invoke(component, null);
         }
@@ -148,9 +148,7 @@ namespace ElbeRix.ScriptStudio.Core.ComponentModel
             {
                 if (Property != null)
                 {
-                    // Returns the wrapped property's Name, not its DisplayName, so a wrapped
-                    // property shows its internal name.
-                    return Property.Name;
+                    return Property.DisplayName;
                 }
                 else
                 {

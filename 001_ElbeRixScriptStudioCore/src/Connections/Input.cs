@@ -57,8 +57,8 @@ namespace ElbeRix.ScriptStudio.Core.Connections
             switch (version)
             {
                 case "1":
-                    // The restored list replaces the one made in the base constructor, so the
-                    // ListChanging handler wired there is not attached to it.
+                    // The restored list replaces the one made in the base constructor; the setter
+                    // attaches the ListChanging handler to it.
                     this.Connections = info.GetValue("Connections", typeof(NotifyingCollection<IConnection>)) as NotifyingCollection<IConnection>;
                     break;
                 default:

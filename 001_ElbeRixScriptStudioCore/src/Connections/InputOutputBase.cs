@@ -30,7 +30,12 @@ namespace ElbeRix.ScriptStudio.Core.Connections
         public NotifyingCollection<IConnection> Connections
         {
             get { return _connections; }
-            protected set { _connections = value; }
+            protected set
+            {
+                // A list restored from a file is watched as the constructor's was.
+                _connections = value;
+                _connections.ListChanging += new ListChangedEventHandler(Connections_ListChanging);
+            }
         }
 
         internal ITaskCore Parent
@@ -117,9 +122,9 @@ namespace ElbeRix.ScriptStudio.Core.Connections
                 // Check if value is the connection to be removed.
                 if (value.Input == connection.Input && value.Output == connection.Output)
                 {
-                    // Removes the passed object itself, not the matched entry, so a different
-                    // object with the same pair stays in the list.
-                    this.Connections.Remove(connection); // Remove the connection.
+                    // Removes the matched entry, also when another object with the same pair was
+                    // passed.
+                    this.Connections.Remove(value); // Remove the connection.
                     break;
                 }
             }

@@ -35,9 +35,9 @@ namespace ElbeRix.ScriptStudio.Core.Connections
 
                 // Convert location to x-location relative to DesignSurface.
                 ContainedDesignSurface designSurface = Parent.Parent as ContainedDesignSurface;
-                // Only the x offset is removed, so the y coordinate stays at the socket's top
-                // edge, where the arrow should arrive.
-                locationOnScreen.Offset(-Location.X, 0);
+                // PointToScreen of Location counts the offset twice; once is removed, so the y
+                // coordinate stays at the socket's top edge, where the arrow should arrive.
+                locationOnScreen.Offset(-Location.X, -Location.Y);
                 System.Drawing.Point locationOnDesignSurface = designSurface.PointToClient(locationOnScreen);
 
                 // Offset so that we get the location halfway along the x-dimension

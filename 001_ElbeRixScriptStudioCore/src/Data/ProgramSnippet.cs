@@ -260,9 +260,11 @@ namespace ElbeRix.ScriptStudio.Core.Data
                     _variablesForSerialization = new VariableCollection();
                 }
 
+                // Every variable of this snippet is its own, also when a snippet below last marked it
+                // HigherLevel; environment and command-line variables come anew at each start.
                 foreach(Variable var in toSerialized)
                 {
-                    if (var.VariableScope == VariableScope.Local && !var.CreatedAtScriptRuntime)
+                    if (var.VariableScope != VariableScope.Environment && var.VariableScope != VariableScope.CommandLine && !var.CreatedAtScriptRuntime)
                     {
                         _variablesForSerialization.Add(var);
                     }
@@ -413,7 +415,6 @@ namespace ElbeRix.ScriptStudio.Core.Data
                         CircularReferenceCounter++;
                         if (CircularReferenceCounter > 100)
                         {
-                            CircularReferenceCounter = 0;
                             throw new CircularReferenceException("This action resulted in a circular reference.  The action will not occur.");
                         }
                         if (containerCore.ChildSnippet != null)
@@ -651,7 +652,9 @@ namespace ElbeRix.ScriptStudio.Core.Data
             bool isRemoved = VariablesForEditing.Remove(variable);
             if (!isRemoved && ParentSnippet != null)
             {
+                // The snippet that holds the variable records the undo step and tells its list.
                 ParentSnippet.RemoveVariable(variable);
+                return;
             }
             else if (!isRemoved)
             {

@@ -524,6 +524,18 @@ namespace ElbeRix.ScriptStudio.Core.Design
         /// </summary>
         protected override void Dispose(bool disposing)
         {
+            if (disposing)
+            {
+                // Lets go of the surface's events and of the brushes and map this view made.
+                this.ReferencedDesignSurface = null;
+                foreach (IDisposable made in new IDisposable[] { _viewportBrush, _selectedControlBrush, _unselectedControlBrush, this.BackgroundImage })
+                {
+                    if (made != null)
+                    {
+                        made.Dispose();
+                    }
+                }
+            }
             if (disposing && (components != null))
             {
                 components.Dispose();

@@ -2035,7 +2035,7 @@ namespace ElbeRix.ScriptStudio.Core.Design
             ContainerTaskCore containerTask = task as ContainerTaskCore;
             if (containerTask != null)
             {
-                ProgramSnippet snippet = (ProgramSnippet)this.ProgramSnippet;
+                ProgramSnippet snippet = (ProgramSnippet)containerTask.ChildSnippet;
                 snippet.Initialize(this.Program);
             }
 

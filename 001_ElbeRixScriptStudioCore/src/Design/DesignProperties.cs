@@ -104,6 +104,15 @@ namespace ElbeRix.ScriptStudio.Core.Design
         /// </summary>
         protected override void Dispose(bool disposing)
         {
+            if (disposing)
+            {
+                // The selected tasks and the surface would otherwise keep calling this control.
+                foreach (object selectedObject in this.uxPropertyGrid.SelectedObjects)
+                {
+                    ((TaskCore)selectedObject).RunResultChanged -= new EventHandler(TaskCore_RunResultChanged);
+                }
+                this.ReferencedDesignSurface = null;
+            }
             if (disposing && (components != null))
             {
                 components.Dispose();

@@ -67,6 +67,7 @@ namespace ElbeRix.ScriptStudio.Core.Design
                 {
                     _referencedDesignSurface.ProgramSnippetChanged -= new EventHandler(ReferencedDesignSurface_ProgramSnippetChanged);
                     uxDataGridView.DataSource = null;
+                    ProgramSnippet = null;
                 }
                 _referencedDesignSurface = value;
                 if (_referencedDesignSurface != null)

@@ -143,17 +143,24 @@ namespace ElbeRix.ScriptStudio.Core.Expressions
 					}
 				}
 
-				// Recorded even when e.Cancel was set, so a rejected close still leaves an undo
-				// entry for the partial collection.
-				this.TaskCore.AddUndoItem( "Expressions Changed", this.TaskCore, "UndoExpressionsChanged", undo, this.TaskCore.ExpressionsForEdit );
+				// A rejected close puts the previous expressions back and records nothing; the
+				// dialog stays open with the rows as they were.
+				if ( e.Cancel )
+				{
+					this.TaskCore.ExpressionsForEdit = undo;
+				}
+				else
+				{
+					this.TaskCore.AddUndoItem( "Expressions Changed", this.TaskCore, "UndoExpressionsChanged", undo, this.TaskCore.ExpressionsForEdit );
+				}
 			}
 		}
 
 		private void uxGrid_CellContentClick( object sender, DataGridViewCellEventArgs e )
 		{
 			// Only the "..." button column opens the single-expression editor; other cell clicks
-			// are ignored.
-			if ( this.uxGrid.Columns[e.ColumnIndex].Name == this.uxEditExpression.Name )
+			// and its header are ignored.
+			if ( e.RowIndex >= 0 && this.uxGrid.Columns[e.ColumnIndex].Name == this.uxEditExpression.Name )
 			{
 				string s = this.uxGrid.Rows[e.RowIndex].Cells[this.uxProperty.Name].Value as string;
 				if ( !string.IsNullOrEmpty( s ) )
@@ -193,7 +200,7 @@ namespace ElbeRix.ScriptStudio.Core.Expressions
 			// Mono opens the cell's combo editor before this event and, on a rebuilt list, looks
 			// up the editor's selection, throwing while nothing is selected; the open editor
 			// already holds the list.
-			if ( this.uxGrid.Columns[e.ColumnIndex].Name == this.uxProperty.Name && !this.uxGrid.IsCurrentCellInEditMode )
+			if ( e.ColumnIndex >= 0 && this.uxGrid.Columns[e.ColumnIndex].Name == this.uxProperty.Name && !this.uxGrid.IsCurrentCellInEditMode )
 			{
 				// The combo list is rebuilt on every mouse-down in the Property column before the
 				// cell opens its editor.
@@ -205,12 +212,11 @@ namespace ElbeRix.ScriptStudio.Core.Expressions
 		{
 			List<DataGridViewRow> rowsToBeDeleted = new List<DataGridViewRow>();
 
-			// A row with several selected cells is collected more than once; removing a row
-			// already removed is not guarded here.
+			// A row with several selected cells is collected once.
 			foreach ( DataGridViewCell cell in this.uxGrid.SelectedCells )
 			{
 				DataGridViewRow row = this.uxGrid.Rows[cell.RowIndex];
-				if ( !row.IsNewRow )
+				if ( !row.IsNewRow && !rowsToBeDeleted.Contains( row ) )
 				{
 					rowsToBeDeleted.Add( row );
 				}

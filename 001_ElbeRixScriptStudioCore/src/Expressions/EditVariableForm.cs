@@ -32,8 +32,8 @@ namespace ElbeRix.ScriptStudio.Core.Expressions
 				// leave on the ErrorProvider decide validity.
 				this.uxName_Validating( this, args );
 				this.uxDataType_Validating( this, args );
-				// Runs after the data type check, and throws if the data type text names no
-				// loadable type.
+				// Runs after the data type check, and marks the value invalid if the data type text
+				// names no loadable type.
 				this.uxValue_Validating( this, args );
 				bool b = true;
 				if ( args.Cancel )
@@ -173,7 +173,8 @@ namespace ElbeRix.ScriptStudio.Core.Expressions
 			}
 			if ( type == null )
 			{
-				throw new InvalidOperationException( string.Format( "Could not find the type '{0}'.", this.uxDataType.Text ) );
+				this.uxErrorProvider.SetError( this.uxValue, string.Format( "Could not find the type '{0}'.", this.uxDataType.Text ) );
+				return;
 			}
 			try
 			{

@@ -108,7 +108,7 @@ namespace ElbeRix.ScriptStudio.Core.Expressions
 
 		public override string ToString()
 		{
-			string s = string.Format( "{0} = {1}", this.Property.Name, this.ExpressionText );
+			string s = string.Format( "{0} = {1}", this.PropertyName, this.ExpressionText );
 			return s;
 		}
 
@@ -129,7 +129,10 @@ namespace ElbeRix.ScriptStudio.Core.Expressions
                     }
                 }
             }
-            // If no eligible property matched, Property is still null here.
+            if ( this.Property == null )
+            {
+                throw new InvalidOperationException( string.Format( "The task has no property '{0}' of type '{1}' for the expression '{2}'.", this.PropertyName, this.PropertyType, this.ExpressionText ) );
+            }
             this.Property.SetValue( component, value );
 		}
 

@@ -34,6 +34,7 @@ namespace ElbeRix.ScriptStudio.Core.Expressions
 			Variable variable = new Variable(variableName, dataType, VariableScope.Local, null);
 			EditVariableForm form = new EditVariableForm(variable, createdVariableName);
 			DialogResult dialogResult = form.ShowDialog();
+			form.Dispose();
 			if (dialogResult == DialogResult.OK)
 			{
 				try
@@ -58,6 +59,7 @@ namespace ElbeRix.ScriptStudio.Core.Expressions
 
             EditVariableForm form = new EditVariableForm(variable, false);
 			DialogResult dialogResult = form.ShowDialog();
+			form.Dispose();
 			if (dialogResult == DialogResult.OK)
 			{
 				try

@@ -44,7 +44,7 @@ namespace ElbeRix.ScriptStudio.Core.Navigation
         {
             base.OnPaint(e);
             Rectangle rect = new Rectangle(0, 0, ClientRectangle.Width - 1, ClientRectangle.Height - 1);
-            e.Graphics.DrawRectangle(new Pen(Color.Black), rect);
+            e.Graphics.DrawRectangle(Pens.Black, rect);
         }
 
         private void NavigationViewportWindow_MouseDown(object sender, MouseEventArgs e)

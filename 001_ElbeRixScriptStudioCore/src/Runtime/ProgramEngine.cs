@@ -136,7 +136,11 @@ namespace ElbeRix.ScriptStudio.Core.Runtime
 
             Thread newThread = ExecuteTaskChain(task, "Program");
 
-            newThread.Join();
+            // A stop that came first leaves no chain to wait for.
+            if (newThread != null)
+            {
+                newThread.Join();
+            }
 
             // Set the running flag to false...
             Program.Stop();
@@ -340,9 +344,15 @@ namespace ElbeRix.ScriptStudio.Core.Runtime
                     {
                         IInput nextInput = connection.Input;
                         TaskCore nextTaskCore = (TaskCore)nextInput.Parent;
-                        nextTaskCore.InputsArrived++;
+                        // Upstream tasks on other threads count their arrival too; each one reads
+                        // the count its own arrival made, so exactly the last one starts the task.
+                        int inputsArrived;
+                        lock (nextTaskCore)
+                        {
+                            inputsArrived = ++nextTaskCore.InputsArrived;
+                        }
                         connection.Followed = true;
-                        if (!(nextTaskCore.InputsArrived < nextInput.Connections.Count && nextTaskCore.InputConnectionsBehavior == InputConnectionsBehavior.WaitForAllInputs))
+                        if (!(inputsArrived < nextInput.Connections.Count && nextTaskCore.InputConnectionsBehavior == InputConnectionsBehavior.WaitForAllInputs))
                         {
                             Thread newThread = ExecuteTaskChain(nextInput.Parent, executeTaskInfo.ParentTaskPath);
                             if (newThread != null)

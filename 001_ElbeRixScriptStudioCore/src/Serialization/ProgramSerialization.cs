@@ -44,6 +44,8 @@ namespace ElbeRix.ScriptStudio.Core.Serialization
 			
 				bFormat = new BinaryFormatter();
 				bFormat.AssemblyFormat = FormatterAssemblyStyle.Simple;
+				// A file may come from anyone, so only the types a program is made of are read.
+				bFormat.Binder = new ProgramTypesBinder();
 				data = (T) bFormat.Deserialize(fs);
 			}
 			catch (SerializationException e)
@@ -126,9 +128,14 @@ namespace ElbeRix.ScriptStudio.Core.Serialization
 				
 				BinaryFormatter bFormat = new BinaryFormatter();
 				bFormat.AssemblyFormat = FormatterAssemblyStyle.Simple;
-				bFormat.Serialize(fs, data);
-
-				fs.Close();
+				try
+				{
+					bFormat.Serialize(fs, data);
+				}
+				finally
+				{
+					fs.Close();
+				}
 				
 				bool fileExists = File.Exists(actualFilename);
 				bool doTheSave = true;
@@ -196,6 +203,54 @@ namespace ElbeRix.ScriptStudio.Core.Serialization
 
             T resultObject = (T)formatter.Deserialize(stream);
             return resultObject;
+        }
+
+        /// <summary>
+        /// Binds the types of this program, of the task assemblies built on it and the plain data
+        /// they hold (enums, primitives, lists, points, type names); any other type in a file is
+        /// refused before it is made.
+        /// </summary>
+        private sealed class ProgramTypesBinder : SerializationBinder
+        {
+            private static readonly Type[] PlainTypes = new Type[]
+            {
+                typeof(string), typeof(decimal), typeof(DateTime), typeof(TimeSpan), typeof(Guid),
+                typeof(List<>), typeof(System.ComponentModel.BindingList<>),
+                typeof(System.Drawing.Point), typeof(System.Drawing.PointF), typeof(System.Drawing.Size), typeof(System.Drawing.SizeF),
+                Type.GetType("System.UnitySerializationHolder")
+            };
+
+            public override Type BindToType(string assemblyName, string typeName)
+            {
+                Type type = Type.GetType(typeName + ", " + assemblyName);
+                if (type != null && !IsProgramType(type))
+                {
+                    throw new SerializationException(string.Format("The type '{0}' is not part of a program.", typeName));
+                }
+                return type;
+            }
+
+            private static bool IsProgramType(Type type)
+            {
+                if (type.IsArray)
+                {
+                    return IsProgramType(type.GetElementType());
+                }
+                if (type.IsGenericType)
+                {
+                    foreach (Type argument in type.GetGenericArguments())
+                    {
+                        if (!IsProgramType(argument))
+                        {
+                            return false;
+                        }
+                    }
+                    type = type.GetGenericTypeDefinition();
+                }
+                Assembly core = typeof(ProgramSerialization).Assembly;
+                return type.IsEnum || type.IsPrimitive || Array.IndexOf(PlainTypes, type) >= 0 || type.Assembly == core ||
+                    Array.Exists(type.Assembly.GetReferencedAssemblies(), name => name.Name == core.GetName().Name);
+            }
         }
 
 		internal static void HandleStandardSerializationSteps(SerializationInfo info, StreamingContext context)

@@ -1042,9 +1042,16 @@ namespace ElbeRix.ScriptStudio.Core.Tasks
             else
             {
                 // Once the drag has ended, the timer is stopped and the flag is cleared. The next
-                // drag that leaves the surface restarts it.
-                AutoScrollViewPortTimer.Change(Timeout.Infinite, Timeout.Infinite);
-                AutoScrollViewPortTimerEnabled = false;
+                // drag that leaves the surface restarts it; under MouseMove's lock, a drag that
+                // started meanwhile keeps it running.
+                lock (AutoScrollViewPortTimer)
+                {
+                    if (!IsMoving)
+                    {
+                        AutoScrollViewPortTimer.Change(Timeout.Infinite, Timeout.Infinite);
+                        AutoScrollViewPortTimerEnabled = false;
+                    }
+                }
             }
         }
         private void uxAutoScrollViewPortTimerTickThreadProc()
@@ -2349,6 +2356,10 @@ namespace ElbeRix.ScriptStudio.Core.Tasks
                 if (disposing && (components != null))
                 {
                     components.Dispose();
+                }
+                if (disposing && AutoScrollViewPortTimer != null)
+                {
+                    AutoScrollViewPortTimer.Dispose();
                 }
                 base.Dispose(disposing);
             }
