@@ -291,7 +291,14 @@ namespace ElbeRix.Utilities.Update
 
 		private void CheckForUpdateThreadProc()
 		{
-			this.CheckForUpdateInternal();
+			// With no Url or LocalVersion there is nothing to check; no caller is there to be told.
+			try
+			{
+				this.CheckForUpdateInternal();
+			}
+			catch (InvalidOperationException) when (Url == null || Url.Length == 0 || LocalVersion == null)
+			{
+			}
 		}
 
 		/// <summary>
@@ -347,6 +354,8 @@ namespace ElbeRix.Utilities.Update
 		public void CheckForUpdateAysnc()
 		{
 			Thread thrd = new Thread(new ThreadStart(CheckForUpdateThreadProc));
+			// The check does not keep the application running after it quits.
+			thrd.IsBackground = true;
 			thrd.Start();
 		}
 

@@ -262,13 +262,18 @@ namespace ElbeRix.Utilities.Update
 
 		/// <summary>
 		/// Raised on the check's worker thread. Each Invoke blocks that thread until the UI thread
-		/// has finished the step, which keeps the clear-then-append order.
+		/// has finished the step, which keeps the clear-then-append order. A control closed before
+		/// the check ends has nothing left to show it on.
 		/// </summary>
 		private void OnUpgradeCheckCompleted(object sender, UpgradeCheckEventArgs e)
 		{
+			try
 			{
 				this.Invoke(new GenericEventHandler(this.AddInitialInformation));
 				this.Invoke(new UpgradeCheckEventHandler(this.AddSecondaryInformation), new object[] { sender, e });
+			}
+			catch (InvalidOperationException) when (this.IsDisposed || !this.IsHandleCreated)
+			{
 			}
 		}
 

@@ -119,11 +119,18 @@ namespace ElbeRix.Utilities.Update
 		}
 
 		/// <summary>
-		/// Raised on the worker thread, so the button state is changed through Invoke.
+		/// Raised on the worker thread, so the button state is changed through Invoke; a form
+		/// closed before the check ends has no button left to change.
 		/// </summary>
 		private void OnUpgradeAvailable(object sender, UpgradeCheckEventArgs e)
 		{
-			this.Invoke(new GenericEventHandler(this.RefreshView));
+			try
+			{
+				this.Invoke(new GenericEventHandler(this.RefreshView));
+			}
+			catch (InvalidOperationException) when (this.IsDisposed || !this.IsHandleCreated)
+			{
+			}
 		}
 
 		private void uxClose_Click(object sender, EventArgs e)
@@ -142,22 +149,30 @@ namespace ElbeRix.Utilities.Update
 
 		/// <summary>
 		/// The dialog opens only if the check finds a newer version; otherwise nothing is shown.
-		/// Each call adds one more handler.
+		/// A repeated call keeps one handler.
 		/// </summary>
 		public void ShowDialogAsync(IWin32Window parentWindow)
 		{
 			this.ParentWindow = parentWindow;
 
+			this.uxUpgradeControl.UpgradeAvailable -= new UpgradeCheckEventHandler(this.uxUpgradeControl_UpgradeAvailable);
 			this.uxUpgradeControl.UpgradeAvailable += new UpgradeCheckEventHandler(this.uxUpgradeControl_UpgradeAvailable);
 			this.uxUpgradeControl.CheckForUpdateAysnc();
 		}
 
 		/// <summary>
-		/// ShowDialog is modal, so this Invoke holds the worker thread until the dialog closes.
+		/// ShowDialog is modal, so this Invoke holds the worker thread until the dialog closes; a
+		/// form closed before the check ends is not shown again.
 		/// </summary>
 		private void uxUpgradeControl_UpgradeAvailable(object sender, UpgradeCheckEventArgs e)
 		{
-			this.Invoke(new System.Threading.ThreadStart(ShowDialogThreadProc));
+			try
+			{
+				this.Invoke(new System.Threading.ThreadStart(ShowDialogThreadProc));
+			}
+			catch (InvalidOperationException) when (this.IsDisposed || !this.IsHandleCreated)
+			{
+			}
 		}
 
 		private void ShowDialogThreadProc()

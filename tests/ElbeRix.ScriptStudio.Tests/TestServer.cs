@@ -14,13 +14,14 @@ using Xunit;
 namespace ElbeRix.ScriptStudio.Tests
 {
     /// <summary>
-    /// A web server on 127.0.0.1 that answers every request with one fixed page.
+    /// A web server on 127.0.0.1 that answers every request with one fixed page, after a delay
+    /// in milliseconds when one is given.
     /// </summary>
     internal sealed class TestServer : IDisposable
     {
         private readonly HttpListener _listener = new HttpListener();
 
-        public TestServer(string page, int port = 0)
+        public TestServer(string page, int port = 0, int delay = 0)
         {
             this.Url = "http://127.0.0.1:" + (port == 0 ? FreePort() : port) + "/version.xml";
             this._listener.Prefixes.Add(this.Url.Substring(0, this.Url.LastIndexOf('/') + 1));
@@ -32,6 +33,7 @@ namespace ElbeRix.ScriptStudio.Tests
                     while (true)
                     {
                         HttpListenerContext context = this._listener.GetContext();
+                        Thread.Sleep(delay);
                         byte[] body = Encoding.UTF8.GetBytes(page);
                         context.Response.OutputStream.Write(body, 0, body.Length);
                         context.Response.Close();

@@ -97,6 +97,23 @@ namespace ElbeRix.ScriptStudio.Tests
             }
         }
 
+        [Fact]
+        public void ClosingTheDialogWhileItChecksEndsTheCheckQuietly()
+        {
+            using (TestServer server = new TestServer("<ScriptStudio>1.2.0.0</ScriptStudio>", 0, 500))
+            {
+                UpgradeForm form = new UpgradeForm(Local, server.Url, null, "ScriptStudio");
+                form.Show();
+                Application.DoEvents();
+                form.Close();
+
+                // The check's answer comes after the dialog has gone.
+                DateTime answered = DateTime.Now.AddSeconds(1.5);
+                Assert.True(Ui.WaitFor(() => DateTime.Now > answered));
+                Assert.True(form.IsDisposed);
+            }
+        }
+
         [Theory]
         [InlineData("<ScriptStudio>1.2.0.0</ScriptStudio>", true)]
         [InlineData("<ScriptStudio>1.0.0.0</ScriptStudio>", false)]
