@@ -240,8 +240,7 @@ namespace ElbeRix.ScriptStudio.GenericTasks
 
         /// <summary>
         /// Turns the wildcard pattern into a regex, then either extracts matches or replaces them,
-        /// and stores the outcome in ResultVariable. A null SourceText makes the Regex calls throw
-        /// ArgumentNullException.
+        /// and stores the outcome in ResultVariable. A null SourceText is searched as empty text.
         /// </summary>
         public void Run()
         {
@@ -281,12 +280,13 @@ namespace ElbeRix.ScriptStudio.GenericTasks
 
             mp = mp.Replace(@"{", @"\{");
             mp = mp.Replace(@"}", @"\}");
+            mp = mp.Replace(@"|", @"\|");
 
             // Wildcards are translated only after escaping, so the '.' inserted here is not
-            // escaped into a literal dot. ? matches exactly one character, and * becomes .+, which
-            // needs at least one character. For example, "a*.txt" becomes "a.+\.txt".
+            // escaped into a literal dot. ? matches exactly one character, and * becomes .*, any
+            // number of characters. For example, "a*.txt" becomes "a.*\.txt".
             mp = mp.Replace(@"?", @".");
-            mp = mp.Replace(@"*", @".+");
+            mp = mp.Replace(@"*", @".*");
 
             // '$' starts a substitution in .NET replacement strings. Doubling it keeps the
             // replacement literal, so "$5" stays "$5".
@@ -306,13 +306,13 @@ namespace ElbeRix.ScriptStudio.GenericTasks
                         throw new InvalidOperationException("You must supply a value in the 'Match Count Type' property for this task to function properly.");
 
                     case MatchCountType.First:
-                        Match m = re.Match(SourceText);
+                        Match m = re.Match(SourceText ?? "");
 
                         result = m.Value;
                         break;
 
                     case MatchCountType.All:
-                        MatchCollection mc = re.Matches(SourceText);
+                        MatchCollection mc = re.Matches(SourceText ?? "");
                         string[] res = new string[mc.Count];
                         for (int i = 0; i < mc.Count; i++)
                         {
@@ -335,11 +335,11 @@ namespace ElbeRix.ScriptStudio.GenericTasks
 
                     case MatchCountType.First:
                         // A count of 1 replaces only the leftmost match.
-                        result = re.Replace(SourceText, rp, 1);
+                        result = re.Replace(SourceText ?? "", rp, 1);
                         break;
 
                     case MatchCountType.All:
-                        result = re.Replace(SourceText, rp);
+                        result = re.Replace(SourceText ?? "", rp);
                         break;
                     default:
                         throw new NotSupportedException();

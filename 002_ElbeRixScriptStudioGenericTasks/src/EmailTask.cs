@@ -247,7 +247,15 @@ namespace ElbeRix.ScriptStudio.GenericTasks
 
             // Send blocks until the server answers. Delivery failures surface as SmtpException to
             // the caller of Run.
-            client.Send(msg);
+            try
+            {
+                client.Send(msg);
+            }
+            finally
+            {
+                msg.Dispose();
+                client.Dispose();
+            }
         }
 
         public void Initialize(ITaskCore taskCore)

@@ -196,7 +196,19 @@ namespace ElbeRix.ScriptStudio.GenericTasks
         /// </summary>
         public void Run()
         {
-            Thread windowsFormThread = new Thread(RunThreadProc);
+            // What fails on the dialog's thread fails the task, as it would on this one.
+            System.Runtime.ExceptionServices.ExceptionDispatchInfo dialogException = null;
+            Thread windowsFormThread = new Thread(() =>
+            {
+                try
+                {
+                    RunThreadProc();
+                }
+                catch (Exception exception)
+                {
+                    dialogException = System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(exception);
+                }
+            });
             // The common dialogs need a single-threaded apartment, and the calling thread's
             // apartment is not known here, so a new STA thread is used.
             windowsFormThread.SetApartmentState(ApartmentState.STA);
@@ -205,6 +217,10 @@ namespace ElbeRix.ScriptStudio.GenericTasks
             // Join makes sure DialogResult and the result variable are set before they are read
             // below.
             windowsFormThread.Join();
+            if (dialogException != null)
+            {
+                dialogException.Throw();
+            }
             
             // The dialog result is stored only when a variable name is given; the path variable is
             // set separately on the dialog thread.
@@ -226,8 +242,7 @@ namespace ElbeRix.ScriptStudio.GenericTasks
         }
 
         /// <summary>
-        /// Runs on the STA thread started by Run. An exception thrown here is not caught by Run's
-        /// Join.
+        /// Runs on the STA thread started by Run, which rethrows an exception thrown here.
         /// </summary>
         void RunThreadProc()
         {
@@ -294,6 +309,7 @@ namespace ElbeRix.ScriptStudio.GenericTasks
                     }                
                 }
             }
+            wDialog.Dispose();
         }
 
         public void Initialize(ITaskCore taskCore)

@@ -402,8 +402,9 @@ namespace ElbeRix.ScriptStudio.GenericTasks
 
             Variable variable = TaskCore.GetVariable(LoopVariableName);
             // Only a variable created while the script runs is removed, so a variable declared in
-            // the script keeps its last value after the loop.
-            if (variable != null && variable.CreatedAtScriptRuntime)
+            // the script keeps its last value after the loop. Children still running unawaited
+            // keep theirs; the next run's reset removes it.
+            if (variable != null && variable.CreatedAtScriptRuntime && (WaitForAsyncCompletion || !LoopAsynchronously))
             {
                 TaskCore.RemoveVariable(LoopVariableName);
             }
@@ -446,9 +447,12 @@ namespace ElbeRix.ScriptStudio.GenericTasks
                 }
             }
 
-            // Unlike the IEnumerable overload, this removes the loop variable even when it was
-            // declared in the script.
-            TaskCore.RemoveVariable(LoopVariableName);
+            // As in the IEnumerable overload, a loop variable declared in the script stays.
+            Variable variable = TaskCore.GetVariable(LoopVariableName);
+            if (variable != null && variable.CreatedAtScriptRuntime && (WaitForAsyncCompletion || !LoopAsynchronously))
+            {
+                TaskCore.RemoveVariable(LoopVariableName);
+            }
         }
 
         #endregion

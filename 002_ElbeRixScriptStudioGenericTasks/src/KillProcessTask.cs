@@ -207,6 +207,7 @@ namespace ElbeRix.ScriptStudio.GenericTasks
                     {
                         // Every process with the matching name is stopped, not only the first one.
                         success = success && StopProcess(proc);
+                        proc.Dispose();
                     }
                 }
             }

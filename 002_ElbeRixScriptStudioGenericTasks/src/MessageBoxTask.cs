@@ -52,9 +52,9 @@ namespace ElbeRix.ScriptStudio.GenericTasks
         public string Message
         {
             get { return _message; }
-            // Unlike the other setters, this one records no undo item.
             set 
             {
+                TaskCore.AddUndoPropertyChangedItem("Message", this, _message, value);
                 _message = value;
             }
         }

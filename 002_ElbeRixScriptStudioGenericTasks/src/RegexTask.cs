@@ -290,14 +290,14 @@ namespace ElbeRix.ScriptStudio.GenericTasks
                     case MatchCountType.First:
                         // When nothing matches, Value is an empty string, so the variable is set
                         // to "" rather than left unchanged.
-                        Match match = regex.Match(SourceText);
+                        Match match = regex.Match(SourceText ?? "");
                         resultText = match.Value;
 
                         break;
 
                     case MatchCountType.All:
 
-                        MatchCollection matches = regex.Matches(SourceText);
+                        MatchCollection matches = regex.Matches(SourceText ?? "");
                         // Each match value is copied into a plain array. If nothing matches, the
                         // array is empty.
                         string[] matchedValues = new string[matches.Count];
@@ -325,7 +325,7 @@ namespace ElbeRix.ScriptStudio.GenericTasks
 
                     case MatchCountType.First:
                         // The count of 1 replaces only the leftmost match.
-                        resultText = regex.Replace(SourceText, RegexReplacePattern, 1);
+                        resultText = regex.Replace(SourceText ?? "", RegexReplacePattern, 1);
 
                         break;
 
@@ -333,7 +333,7 @@ namespace ElbeRix.ScriptStudio.GenericTasks
 
                         // Every match is replaced. Substitutions such as $1 in the replace pattern
                         // refer to groups in the match pattern.
-                        resultText = regex.Replace(SourceText, RegexReplacePattern);
+                        resultText = regex.Replace(SourceText ?? "", RegexReplacePattern);
 
                         break;
                     default:

@@ -200,8 +200,14 @@ namespace ElbeRix.ScriptStudio.GenericTasks
 									throw new InvalidOperationException("The key could not be opened");
 								// Value is always a string and is written with the chosen
 								// RegistryValueKind, so the registry API must be able to convert
-								// it to that kind.
-								key.SetValue(ValueName, this.Value, this.RegistryValueKind);
+								// it to that kind. A multi-string value is given as lines and a
+								// binary one as hex bytes, for example "01 0A FF".
+								object value = this.Value;
+								if (this.RegistryValueKind == RegistryValueKind.MultiString)
+									value = this.Value.Split(new string[] { "\r\n", "\n" }, StringSplitOptions.None);
+								else if (this.RegistryValueKind == RegistryValueKind.Binary)
+									value = Array.ConvertAll(this.Value.Split(new char[] { ' ', ',' }, StringSplitOptions.RemoveEmptyEntries), hex => Convert.ToByte(hex, 16));
+								key.SetValue(ValueName, value, this.RegistryValueKind);
 							}
 							break;
 						case RegistryOperation.DeleteValue:
@@ -215,7 +221,7 @@ namespace ElbeRix.ScriptStudio.GenericTasks
 							break;
 						case RegistryOperation.QueryValue:
 							using (RegistryKey hiveKey = GetKeyFromHive(this.Hive))
-							using (RegistryKey key = hiveKey.OpenSubKey(this.KeyPath, true))
+							using (RegistryKey key = hiveKey.OpenSubKey(this.KeyPath))
 							{
 								if (key == null)
 									throw new InvalidOperationException("The key could not be opened");
@@ -228,7 +234,7 @@ namespace ElbeRix.ScriptStudio.GenericTasks
 							break;
 						case RegistryOperation.EnumerateKeys:
 							using (RegistryKey hiveKey = GetKeyFromHive(this.Hive))
-							using (RegistryKey key = hiveKey.OpenSubKey(this.KeyPath, true))
+							using (RegistryKey key = hiveKey.OpenSubKey(this.KeyPath))
 							{
 								if (key == null)
 									throw new InvalidOperationException("The key could not be opened");
@@ -240,7 +246,7 @@ namespace ElbeRix.ScriptStudio.GenericTasks
 							break;
 						case RegistryOperation.EnumerateValues:
 							using (RegistryKey hiveKey = GetKeyFromHive(this.Hive))
-							using (RegistryKey key = hiveKey.OpenSubKey(this.KeyPath, true))
+							using (RegistryKey key = hiveKey.OpenSubKey(this.KeyPath))
 							{
 								if (key == null)
 									throw new InvalidOperationException("The key could not be opened");
@@ -270,7 +276,7 @@ namespace ElbeRix.ScriptStudio.GenericTasks
 						// The value counts as present when GetValue returns non-null.
 						case RegistryOperation.ValueExists:
 							using (RegistryKey hiveKey = GetKeyFromHive(this.Hive))
-							using (RegistryKey key = hiveKey.OpenSubKey(this.KeyPath, true))
+							using (RegistryKey key = hiveKey.OpenSubKey(this.KeyPath))
 							{
 								if (key == null)
 									throw new InvalidOperationException("The key could not be opened");

@@ -101,8 +101,10 @@ namespace ElbeRix.ScriptStudio.GenericTasks {
 					_percentComplete = 100;
 				if (_percentComplete < 0)
 					_percentComplete = 0;
-				if (_timerTick != null)
-					_timerTick(_percentComplete);
+				// Read once: a subscriber may leave on another thread in between.
+				var timerTick = _timerTick;
+				if (timerTick != null)
+					timerTick(_percentComplete);
 			}
 		}
 

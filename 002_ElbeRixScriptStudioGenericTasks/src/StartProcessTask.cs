@@ -375,8 +375,6 @@ namespace ElbeRix.ScriptStudio.GenericTasks
                     CreateNoWindow = info.GetBoolean("CreateNoWindow");
                     Domain = info.GetString("Domain");
                     UserName = info.GetString("UserName");
-                    Password = (SecureString)
-                               info.GetValue("Password", typeof (SecureString));
                     UseShellExecute = info.GetBoolean("UseShellExecute");
                     WindowStyle = (ProcessWindowStyle)
                                   info.GetValue("ProcessWindowStyle", typeof (ProcessWindowStyle));
@@ -408,8 +406,7 @@ namespace ElbeRix.ScriptStudio.GenericTasks
             info.AddValue("CreateNoWindow", CreateNoWindow);
             info.AddValue("Domain", Domain);
             info.AddValue("UserName", UserName);
-            // Stored with the other settings, so the credential travels with the serialized task.
-            info.AddValue("Password", Password);
+            // The password is not stored: it is given again after loading.
             info.AddValue("UseShellExecute", UseShellExecute);
             info.AddValue("ProcessWindowStyle", WindowStyle);
             info.AddValue("WaitForExit", WaitForExit);
@@ -467,9 +464,14 @@ namespace ElbeRix.ScriptStudio.GenericTasks
                 if (RedirectStandardError)
                     process.BeginErrorReadLine();
 
-                // Zero or any negative timeout means waiting with no limit.
+                // Zero or any negative timeout means waiting with no limit. A process still running
+                // when the timeout ends fails the task.
                 if (WaitTimeout > 0)
-                    process.WaitForExit(WaitTimeout);
+                {
+                    if (!process.WaitForExit(WaitTimeout))
+                        throw new TimeoutException(
+                            String.Format("The process did not exit within {0} ms.", WaitTimeout));
+                }
                 else
                     process.WaitForExit();
 

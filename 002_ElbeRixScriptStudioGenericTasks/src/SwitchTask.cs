@@ -101,9 +101,8 @@ namespace ElbeRix.ScriptStudio.GenericTasks
                 case "1":
                     TaskCore = (ITaskCore)info.GetValue("TaskCore", typeof(ITaskCore));
                     Cases = (BindingList<string>)info.GetValue("Cases", typeof(BindingList<string>));
-                    // This goes through the setter, which records an undo item through the
-                    // TaskCore restored on the line above. That TaskCore must deserialize first.
-                    SwitchExpression = info.GetString("SwitchExpression");
+                    // Set on the field: loading records no undo item.
+                    _switchExpression = info.GetString("SwitchExpression");
                     break;
                 default:
                     throw new SerializationException("Version not recognized");

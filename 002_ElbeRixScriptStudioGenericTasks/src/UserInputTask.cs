@@ -412,6 +412,7 @@ namespace ElbeRix.ScriptStudio.GenericTasks {
 						throw new NotSupportedException();
 				}
 			}
+			form.Dispose();
 			// RunResult is assigned first so the configured result is recorded even when an
 			// exception follows.
 			if (result == DialogResult.Cancel) {

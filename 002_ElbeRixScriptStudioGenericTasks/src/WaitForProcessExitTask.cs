@@ -85,8 +85,8 @@ namespace ElbeRix.ScriptStudio.GenericTasks
         #endregion
         #region Serialization
         /// <summary>
-        /// Only Process is read back; Timeout is not in the stream, so it stays zero after loading
-        /// and the wait becomes unbounded.
+        /// Timeout is read back where the stream holds it; a task saved without it waits with no
+        /// limit.
         /// </summary>
         protected WaitForProcessExitTask(SerializationInfo info, StreamingContext context)
         {
@@ -102,6 +102,11 @@ namespace ElbeRix.ScriptStudio.GenericTasks
                 // The Process setter records an undo item through TaskCore, so TaskCore must be
                 // assigned first.
                 Process = info.GetString("Process");
+                foreach (SerializationEntry entry in info)
+                {
+                    if (entry.Name == "Timeout")
+                        _timeout = (int)entry.Value;
+                }
             }
             else
             {
@@ -116,6 +121,7 @@ namespace ElbeRix.ScriptStudio.GenericTasks
 
             info.AddValue("TaskCore", TaskCore);
             info.AddValue("Process", Process);
+            info.AddValue("Timeout", Timeout);
         }
         #endregion
         #region ITaskImplementation Members
@@ -174,11 +180,10 @@ namespace ElbeRix.ScriptStudio.GenericTasks
 
                     foreach (Process process in processes)
                     {
-                        // if multiple processes match, wait for them all
+                        // if multiple processes match, wait for them all, one after another; once
+                        // one has not exited in time the task fails and the rest are not waited on.
+                        success = (success || !processFound) && this.WaitForProcessExit(process);
                         processFound = true;
-                        // Processes are waited on one after another, and success keeps only the
-                        // last result, so an earlier timeout can be masked by a later exit.
-                        success = this.WaitForProcessExit(process);
                     }
                 }
             }

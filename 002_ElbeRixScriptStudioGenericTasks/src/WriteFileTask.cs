@@ -231,13 +231,23 @@ namespace ElbeRix.ScriptStudio.GenericTasks
 
             // With Append true the text is added to the end of the file; otherwise the file is
             // truncated first.
-            using (StreamWriter writer = new StreamWriter(File, Append, encoding))
+            try
             {
-                writer.Write(FileContents);
+                using (StreamWriter writer = new StreamWriter(File, Append, encoding))
+                {
+                    writer.Write(FileContents);
 
-                // in case the file existed and was read-only, and the code above did a successful write, re-set the attributes;
-                // if this is a new file then nothing will happen here
-                System.IO.File.SetAttributes(File, originalFileAttributes);
+                    // in case the file existed and was read-only, and the code above did a successful write, re-set the attributes;
+                    // if this is a new file then nothing will happen here
+                    System.IO.File.SetAttributes(File, originalFileAttributes);
+                }
+            }
+            catch (Exception)
+            {
+                // a read-only file whose write failed gets its read-only flag back
+                if ((originalFileAttributes & FileAttributes.ReadOnly) == FileAttributes.ReadOnly)
+                    System.IO.File.SetAttributes(File, originalFileAttributes);
+                throw;
             }
         }
 

@@ -126,10 +126,19 @@ namespace ElbeRix.ScriptStudio.Tests
                 t.MatchCountType = MatchCountType.All;
                 t.ResultVariable = "Versions";
             });
+            // A bar is plain text, and a star also stands for no character at all.
+            this.Add<EditTextTask>(t =>
+            {
+                t.SourceText = "x|y";
+                t.MatchPattern = "x|*y";
+                t.MatchCountType = MatchCountType.First;
+                t.ResultVariable = "Bar";
+            });
 
             this._surface.Run();
 
             Assert.Equal(new[] { "v1.2", "v3.4" }, (string[])this._surface.Variable("Versions"));
+            Assert.Equal("x|y", this._surface.Variable("Bar"));
         }
 
         [Fact]
@@ -192,6 +201,15 @@ namespace ElbeRix.ScriptStudio.Tests
 
             Assert.Equal(DialogResult.OK, this._surface.Variable("Answer"));
             Assert.Equal(file, this._surface.Variable("Chosen"));
+
+            // A result variable that cannot be made fails the task.
+            TaskCore browser = this._surface.Program.ProgramSnippet.Tasks.Single(t => t.TaskImplementation is FileSystemBrowserTask);
+            ((FileSystemBrowserTask)browser.TaskImplementation).ResultVariable = "Chosen File";
+            Ui.Answer<Form>(form => form.AcceptButton.PerformClick());
+
+            this._surface.Run();
+
+            Assert.Equal(RunResult.Failed, browser.RunResult);
         }
 
         [Fact]
@@ -210,6 +228,23 @@ namespace ElbeRix.ScriptStudio.Tests
 
             this._surface.Run();
 
+            Assert.Equal(new[] { "a.txt" }, Directory.GetFiles(destination).Select(Path.GetFileName));
+
+            // Moving a folder takes the matching files and leaves the others where they are.
+            string moved = Directory.CreateDirectory(Path.Combine(this._folder, "moved")).FullName;
+            this._surface.Program.ProgramSnippet.Tasks.Single(t => t.TaskImplementation is FileSystemTask).Delete();
+            this.Add<FileSystemTask>(t =>
+            {
+                t.Operation = FileSystemOperation.MoveFolder;
+                t.SourceFolder = destination;
+                t.DestinationFolder = moved;
+                t.FileSearchPattern = "*.log";
+            });
+            File.WriteAllText(Path.Combine(destination, "c.log"), "c");
+
+            this._surface.Run();
+
+            Assert.Equal(new[] { "c.log" }, Directory.GetFiles(Path.Combine(moved, "copy")).Select(Path.GetFileName));
             Assert.Equal(new[] { "a.txt" }, Directory.GetFiles(destination).Select(Path.GetFileName));
         }
 
@@ -232,6 +267,30 @@ namespace ElbeRix.ScriptStudio.Tests
             this._surface.Run();
 
             Assert.Equal("abc", this._surface.Variable("Joined"));
+        }
+
+        [Fact]
+        public void ForEachRunsItsChildrenForEveryRowAndKeepsADeclaredLoopVariable()
+        {
+            System.Data.DataTable table = new System.Data.DataTable();
+            table.Columns.Add("Name");
+            table.Rows.Add("a");
+            table.Rows.Add("b");
+            this.Local("Table", table);
+            this.Local("Row", "");
+            this.Local("Joined", "");
+            TaskCore loop = this.Add<ForEachTask>(t =>
+            {
+                t.CollectionType = CollectionType.DataTable;
+                t.LoopVariableName = "Row";
+            });
+            Assert.Null(Express(loop, "Collection", "Table"));
+            this.AddInside<VariableTask>(loop, t => t.Variables.Add(Set("Joined", "Joined + Name")));
+
+            this._surface.Run();
+
+            Assert.Equal("ab", this._surface.Variable("Joined"));
+            Assert.NotNull(this._surface.Variable("Row"));
         }
 
         [Fact]
@@ -345,9 +404,18 @@ namespace ElbeRix.ScriptStudio.Tests
                 t.ResultingProcessVariable = "Slow";
             }, wait);
             TaskCore kill = this.Add<KillProcessTask>(t => t.Process = "Slow", slow);
+            TaskCore late = this.Add<StartProcessTask>(t =>
+            {
+                t.Filename = "sleep";
+                t.Arguments = "2";
+                t.WaitForExit = true;
+                t.WaitTimeout = 200;
+            }, kill);
 
             this._surface.Run();
 
+            Assert.Equal(RunResult.Failed, late.RunResult);
+            Assert.IsType<TimeoutException>(late.Exception);
             Assert.Equal(RunResult.SucceededTrue, wait.RunResult);
             Assert.True(((Process)this._surface.Variable("Quick")).HasExited);
             Assert.Equal(RunResult.SucceededTrue, kill.RunResult);
@@ -374,6 +442,10 @@ namespace ElbeRix.ScriptStudio.Tests
             this._surface.Run();
             Assert.Equal(RunResult.Failed, message.RunResult);
             Assert.Equal("User selected No.", message.Exception.Message);
+
+            ((MessageBoxTask)message.TaskImplementation).Message = "Deploy later?";
+            this._surface.DesignSurface.Undo();
+            Assert.Equal("Deploy now?", ((MessageBoxTask)message.TaskImplementation).Message);
         }
 
         [Fact]
@@ -468,6 +540,24 @@ namespace ElbeRix.ScriptStudio.Tests
                 t.Value = "hello";
                 t.RegistryValueKind = RegistryValueKind.String;
             }, add);
+            TaskCore lines = this.Add<RegistryTask>(t =>
+            {
+                t.RegistryOperation = RegistryOperation.SetValue;
+                t.Hive = RegistryHive.CurrentUser;
+                t.KeyPath = keyPath;
+                t.ValueName = "Lines";
+                t.Value = "one\ntwo";
+                t.RegistryValueKind = RegistryValueKind.MultiString;
+            }, set);
+            TaskCore bytes = this.Add<RegistryTask>(t =>
+            {
+                t.RegistryOperation = RegistryOperation.SetValue;
+                t.Hive = RegistryHive.CurrentUser;
+                t.KeyPath = keyPath;
+                t.ValueName = "Bytes";
+                t.Value = "01 0A FF";
+                t.RegistryValueKind = RegistryValueKind.Binary;
+            }, lines);
             this.Add<RegistryTask>(t =>
             {
                 t.RegistryOperation = RegistryOperation.QueryValue;
@@ -475,9 +565,15 @@ namespace ElbeRix.ScriptStudio.Tests
                 t.KeyPath = keyPath;
                 t.ValueName = "Greeting";
                 t.ResultingVariable = "Read";
-            }, set);
+            }, bytes);
 
             this._surface.Run();
+            Assert.Equal(RunResult.SucceededTrue, bytes.RunResult);
+            using (RegistryKey key = Registry.CurrentUser.OpenSubKey(keyPath))
+            {
+                Assert.Equal(new[] { "one", "two" }, (string[])key.GetValue("Lines"));
+                Assert.Equal(new byte[] { 1, 10, 255 }, (byte[])key.GetValue("Bytes"));
+            }
             Registry.CurrentUser.DeleteSubKeyTree(keyPath);
 
             Assert.Equal("hello", this._surface.Variable("Read"));
@@ -492,6 +588,8 @@ namespace ElbeRix.ScriptStudio.Tests
             {
                 key.SetValue("Greeting", "hello");
             }
+            Registry.CurrentUser.CreateSubKey(parent + @"\vanished").Close();
+            Exception escaped = null;
             TaskCore task = this.Add<RegistryTask>(t =>
             {
                 t.RegistryOperation = RegistryOperation.QueryValue;
@@ -503,13 +601,35 @@ namespace ElbeRix.ScriptStudio.Tests
             {
                 TreeView tree = (TreeView)form.Controls.Find("uxTree", true).Single();
                 tree.SelectedNode.Expand();
-                tree.SelectedNode = tree.SelectedNode.Nodes[0];
+                // A key deleted after it was listed shows nothing when selected or expanded.
+                TreeNode vanished = tree.SelectedNode.Nodes.Cast<TreeNode>().Single(node => node.Text == "vanished");
+                Registry.CurrentUser.DeleteSubKey(parent + @"\vanished");
+                try
+                {
+                    tree.SelectedNode = vanished;
+                    vanished.Expand();
+                }
+                catch (Exception exception)
+                {
+                    escaped = exception;
+                }
+                tree.SelectedNode = vanished.Parent;
+                tree.SelectedNode = tree.SelectedNode.Nodes.Cast<TreeNode>().Single(node => node.Text == "settings");
                 ((ListView)form.Controls.Find("uxValuesList", true).Single()).Items[0].Selected = true;
                 form.DialogResult = DialogResult.OK;
             });
             Ui.Answer<EditRegistryValueForm>(form =>
             {
-                ((Button)form.Controls.Find("uxBrowse", true).Single()).PerformClick();
+                // Browse from a hive box left empty starts at CurrentUser.
+                form.Controls.Find("uxHive", true).Single().Text = "";
+                try
+                {
+                    ((Button)form.Controls.Find("uxBrowse", true).Single()).PerformClick();
+                }
+                catch (Exception exception)
+                {
+                    escaped = exception;
+                }
                 form.DialogResult = DialogResult.OK;
             });
 
@@ -520,6 +640,7 @@ namespace ElbeRix.ScriptStudio.Tests
             Registry.CurrentUser.DeleteSubKeyTree(parent);
 
             RegistryTask registry = (RegistryTask)task.TaskImplementation;
+            Assert.Null(escaped);
             Assert.Equal(new[] { parent + @"\settings", "Greeting" }, new[] { registry.KeyPath, registry.ValueName });
             Assert.Equal("hello", this._surface.Variable("Read"));
         }
@@ -690,10 +811,24 @@ namespace ElbeRix.ScriptStudio.Tests
             {
                 this._surface.Drop(taskType);
             }
+            Func<Type, ITaskImplementation> task = taskType => this._surface.Program.ProgramSnippet.Tasks.Single(t => t.TaskImplementation.GetType() == taskType).TaskImplementation;
+            ((WaitForProcessExitTask)task(typeof(WaitForProcessExitTask))).Timeout = 1500;
+            System.Security.SecureString password = new System.Security.SecureString();
+            password.AppendChar('x');
+            ((StartProcessTask)task(typeof(StartProcessTask))).Password = password;
             string file = Path.Combine(this._folder, "all.program");
+            string refused = null;
+            Ui.Answer<Form>(box =>
+            {
+                refused = "the save failed";
+                box.Close();
+            }, box => box.Text == "Save File Error");
 
             this._surface.DesignSurface.SaveProgram(file);
             this._surface.DesignSurface.LoadProgram(file);
+
+            Assert.Null(refused);
+            Assert.Equal(1500, ((WaitForProcessExitTask)task(typeof(WaitForProcessExitTask))).Timeout);
 
             Assert.Equal(25, taskTypes.Length);
             Assert.Equal(taskTypes.OrderBy(t => t.Name), this._surface.Program.ProgramSnippet.Tasks.Select(t => t.TaskImplementation.GetType()).Where(taskTypes.Contains).OrderBy(t => t.Name));

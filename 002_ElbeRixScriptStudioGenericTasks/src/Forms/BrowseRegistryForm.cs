@@ -51,8 +51,11 @@ namespace ElbeRix.ScriptStudio.GenericTasks.Forms
         {
             uxValuesList.Items.Clear();
             var wKey = GetKeyFromNode(e.Node);
-            // GetKeyFromNode may return null when OpenSubKey cannot open the path, and this line
-            // then throws.
+            // A key that has vanished or cannot be read shows no values.
+            if (wKey == null)
+            {
+                return;
+            }
             var wValueNames = wKey.GetValueNames();
 
             foreach (var wValueName in wValueNames)
@@ -78,6 +81,11 @@ namespace ElbeRix.ScriptStudio.GenericTasks.Forms
             {
                 e.Node.Nodes[0].Remove();
                 var wKey = GetKeyFromNode(e.Node);
+                // A key that has vanished or cannot be read has no subkeys to show.
+                if (wKey == null)
+                {
+                    return;
+                }
                 var wSubKeyNames = wKey.GetSubKeyNames();
 
                 List<string> wSortedSubKeyNames = new List<string>(wSubKeyNames);
@@ -137,7 +145,15 @@ namespace ElbeRix.ScriptStudio.GenericTasks.Forms
             var wKey = wHive;
             if (wSubKeyPath.Length > 0)
             {
-                wKey = wHive.OpenSubKey(wSubKeyPath);
+                try
+                {
+                    wKey = wHive.OpenSubKey(wSubKeyPath);
+                }
+                catch (System.Security.SecurityException)
+                {
+                    // A key the user may not read is treated as one that cannot be opened.
+                    wKey = null;
+                }
                 // When a subkey is opened, the hive key is closed here; otherwise the hive key
                 // itself is returned for the caller to close.
                 wHive.Close();

@@ -50,8 +50,8 @@ namespace ElbeRix.ScriptStudio.GenericTasks.Forms {
     }
 
     /// <summary>
-    /// The combo boxes list enum names, so their Text must parse back with Enum.Parse in
-    /// uxBrowse_Click and RefreshView.
+    /// The combo boxes list enum names, so their Text parses back in uxBrowse_Click and
+    /// RefreshView.
     /// </summary>
     void CommonConstructor() {
       uxHive.Items.AddRange(Enum.GetNames(typeof(Microsoft.Win32.RegistryHive)));
@@ -60,8 +60,9 @@ namespace ElbeRix.ScriptStudio.GenericTasks.Forms {
     }
     private void uxBrowse_Click(object sender, EventArgs e) {
       BrowseRegistryForm f = new BrowseRegistryForm();
-      // Throws if the hive box is empty or holds text that is not a RegistryHive name.
-      f.Hive = (Microsoft.Win32.RegistryHive)Enum.Parse(typeof(Microsoft.Win32.RegistryHive), uxHive.Text);
+      // A hive box left empty or holding other text than a RegistryHive name starts at CurrentUser.
+      Microsoft.Win32.RegistryHive hive;
+      f.Hive = Enum.TryParse(uxHive.Text, out hive) ? hive : Microsoft.Win32.RegistryHive.CurrentUser;
       f.KeyPath = uxKeyPath.Text;
       f.ValueName = uxValueName.Text;
       var result = f.ShowDialog();
@@ -73,6 +74,7 @@ namespace ElbeRix.ScriptStudio.GenericTasks.Forms {
         // if the dialog is later closed another way.
         EndEdit();
       }
+      f.Dispose();
     }
     private void EditRegistryValueForm_FormClosing(object sender, FormClosingEventArgs e)
     {

@@ -181,6 +181,8 @@ namespace ElbeRix.ScriptStudio.GenericTasks.Forms
 
       if (oldSize != NormalFont.Size)
       { 
+        NormalFont.Dispose();
+        BoldFont.Dispose();
         NormalFont = new Font(SystemFonts.DefaultFont.FontFamily, oldSize);
         BoldFont = new Font(SystemFonts.DefaultFont.FontFamily, oldSize, FontStyle.Bold);
       }
@@ -223,6 +225,11 @@ namespace ElbeRix.ScriptStudio.GenericTasks.Forms
     #endregion
 
     protected override void Dispose(bool disposing) {
+      if (disposing) {
+        NormalFont.Dispose();
+        BoldFont.Dispose();
+        WhiteBrush.Dispose();
+      }
       if (disposing && (components != null)) {
         components.Dispose();
       }

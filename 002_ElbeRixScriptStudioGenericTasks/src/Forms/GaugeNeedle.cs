@@ -32,7 +32,8 @@ namespace ElbeRix.ScriptStudio.GenericTasks.Forms {
 
       // Maps 0 to 100 onto a 240-degree arc, e.g. 0 gives -120, 50 gives 0 and 100 gives 120.
       float currentAngle = ((endAngle - startAngle) / 100) * Percent - (endAngle - startAngle) / 2;
-      using (var bitmap = new Bitmap(NeedleImage.Width, NeedleImage.Height)) {
+      // The needle is drawn at the control's zoomed size, so the bitmap has that size too.
+      using (var bitmap = new Bitmap(this.Width, this.Height)) {
         using (var g = Graphics.FromImage(bitmap)) {
           GaugeControl gaugeControl = Parent as GaugeControl;
           float zoomFactor = 1;

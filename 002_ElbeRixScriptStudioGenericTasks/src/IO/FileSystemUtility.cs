@@ -167,13 +167,17 @@ namespace ElbeRix.ScriptStudio.GenericTasks.IO
 
 
         /// <summary>
-        /// Only files that match the pattern are copied, but DeleteFolder then removes the whole
-        /// source tree recursively. Files that do not match are therefore lost rather than moved.
+        /// Only files that match the pattern are copied, and only those are deleted from the
+        /// source; the source folder goes too once no file is left in it.
         /// </summary>
         internal void MoveFolder()
         {
             CopyFolder();
-            DeleteFolder();
+            DeleteFolderContent();
+            if (Directory.GetFiles(SourceFolder, "*", SearchOption.AllDirectories).Length == 0)
+            {
+                Directory.Delete(SourceFolder, true);
+            }
         }
 
 

@@ -107,6 +107,7 @@ namespace ElbeRix.ScriptStudio.GenericTasks.Forms.PropertyEditors
             {
                 value = editForm.FileSystemUtilityClone;
             }
+            editForm.Dispose();
             return value;
         }
     }

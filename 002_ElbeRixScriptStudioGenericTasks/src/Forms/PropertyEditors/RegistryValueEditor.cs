@@ -52,6 +52,7 @@ namespace ElbeRix.ScriptStudio.GenericTasks.Forms.PropertyEditors
 
                 EditRegistryValueForm form = new EditRegistryValueForm(task);
                 form.ShowDialog();
+                form.Dispose();
                 // Mono's grid writes the returned value back even when it is the one it passed in,
                 // which would undo the dialog's change to this very property.
                 value = context.PropertyDescriptor.GetValue(context.Instance);

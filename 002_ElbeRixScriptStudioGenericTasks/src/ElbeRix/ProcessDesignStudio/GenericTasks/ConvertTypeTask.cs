@@ -97,8 +97,8 @@ namespace ElbeRix.ProcessDesignStudio.GenericTasks
         #region "ISerializable Implementation"
 
         /// <summary>
-        /// Runs the property setters, so TaskCore is restored first; each later setter records an
-        /// undo item through it.
+        /// TaskCore is restored first; the properties are set on their fields, so loading records no
+        /// undo item.
         /// </summary>
         protected ConvertTypeTask(SerializationInfo info, StreamingContext context)
         {
@@ -115,9 +115,10 @@ namespace ElbeRix.ProcessDesignStudio.GenericTasks
                 case _version:
                     {
                         TaskCore = (ITaskCore)info.GetValue("TaskCore", typeof(ITaskCore));
-                        this.ConvertVariable = info.GetString("ConvertVariable");
-                        this.ConversionType = info.GetString("ConversionType");
-                        this.ResultingVariable = info.GetString("ResultingVariable");
+                        // Set on the fields: loading records no undo item.
+                        this._convertVariable = info.GetString("ConvertVariable");
+                        this._conversionType = info.GetString("ConversionType");
+                        this._resultingVariable = info.GetString("ResultingVariable");
                         break;
                     }
                 default: { throw new SerializationException("Version not recognized"); }

@@ -54,14 +54,17 @@ namespace ElbeRix.ProcessDesignStudio.GenericTasks
 
         /// <summary>
         /// The same handler serves both stdout and stderr, so the two streams interleave in arrival
-        /// order. At end of stream e.Data is null, which appends nothing, but a newline is still
-        /// added.
+        /// order; the streams call it on their own threads, so each line is added under a lock. At
+        /// end of stream e.Data is null, which appends nothing, but a newline is still added.
         /// </summary>
         private void process_OutputDataReceived(object sender, DataReceivedEventArgs e)
         {
             //note the reset option wants us to delete the length which also removes the current build output string text
-            BuildOutput.Append(e.Data);
-            BuildOutput.Append(Environment.NewLine);
+            lock (BuildOutput)
+            {
+                BuildOutput.Append(e.Data);
+                BuildOutput.Append(Environment.NewLine);
+            }
         }
 
         #endregion

@@ -37,12 +37,12 @@ namespace Dalnovio.Patron.Framework.Forms
         public BorderStyle BorderStyle
         {
             get { return _borderStyle; }
-            set { _borderStyle = value; }
+            set { _borderStyle = value; Invalidate(); }
         }
         public LineStyle LineStyle
         {
             get { return _lineStyle; }
-            set { _lineStyle = value;}
+            set { _lineStyle = value; Invalidate(); }
         }
 
         #endregion
