@@ -409,7 +409,7 @@ namespace ElbeRix.ScriptStudio.GenericTasks
 
 		[Category("Behavior")]
 		[DisplayName("Value")]
-		[Description("The value that will be written to the registry (only used when 'Registry Operation = SetValue' ).")]
+		[Description("The value that will be written to the registry (only used when 'Registry Operation = SetValue' ).  A MultiString value is given as lines, a Binary value as hex bytes such as 01 0A FF.")]
 		[Editor(typeof(RegistryValueEditor), typeof(UITypeEditor))]
 		public string Value
 		{

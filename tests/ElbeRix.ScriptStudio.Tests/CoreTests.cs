@@ -21,6 +21,30 @@ namespace ElbeRix.ScriptStudio.Tests
 {
     public class CoreTests
     {
+        /// <summary>
+        /// Fills the dialog and presses OK. A dialog that refuses stays open with the message its
+        /// error provider shows at the control; that message is read and the dialog cancelled.
+        /// </summary>
+        private static void PressOk<T>(Action<T> fill, string control, Action<string> refused) where T : Form
+        {
+            Ui.Answer<T>(form =>
+            {
+                fill(form);
+                form.DialogResult = DialogResult.OK;
+                Timer settle = new Timer { Interval = 500 };
+                settle.Tick += (sender, e) =>
+                {
+                    settle.Dispose();
+                    if (form.Visible)
+                    {
+                        refused(((ErrorProvider)typeof(T).GetField("uxErrorProvider", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form)).GetError(form.Controls.Find(control, true).Single()));
+                        form.DialogResult = DialogResult.Cancel;
+                    }
+                };
+                settle.Start();
+            });
+        }
+
         [Fact]
         public void FlowRunsInOrderFromStart()
         {
@@ -253,23 +277,7 @@ namespace ElbeRix.ScriptStudio.Tests
                 Func<string, string> rename = (name) =>
                 {
                     string refused = null;
-                    Ui.Answer<EditUserFunctionForm>(form =>
-                    {
-                        form.FunctionName = name;
-                        form.DialogResult = DialogResult.OK;
-                        // A refused name keeps the dialog open with its message; it is then cancelled.
-                        Timer settle = new Timer { Interval = 500 };
-                        settle.Tick += (sender, e) =>
-                        {
-                            settle.Dispose();
-                            if (form.Visible)
-                            {
-                                refused = ((ErrorProvider)typeof(EditUserFunctionForm).GetField("uxErrorProvider", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form)).GetError(form.Controls.Find("uxFunctionName", true).Single());
-                                form.DialogResult = DialogResult.Cancel;
-                            }
-                        };
-                        settle.Start();
-                    });
+                    PressOk<EditUserFunctionForm>(form => form.FunctionName = name, "uxFunctionName", message => refused = message);
                     surface.DesignSurface.EditUserDefinedFunction(surface.Program.UserFunctions.First().Name);
                     return refused;
                 };
@@ -348,22 +356,7 @@ namespace ElbeRix.ScriptStudio.Tests
                 surface.Program.ProgramSnippet.AddVariable(new Variable("Count", "System.Int32", VariableScope.Local, 1));
                 grid.Rows.Cast<DataGridViewRow>().Single(row => ((Variable)row.DataBoundItem).Name == "Count").Selected = true;
                 string refused = null;
-                Ui.Answer<EditVariableForm>(form =>
-                {
-                    form.DialogResult = DialogResult.OK;
-                    // A refused variable keeps the dialog open with its message; it is then cancelled.
-                    Timer settle = new Timer { Interval = 500 };
-                    settle.Tick += (sender, e) =>
-                    {
-                        settle.Dispose();
-                        if (form.Visible)
-                        {
-                            refused = ((ErrorProvider)typeof(EditVariableForm).GetField("uxErrorProvider", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form)).GetError(form.Controls.Find("uxValue", true).Single());
-                            form.DialogResult = DialogResult.Cancel;
-                        }
-                    };
-                    settle.Start();
-                });
+                PressOk<EditVariableForm>(form => { }, "uxValue", message => refused = message);
                 button("uxEditVariable").PerformClick();
                 Assert.Equal("Could not find the type ''.", refused);
 
