@@ -601,7 +601,9 @@ namespace ElbeRix.ScriptStudio.Tests
                 Label name = (Label)typeof(TaskControl).GetField("uxName", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(frame);
 
                 Assert.True(frame.InputControls[0].Bottom <= name.Top, "the input socket covers the name");
-                Assert.True(name.Top + name.PreferredHeight <= frame.OutputControls[0].Top, "the output socket covers the name");
+                // The name takes one line of its font. Mono's PreferredHeight adds spacing below the text (DejaVu Sans
+                // 8.25: a 13-pixel line, a preferred height of 17), which a socket may cover.
+                Assert.True(name.Top + name.Font.Height <= frame.OutputControls[0].Top, "the output socket covers the name");
                 Assert.True(frame.OutputControls[0].Bottom <= frame.Height, "the name is cut off");
             }
         }
