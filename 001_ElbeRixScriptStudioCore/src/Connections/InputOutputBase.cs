@@ -72,13 +72,13 @@ namespace ElbeRix.ScriptStudio.Core.Connections
             {
                 case ListChangedType.Reset:
                     // Create look a like.
-                    List<Connection> look_a_like = new List<Connection>();
+                    List<Connection> connectionsCopy = new List<Connection>();
                     // Disconnecting edits this same list, so the items are copied first to avoid
                     // changing it while iterating.
                     foreach (Connection value in this.Connections)
-                        look_a_like.Add(value);
+                        connectionsCopy.Add(value);
                     // Disconnect, 
-                    foreach (Connection value in look_a_like)
+                    foreach (Connection value in connectionsCopy)
                         value.Disconnect();
                     break;
 

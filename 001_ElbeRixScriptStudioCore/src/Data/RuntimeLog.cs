@@ -68,7 +68,7 @@ namespace ElbeRix.ScriptStudio.Core.Data
             LogText = logText;
         }
 
-        private static object SyncObect = new object();
+        private static object SyncObject = new object();
 
         /// <summary>
         /// Resets the log IDs back to 1.
@@ -87,7 +87,7 @@ namespace ElbeRix.ScriptStudio.Core.Data
             get
             {
                 int id;
-                lock (SyncObect)
+                lock (SyncObject)
                 {
                     id = _nextID;
                     _nextID++;

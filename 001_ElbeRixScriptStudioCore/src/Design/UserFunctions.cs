@@ -226,22 +226,22 @@ namespace ElbeRix.ScriptStudio.Core.Design
                 DialogResult dlgResult = uxSaveFileDialog.ShowDialog();
                 if (dlgResult == DialogResult.OK)
                 {
-                    UserFunction f_to_save = null;
+                    UserFunction functionToSave = null;
                     foreach (UserFunction f in ReferencedDesignSurface.Program.UserFunctions)
                     {
                         if (f.Name == name)
                         {
-                            f_to_save = f;
+                            functionToSave = f;
                             break;
                         }
                     }
                     // Throws when no function in the program matches the selected item's text, for
                     // example if the list still shows a name that the program no longer holds.
-                    if (f_to_save == null)
+                    if (functionToSave == null)
                     {
                         throw new InvalidOperationException(String.Format("Function '{0}' not found.", name));
                     }
-                    ProgramSerialization.SaveUserFunction(f_to_save, uxSaveFileDialog.FileName);
+                    ProgramSerialization.SaveUserFunction(functionToSave, uxSaveFileDialog.FileName);
                 }
             }
         }

@@ -103,15 +103,15 @@ namespace ElbeRix.ScriptStudio.Core.Expressions
 
 				foreach ( DataGridViewRow row in this.uxGrid.Rows )
 				{
-					string s_displayName = row.Cells[this.uxProperty.Name].Value as string;
+					string displayName = row.Cells[this.uxProperty.Name].Value as string;
 					// Rows with no property chosen, including the new-row placeholder, are skipped
 					// rather than stored.
-					if ( string.IsNullOrEmpty( s_displayName ) ) continue;
+					if ( string.IsNullOrEmpty( displayName ) ) continue;
 					// Grid text is the display name, so lookup depends on display names staying
 					// distinct among the drop-down items.
-					PropertyDescriptorDropDownItem pdddi = this.GetDropDownItemFromText( s_displayName );
-					string s_dataExpression = row.Cells[this.uxExpression.Name].Value as string;
-					Expression expression = new Expression( pdddi.Property, s_dataExpression );
+					PropertyDescriptorDropDownItem dropDownItem = this.GetDropDownItemFromText( displayName );
+					string expressionText = row.Cells[this.uxExpression.Name].Value as string;
+					Expression expression = new Expression( dropDownItem.Property, expressionText );
 					try
 					{
 						this.TaskCore.ExpressionsForEdit.Add( expression );
@@ -131,9 +131,9 @@ namespace ElbeRix.ScriptStudio.Core.Expressions
 					{
 						// Only a null expression text rejected inside Flee is reported to the
 						// user; any other null argument is rethrown.
-						if ( exc.Source.Contains( "Flee" ) && s_dataExpression == null )
+						if ( exc.Source.Contains( "Flee" ) && expressionText == null )
 						{
-							MessageBox.Show( string.Format( "The expression for property {0} is empty.  You must provide a valid expression.", pdddi.DisplayName ), "Edit Expression", MessageBoxButtons.OK, MessageBoxIcon.Error );
+							MessageBox.Show( string.Format( "The expression for property {0} is empty.  You must provide a valid expression.", dropDownItem.DisplayName ), "Edit Expression", MessageBoxButtons.OK, MessageBoxIcon.Error );
 							e.Cancel = true;
 						}
 						else
@@ -165,8 +165,8 @@ namespace ElbeRix.ScriptStudio.Core.Expressions
 				string s = this.uxGrid.Rows[e.RowIndex].Cells[this.uxProperty.Name].Value as string;
 				if ( !string.IsNullOrEmpty( s ) )
 				{
-					PropertyDescriptorDropDownItem pdddi = this.GetDropDownItemFromText( s );
-					EditExpressionForm expressionForm = new EditExpressionForm( this.TaskCore.ParentSnippet, pdddi.Property.PropertyType, pdddi.Property.DisplayName );
+					PropertyDescriptorDropDownItem dropDownItem = this.GetDropDownItemFromText( s );
+					EditExpressionForm expressionForm = new EditExpressionForm( this.TaskCore.ParentSnippet, dropDownItem.Property.PropertyType, dropDownItem.Property.DisplayName );
 					expressionForm.Expression = this.uxGrid.Rows[e.RowIndex].Cells[this.uxExpression.Name].Value as string;
 					DialogResult dr = expressionForm.ShowDialog();
 					if ( dr == DialogResult.OK )

@@ -409,14 +409,14 @@ namespace ElbeRix.ScriptStudio.Core.Tasks
         /// complete.  It allows the TaskControl to know to assign the new task locations unzoomed only when it is moved 
         /// otherwise (when the task control is zoomed) it results in a recursive set to the TaskCore.LocationUnzoomed.
         /// </summary>
-        private bool ShouldUpdateTaskCoreLocatonUnzoomed
+        private bool SuppressTaskCoreLocationUnzoomedUpdate
         {
             [System.Diagnostics.DebuggerStepThrough]
-            get { return _shouldUpdateTaskCoreLocatonUnzoomed; }
+            get { return _suppressTaskCoreLocationUnzoomedUpdate; }
             [System.Diagnostics.DebuggerStepThrough]
-            set { _shouldUpdateTaskCoreLocatonUnzoomed = value; }
+            set { _suppressTaskCoreLocationUnzoomedUpdate = value; }
         }
-        private bool _shouldUpdateTaskCoreLocatonUnzoomed;
+        private bool _suppressTaskCoreLocationUnzoomedUpdate;
 
         public TaskControl()
         {
@@ -788,7 +788,7 @@ namespace ElbeRix.ScriptStudio.Core.Tasks
             ContainedDesignSurface containedDesignSurface = Parent as ContainedDesignSurface;
             // The zoom is only known once the control is on a ContainedDesignSurface. Moves caused
             // by scaling or resetting are skipped through the flag.
-            if (containedDesignSurface != null && !ShouldUpdateTaskCoreLocatonUnzoomed)
+            if (containedDesignSurface != null && !SuppressTaskCoreLocationUnzoomedUpdate)
             {
                 // Divides by the zoom to store a position that does not depend on zoom. Example:
                 // location (150, 300) at zoom 1.5 is stored as (100, 200).
@@ -1662,7 +1662,7 @@ namespace ElbeRix.ScriptStudio.Core.Tasks
             get { return _titleVerticalOffset; }
             set { _titleVerticalOffset = value; }
         }
-        protected int TitleHotizontalOffset
+        protected int TitleHorizontalOffset
         {
             get { return _titleHorizontalOffset; }
             set { _titleHorizontalOffset = value; }
@@ -1889,7 +1889,7 @@ namespace ElbeRix.ScriptStudio.Core.Tasks
             {
                 // The finally block restores the flag even if setting the location throws. If it
                 // did not, later user moves would never be recorded.
-                ShouldUpdateTaskCoreLocatonUnzoomed = true;
+                SuppressTaskCoreLocationUnzoomedUpdate = true;
                 // While the flag is true, TaskControl_Move does not write the location back.
                 // Without it, the unscaled location set here would be divided by the zoom factor
                 // and stored into TaskCore.LocationUnzoomed, shrinking it on every refresh. The
@@ -1898,7 +1898,7 @@ namespace ElbeRix.ScriptStudio.Core.Tasks
             }
             finally
             {
-                ShouldUpdateTaskCoreLocatonUnzoomed = false;
+                SuppressTaskCoreLocationUnzoomedUpdate = false;
             }
         }
 
@@ -1960,7 +1960,7 @@ namespace ElbeRix.ScriptStudio.Core.Tasks
             HeightUnscaled = height;
             this.Width = WidthUnscaled;
             this.Height = HeightUnscaled;
-            uxName.Left = TitleHotizontalOffset;
+            uxName.Left = TitleHorizontalOffset;
             uxName.Top = TitleVerticalOffset;
             uxName.Width = this.Width;
             uxName.TextAlign = TitleAlignment;
@@ -2085,7 +2085,7 @@ namespace ElbeRix.ScriptStudio.Core.Tasks
             {
                 // Scale moves the control as well as resizing it. The flag stops that move from
                 // being stored as a new unzoomed location.
-                ShouldUpdateTaskCoreLocatonUnzoomed = true;
+                SuppressTaskCoreLocationUnzoomedUpdate = true;
                 this.Scale(new SizeF(zoomFactor, zoomFactor));
                 // 8.25 is the point size of the font set in InitializeComponent. A new Font is
                 // only created when the size, style or family differs. Example: zoom 2.0 gives
@@ -2097,7 +2097,7 @@ namespace ElbeRix.ScriptStudio.Core.Tasks
             }
             finally
             {
-                ShouldUpdateTaskCoreLocatonUnzoomed = false;
+                SuppressTaskCoreLocationUnzoomedUpdate = false;
             }
         }
 

@@ -2,7 +2,7 @@ using System.Runtime.InteropServices;
 
 namespace ElbeRix.ScriptStudio.Core
 {
-	internal class Kernal32
+	internal class Kernel32
 	{
 		[DllImport("kernel32.dll", SetLastError=true)]
 		internal static extern int GetLastError();
