@@ -23,9 +23,7 @@ namespace ElbeRix.ScriptStudio.Core
         /// </summary>
         internal static bool IsTaskAContainerTask(Tasks.ITaskCore task)
         {
-            TaskCore tskCore = task as TaskCore;
-            bool containerTask = tskCore.IsContainerTask;
-            return containerTask;
+            return (task as TaskCore).IsContainerTask;
         }
 
         /// <summary>

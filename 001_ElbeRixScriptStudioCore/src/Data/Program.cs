@@ -762,7 +762,7 @@ namespace ElbeRix.ScriptStudio.Core.Data
           bool isVariableNameValid = Variable.IsVariableNameValid((String)entry.Key);
           if (isVariableNameValid)
           {
-            Variable variable = new Variable((String)entry.Key, "String", VariableScope.Environment, (object)entry.Value);
+            Variable variable = new Variable((String)entry.Key, "String", VariableScope.Environment, entry.Value);
             ProgramSnippet.AddVariable(variable);
           }
         }

@@ -744,8 +744,7 @@ namespace ElbeRix.ScriptStudio.Core.Design
 
         private bool TaskControl_CreateVariableRequested(object sender, VariableEventArgs e)
         {
-            bool added = VariableUtility.AddVariable(this.ProgramSnippet, e.VariableName, e.DataType);
-            return added;
+            return VariableUtility.AddVariable(this.ProgramSnippet, e.VariableName, e.DataType);
         }
 
         private void TaskControl_AutoScrollViewPortRequested(object sender, AutoScrollViewPortEventArgs e)
@@ -1343,7 +1342,7 @@ namespace ElbeRix.ScriptStudio.Core.Design
             List<TaskControl> selectedControls = this.SelectedControls;
             // Chaining follows the visual order from top to bottom. Tasks at equal Top keep no
             // defined order, because List.Sort is not stable.
-            selectedControls.Sort(this.TaskControlVerticalSortEventHandler);
+            selectedControls.Sort(this.CompareTaskControlsVertically);
 
             if (selectedControls.Count > 1)
             {
@@ -2238,7 +2237,7 @@ namespace ElbeRix.ScriptStudio.Core.Design
             this.Top = (int)yPos;
         }
 
-        private int TaskControlVerticalSortEventHandler(TaskControl left, TaskControl right)
+        private int CompareTaskControlsVertically(TaskControl left, TaskControl right)
         {
             int returnValue = 0;
             // Orders by Top only, ascending. Equal tops compare as 0.

@@ -108,8 +108,7 @@ namespace ElbeRix.ScriptStudio.Core.Expressions
 
 		public override string ToString()
 		{
-			string s = string.Format( "{0} = {1}", this.PropertyName, this.ExpressionText );
-			return s;
+			return string.Format( "{0} = {1}", this.PropertyName, this.ExpressionText );
 		}
 
 		public void SetValue( ITaskCore component, object value )
