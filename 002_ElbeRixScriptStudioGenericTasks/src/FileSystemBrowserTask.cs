@@ -246,24 +246,24 @@ namespace ElbeRix.ScriptStudio.GenericTasks
         /// </summary>
         void RunThreadProc()
         {
-            CommonDialog wDialog;
+            CommonDialog dialog;
             switch (this.FileSystemBrowserType)
             {
                 case FileSystemBrowserType.OpenFile: 
                     {
                         // Because DefaultPath goes into FileName, a file name in it becomes the
                         // preselected name in the dialog.
-                        wDialog = new OpenFileDialog() { FileName = this.DefaultPath };
+                        dialog = new OpenFileDialog() { FileName = this.DefaultPath };
                         break;
                     }
                 case FileSystemBrowserType.SaveFile: 
                     {
-                        wDialog = new SaveFileDialog() { FileName = this.DefaultPath };
+                        dialog = new SaveFileDialog() { FileName = this.DefaultPath };
                         break; 
                     }
                 case FileSystemBrowserType.BrowseFolders: 
                     {
-                        wDialog = new FolderBrowserDialog() { SelectedPath = this.DefaultPath, ShowNewFolderButton = true }; 
+                        dialog = new FolderBrowserDialog() { SelectedPath = this.DefaultPath, ShowNewFolderButton = true }; 
                         break; 
                     }
                 default: 
@@ -272,13 +272,13 @@ namespace ElbeRix.ScriptStudio.GenericTasks
                     }
             }
 
-            var wResult = wDialog.ShowDialog();
+            var result = dialog.ShowDialog();
 
             // Set before the path is stored, so Run sees the result even when no ResultVariable is
             // given.
-            this.DialogResult = wResult;
+            this.DialogResult = result;
             // Any result other than Cancel counts as a selection and stores the path.
-            if (wResult != DialogResult.Cancel)
+            if (result != DialogResult.Cancel)
             {
                 if (!string.IsNullOrEmpty(ResultVariable))
                 {
@@ -286,20 +286,20 @@ namespace ElbeRix.ScriptStudio.GenericTasks
                     {
                         case FileSystemBrowserType.OpenFile:
                             {
-                                var wOpenFileDialog = (wDialog as OpenFileDialog);
-                                this.TaskCore.SetVariable(this.ResultVariable, wOpenFileDialog.FileName);
+                                var openFileDialog = (dialog as OpenFileDialog);
+                                this.TaskCore.SetVariable(this.ResultVariable, openFileDialog.FileName);
                                 break;
                             }
                         case FileSystemBrowserType.SaveFile:
                             {
-                                var wSaveFileDialog = (wDialog as SaveFileDialog);
-                                this.TaskCore.SetVariable(this.ResultVariable, wSaveFileDialog.FileName);
+                                var saveFileDialog = (dialog as SaveFileDialog);
+                                this.TaskCore.SetVariable(this.ResultVariable, saveFileDialog.FileName);
                                 break;
                             }
                         case FileSystemBrowserType.BrowseFolders:
                             {
-                                var wFolderBrowserDialog = (wDialog as FolderBrowserDialog);
-                                this.TaskCore.SetVariable(this.ResultVariable, wFolderBrowserDialog.SelectedPath);
+                                var folderBrowserDialog = (dialog as FolderBrowserDialog);
+                                this.TaskCore.SetVariable(this.ResultVariable, folderBrowserDialog.SelectedPath);
                                 break;
                             }
                         default:
@@ -309,7 +309,7 @@ namespace ElbeRix.ScriptStudio.GenericTasks
                     }                
                 }
             }
-            wDialog.Dispose();
+            dialog.Dispose();
         }
 
         public void Initialize(ITaskCore taskCore)

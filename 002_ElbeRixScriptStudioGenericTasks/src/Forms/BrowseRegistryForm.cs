@@ -50,25 +50,25 @@ namespace ElbeRix.ScriptStudio.GenericTasks.Forms
         private void uxTree_AfterSelect(object sender, TreeViewEventArgs e)
         {
             uxValuesList.Items.Clear();
-            var wKey = GetKeyFromNode(e.Node);
+            var key = GetKeyFromNode(e.Node);
             // A key that has vanished or cannot be read shows no values.
-            if (wKey == null)
+            if (key == null)
             {
                 return;
             }
-            var wValueNames = wKey.GetValueNames();
+            var valueNames = key.GetValueNames();
 
-            foreach (var wValueName in wValueNames)
+            foreach (var valueName in valueNames)
             {
-                var wItem = uxValuesList.Items.Add(wValueName);
+                var item = uxValuesList.Items.Add(valueName);
                 // Image 1 is the value icon in uxImageList.
-                wItem.ImageIndex = 1;
+                item.ImageIndex = 1;
 
-                var wValueKind = wKey.GetValueKind(wValueName);
-                wItem.SubItems.Add(wValueKind.ToString());
+                var valueKind = key.GetValueKind(valueName);
+                item.SubItems.Add(valueKind.ToString());
             }
 
-            wKey.Close();
+            key.Close();
         }
 
         /// <summary>
@@ -80,26 +80,26 @@ namespace ElbeRix.ScriptStudio.GenericTasks.Forms
             if ((e.Node.Nodes.Count == 1) && (e.Node.Nodes[0].Text == "Dummy"))
             {
                 e.Node.Nodes[0].Remove();
-                var wKey = GetKeyFromNode(e.Node);
+                var key = GetKeyFromNode(e.Node);
                 // A key that has vanished or cannot be read has no subkeys to show.
-                if (wKey == null)
+                if (key == null)
                 {
                     return;
                 }
-                var wSubKeyNames = wKey.GetSubKeyNames();
+                var subKeyNames = key.GetSubKeyNames();
 
-                List<string> wSortedSubKeyNames = new List<string>(wSubKeyNames);
-                wSortedSubKeyNames.Sort();
+                List<string> sortedSubKeyNames = new List<string>(subKeyNames);
+                sortedSubKeyNames.Sort();
 
-                foreach (var wSubKeyName in wSortedSubKeyNames)
+                foreach (var subKeyName in sortedSubKeyNames)
                 {
-                    var wNode = e.Node.Nodes.Add(wSubKeyName);
+                    var node = e.Node.Nodes.Add(subKeyName);
                     // Every subkey gets a placeholder so it shows as expandable without reading
                     // its children first.
-                    wNode.Nodes.Add("Dummy");
+                    node.Nodes.Add("Dummy");
                 }
 
-                wKey.Close();
+                key.Close();
             }
         }
 
@@ -109,13 +109,13 @@ namespace ElbeRix.ScriptStudio.GenericTasks.Forms
         /// </summary>
         string GetPathFromNode(TreeNode node)
         {
-            string wPath = "";
+            string path = "";
             for (var i = node; i != null; i = i.Parent)
             {
-                wPath = (wPath.Length == 0) ? i.Text : i.Text + @"\" + wPath;
+                path = (path.Length == 0) ? i.Text : i.Text + @"\" + path;
             }
 
-            return wPath;
+            return path;
         }
 
         /// <summary>
@@ -124,49 +124,48 @@ namespace ElbeRix.ScriptStudio.GenericTasks.Forms
         /// </summary>
         RegistryKey GetKeyFromPath(string path)
         {
-            var wHiveKeyString = path;
+            var hiveKeyString = path;
             if (path.Contains(@"\"))
             {
-                wHiveKeyString = path.Substring(0, path.IndexOf('\\'));
+                hiveKeyString = path.Substring(0, path.IndexOf('\\'));
             }
 
-            var wHiveKey = (RegistryHive)Enum.Parse(typeof(RegistryHive), wHiveKeyString);
+            var hiveKey = (RegistryHive)Enum.Parse(typeof(RegistryHive), hiveKeyString);
 
-            var wHive = RegistryTask.GetKeyFromHive(wHiveKey);
+            var hive = RegistryTask.GetKeyFromHive(hiveKey);
 
-            var wSubKeyPath = "";
+            var subKeyPath = "";
             if (path.Contains(@"\"))
             {
                 // What follows the first separator is the subkey path, and it may end in a
                 // separator.
-                wSubKeyPath = path.Substring(path.IndexOf('\\') + 1);
+                subKeyPath = path.Substring(path.IndexOf('\\') + 1);
             }
 
-            var wKey = wHive;
-            if (wSubKeyPath.Length > 0)
+            var key = hive;
+            if (subKeyPath.Length > 0)
             {
                 try
                 {
-                    wKey = wHive.OpenSubKey(wSubKeyPath);
+                    key = hive.OpenSubKey(subKeyPath);
                 }
                 catch (System.Security.SecurityException)
                 {
                     // A key the user may not read is treated as one that cannot be opened.
-                    wKey = null;
+                    key = null;
                 }
                 // When a subkey is opened, the hive key is closed here; otherwise the hive key
                 // itself is returned for the caller to close.
-                wHive.Close();
+                hive.Close();
             }
 
-            return wKey;
+            return key;
         }
 
         RegistryKey GetKeyFromNode(TreeNode node)
         {
-            var wPath = GetPathFromNode(node);
-            var wKey = GetKeyFromPath(wPath);
-            return wKey;
+            var path = GetPathFromNode(node);
+            return GetKeyFromPath(path);
         }
 
         /// <summary>
@@ -176,55 +175,55 @@ namespace ElbeRix.ScriptStudio.GenericTasks.Forms
         private void BrowseRegistryForm_Load(object sender, EventArgs e)
         {
 
-            List<string> wPathParts = new List<string>();
-            wPathParts.Add(Hive.ToString());
+            List<string> pathParts = new List<string>();
+            pathParts.Add(Hive.ToString());
 
             if (!string.IsNullOrEmpty(KeyPath))
             {
-                var wKeyParts = KeyPath.Split(new char[] { @"\"[0] });
-                wPathParts.AddRange(wKeyParts);
+                var keyParts = KeyPath.Split(new char[] { @"\"[0] });
+                pathParts.AddRange(keyParts);
             }
 
-            var wThisLevelNodes = uxTree.Nodes;
-            foreach (var wPathPart in wPathParts)
+            var thisLevelNodes = uxTree.Nodes;
+            foreach (var pathPart in pathParts)
             {
-                List<TreeNode> wMatchingNodes = new List<TreeNode>();
-                foreach (TreeNode wThisLevelNode in wThisLevelNodes)
+                List<TreeNode> matchingNodes = new List<TreeNode>();
+                foreach (TreeNode thisLevelNode in thisLevelNodes)
                 {
-                    if (wThisLevelNode.Text == wPathPart)
+                    if (thisLevelNode.Text == pathPart)
                     {
-                        wMatchingNodes.Add(wThisLevelNode);
+                        matchingNodes.Add(thisLevelNode);
                     }
                 }
 
-                if (wMatchingNodes.Count != 1)
+                if (matchingNodes.Count != 1)
                 {
                     break;
                 }
 
                 // Expand fills the children through BeforeExpand, so the next level can be
                 // searched; selecting the node fills the value list for the match below.
-                wMatchingNodes[0].Expand();
-                uxTree.SelectedNode = wMatchingNodes[0];
-                wThisLevelNodes = wMatchingNodes[0].Nodes;
+                matchingNodes[0].Expand();
+                uxTree.SelectedNode = matchingNodes[0];
+                thisLevelNodes = matchingNodes[0].Nodes;
             }
 
             // The value is preselected only when exactly one list item has that exact name.
             if ((uxTree.SelectedNode != null) && (!string.IsNullOrEmpty(this.ValueName)))
             {
-                List<ListViewItem> wMatchingItems = new List<ListViewItem>();
+                List<ListViewItem> matchingItems = new List<ListViewItem>();
 
-                foreach (ListViewItem wListViewItem in uxValuesList.Items)
+                foreach (ListViewItem listViewItem in uxValuesList.Items)
                 {
-                    if (wListViewItem.Text == ValueName)
+                    if (listViewItem.Text == ValueName)
                     {
-                        wMatchingItems.Add(wListViewItem);
+                        matchingItems.Add(listViewItem);
                     }
                 }
 
-                if (wMatchingItems.Count == 1)
+                if (matchingItems.Count == 1)
                 {
-                    wMatchingItems[0].Selected = true;
+                    matchingItems[0].Selected = true;
                 }
             }
 
@@ -238,22 +237,22 @@ namespace ElbeRix.ScriptStudio.GenericTasks.Forms
         {
             if (uxTree.SelectedNode != null)
             {
-                var wPath = GetPathFromNode(uxTree.SelectedNode);
-                var wHiveKeyString = wPath;
-                if (wPath.Contains(@"\"))
+                var path = GetPathFromNode(uxTree.SelectedNode);
+                var hiveKeyString = path;
+                if (path.Contains(@"\"))
                 {
-                    wHiveKeyString = wPath.Substring(0, wPath.IndexOf('\\'));
+                    hiveKeyString = path.Substring(0, path.IndexOf('\\'));
                 }
 
-                this.Hive = (RegistryHive)Enum.Parse(typeof(RegistryHive), wHiveKeyString);
+                this.Hive = (RegistryHive)Enum.Parse(typeof(RegistryHive), hiveKeyString);
 
-                var wSubKeyPath = "";
-                if (wPath.Contains(@"\"))
+                var subKeyPath = "";
+                if (path.Contains(@"\"))
                 {
                     // KeyPath keeps any trailing separator produced by GetPathFromNode.
-                    wSubKeyPath = wPath.Substring(wPath.IndexOf('\\') + 1);
+                    subKeyPath = path.Substring(path.IndexOf('\\') + 1);
                 }
-                this.KeyPath = wSubKeyPath;
+                this.KeyPath = subKeyPath;
             }
             else
             {

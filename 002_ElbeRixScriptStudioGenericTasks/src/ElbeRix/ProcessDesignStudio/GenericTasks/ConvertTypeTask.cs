@@ -149,8 +149,8 @@ namespace ElbeRix.ProcessDesignStudio.GenericTasks
             Type conversionType = Type.GetType(this.ConversionType);
             // The source value must support IConvertible for the target type, otherwise ChangeType
             // throws InvalidCastException or FormatException.
-            object wValue = Convert.ChangeType(convertVariable.Value, conversionType);
-            this.TaskCore.SetVariable(this.ResultingVariable, wValue);
+            object value = Convert.ChangeType(convertVariable.Value, conversionType);
+            this.TaskCore.SetVariable(this.ResultingVariable, value);
         }
 
         public void Initialize(ITaskCore taskCore)
