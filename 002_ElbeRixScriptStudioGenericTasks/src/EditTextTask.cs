@@ -262,37 +262,37 @@ namespace ElbeRix.ScriptStudio.GenericTasks
                 options = options | RegexOptions.IgnoreCase;
             }
 
-            string mp = MatchPattern;
-            string rp = ReplacementPattern;
+            string matchPattern = MatchPattern;
+            string replacementPattern = ReplacementPattern;
 
             // The backslash is escaped first. If it came later, the backslashes added by the other
             // replacements would be doubled again.
-            mp = mp.Replace(@"\", @"\\");
-            mp = mp.Replace(@"+", @"\+");
-            mp = mp.Replace(@"$", @"\$");
-            mp = mp.Replace(@".", @"\.");
-            mp = mp.Replace(@"^", @"\^");
-            mp = mp.Replace(@"#", @"\#");
-            mp = mp.Replace(@"(", @"\(");
-            mp = mp.Replace(@")", @"\)");
-            mp = mp.Replace(@"[", @"\[");
-            mp = mp.Replace(@"]", @"\]");
+            matchPattern = matchPattern.Replace(@"\", @"\\");
+            matchPattern = matchPattern.Replace(@"+", @"\+");
+            matchPattern = matchPattern.Replace(@"$", @"\$");
+            matchPattern = matchPattern.Replace(@".", @"\.");
+            matchPattern = matchPattern.Replace(@"^", @"\^");
+            matchPattern = matchPattern.Replace(@"#", @"\#");
+            matchPattern = matchPattern.Replace(@"(", @"\(");
+            matchPattern = matchPattern.Replace(@")", @"\)");
+            matchPattern = matchPattern.Replace(@"[", @"\[");
+            matchPattern = matchPattern.Replace(@"]", @"\]");
 
-            mp = mp.Replace(@"{", @"\{");
-            mp = mp.Replace(@"}", @"\}");
-            mp = mp.Replace(@"|", @"\|");
+            matchPattern = matchPattern.Replace(@"{", @"\{");
+            matchPattern = matchPattern.Replace(@"}", @"\}");
+            matchPattern = matchPattern.Replace(@"|", @"\|");
 
             // Wildcards are translated only after escaping, so the '.' inserted here is not
             // escaped into a literal dot. ? matches exactly one character, and * becomes .*, any
             // number of characters. For example, "a*.txt" becomes "a.*\.txt".
-            mp = mp.Replace(@"?", @".");
-            mp = mp.Replace(@"*", @".*");
+            matchPattern = matchPattern.Replace(@"?", @".");
+            matchPattern = matchPattern.Replace(@"*", @".*");
 
             // '$' starts a substitution in .NET replacement strings. Doubling it keeps the
             // replacement literal, so "$5" stays "$5".
-            rp = rp.Replace(@"$", @"$$");
+            replacementPattern = replacementPattern.Replace(@"$", @"$$");
 
-            Regex re = new Regex(mp, options);
+            Regex re = new Regex(matchPattern, options);
 
             object result = @"";
             // With no replacement pattern the task extracts instead of replacing. First stores the
@@ -335,11 +335,11 @@ namespace ElbeRix.ScriptStudio.GenericTasks
 
                     case MatchCountType.First:
                         // A count of 1 replaces only the leftmost match.
-                        result = re.Replace(SourceText ?? "", rp, 1);
+                        result = re.Replace(SourceText ?? "", replacementPattern, 1);
                         break;
 
                     case MatchCountType.All:
-                        result = re.Replace(SourceText ?? "", rp);
+                        result = re.Replace(SourceText ?? "", replacementPattern);
                         break;
                     default:
                         throw new NotSupportedException();

@@ -13,8 +13,7 @@ namespace ElbeRix.ScriptStudio.GenericTasks {
 			BinaryFormatter binaryFormatter = new BinaryFormatter();
 			binaryFormatter.Serialize(memoryStream, serializableObject);
 			memoryStream.Position = 0;
-			T clone = (T)binaryFormatter.Deserialize(memoryStream);
-			return clone;
+			return (T)binaryFormatter.Deserialize(memoryStream);
 		}
 	}
 }

@@ -50,10 +50,10 @@ namespace ElbeRix.ScriptStudio.GenericTasks.Forms {
           g.RotateTransform(currentAngle);
           g.TranslateTransform(-imageCenterX, -imageCenterY);
 
-          var soureRect = new Rectangle(0, 0, NeedleImage.Width, NeedleImage.Height);
+          var sourceRect = new Rectangle(0, 0, NeedleImage.Width, NeedleImage.Height);
           var destRect = new Rectangle(0, 0, this.Width, this.Height);
 
-          g.DrawImage(NeedleImage, destRect, soureRect, GraphicsUnit.Pixel);
+          g.DrawImage(NeedleImage, destRect, sourceRect, GraphicsUnit.Pixel);
           e.Graphics.DrawImage(bitmap, 0, 0);
         }
       }
