@@ -351,12 +351,12 @@ namespace ElbeRix.Utilities.Update
 		/// <summary>
 		/// Begins a check of the upgrade state
 		/// </summary>
-		public void CheckForUpdateAysnc()
+		public void CheckForUpdateAsync()
 		{
-			Thread thrd = new Thread(new ThreadStart(CheckForUpdateThreadProc));
+			Thread thread = new Thread(new ThreadStart(CheckForUpdateThreadProc));
 			// The check does not keep the application running after it quits.
-			thrd.IsBackground = true;
-			thrd.Start();
+			thread.IsBackground = true;
+			thread.Start();
 		}
 
 		/// <summary>

@@ -23,9 +23,9 @@ namespace ElbeRix.Utilities.Update
 		UpgradeCheckEventHandler _updateCheckCompleted;
 		UpgradeCheckEventHandler _updateAvailable;
 
-		private readonly Color Color1 = Color.Black;
-		private readonly Color Color2 = Color.Blue;
-		private readonly Color Color3 = Color.Red;
+		private readonly Color TextColor = Color.Black;
+		private readonly Color VersionColor = Color.Blue;
+		private readonly Color StatusColor = Color.Red;
 
 		// Fields
 		private string _applicationName = "this application";
@@ -175,9 +175,9 @@ namespace ElbeRix.Utilities.Update
 		/// Starts the check on a new thread and returns at once. The results arrive through the
 		/// UpgradeCheckCompleted and UpgradeAvailable events, raised on that worker thread.
 		/// </summary>
-		public void CheckForUpdateAysnc()
+		public void CheckForUpdateAsync()
 		{
-			this.uxUpgradeComponent.CheckForUpdateAysnc();
+			this.uxUpgradeComponent.CheckForUpdateAsync();
 		}
 
 		/// <summary>
@@ -201,15 +201,15 @@ namespace ElbeRix.Utilities.Update
 		private void AddInitialInformation()
 		{
 			this.uxText.Text = "";
-			this.uxText.SelectionColor = this.Color1;
+			this.uxText.SelectionColor = this.TextColor;
 			this.uxText.AppendText("Your Current Version:\t");
 
-			this.uxText.SelectionColor = this.Color2;
+			this.uxText.SelectionColor = this.VersionColor;
 			// A null LocalVersion leaves the version blank instead of failing.
 			if (this.uxUpgradeComponent.LocalVersion != null)
 				this.uxText.AppendText(uxUpgradeComponent.LocalVersion.ToString());
 
-			this.uxText.SelectionColor = this.Color1;
+			this.uxText.SelectionColor = this.TextColor;
 			this.uxText.AppendText("\nLatest Version:\t\t");
 		}
 
@@ -226,25 +226,25 @@ namespace ElbeRix.Utilities.Update
 			{
 				if (e.UpgradeState == UpgradeState.CheckFailed)
 				{
-					this.uxText.SelectionColor = Color3;
+					this.uxText.SelectionColor = StatusColor;
 					this.uxText.AppendText("Error\n\n");
 
 					this.uxText.AppendText("Check for update failed.  Could not reach \"" + this.Url + "\".");
 				}
 				else
 				{
-					this.uxText.SelectionColor = this.Color2;
+					this.uxText.SelectionColor = this.VersionColor;
 					this.uxText.AppendText(this.uxUpgradeComponent.LatestVersion.ToString());
 					this.uxText.AppendText("\n\n");
 
 					if (e.UpgradeState == UpgradeState.UpdateIsAvailable)
 					{
-						this.uxText.SelectionColor = this.Color1;
+						this.uxText.SelectionColor = this.TextColor;
 						this.uxText.AppendText("There is a newer version of " + this.ApplicationName + " available.  Click the Upgrade button below to get the latest version.");
 					}
 					else
 					{
-						this.uxText.SelectionColor = this.Color1;
+						this.uxText.SelectionColor = this.TextColor;
 						this.uxText.AppendText("You are already running the latest version of " + this.ApplicationName + " and do not need to upgrade.");
 					}
 				}
@@ -300,9 +300,9 @@ namespace ElbeRix.Utilities.Update
 				this.AddInitialInformation();
 				if (!this.DesignMode)
 				{
-					this.uxText.SelectionColor = this.Color3;
+					this.uxText.SelectionColor = this.StatusColor;
 					this.uxText.AppendText("Checking...");
-					this.uxUpgradeComponent.CheckForUpdateAysnc();
+					this.uxUpgradeComponent.CheckForUpdateAsync();
 				}
 			}
 		}

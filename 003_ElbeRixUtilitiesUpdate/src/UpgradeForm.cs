@@ -157,7 +157,7 @@ namespace ElbeRix.Utilities.Update
 
 			this.uxUpgradeControl.UpgradeAvailable -= new UpgradeCheckEventHandler(this.uxUpgradeControl_UpgradeAvailable);
 			this.uxUpgradeControl.UpgradeAvailable += new UpgradeCheckEventHandler(this.uxUpgradeControl_UpgradeAvailable);
-			this.uxUpgradeControl.CheckForUpdateAysnc();
+			this.uxUpgradeControl.CheckForUpdateAsync();
 		}
 
 		/// <summary>

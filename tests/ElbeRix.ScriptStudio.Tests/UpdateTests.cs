@@ -88,7 +88,7 @@ namespace ElbeRix.ScriptStudio.Tests
                 control.ApplicationVersionKey = "ScriptStudio";
                 bool completed = false;
                 control.UpgradeCheckCompleted += (s, e) => completed = true;
-                control.CheckForUpdateAysnc();
+                control.CheckForUpdateAsync();
 
                 Assert.True(Ui.WaitFor(() => completed));
                 string text = control.Controls["uxText"].Text;
