@@ -2226,10 +2226,10 @@ namespace ElbeRix.ScriptStudio.Core.Design
             // Places the task's left edge plus 40 pixels at the horizontal middle, and its top one
             // ninth down the view. With a width of 900, a height of 900 and the task at (500,
             // 300), Left becomes -(540 - 450) = -90 and Top becomes -(300 - 100) = -200.
-            float xPos = ((PointF)centerOnTaskControl.Location).X + 40;
+            float xPos = centerOnTaskControl.Location.X + 40;
             xPos -= this.DesignSurface.Width / 2;
             xPos *= -1;
-            float yPos = ((PointF)centerOnTaskControl.Location).Y;
+            float yPos = centerOnTaskControl.Location.Y;
             yPos -= this.DesignSurface.Height / 9;
             yPos *= -1;
 

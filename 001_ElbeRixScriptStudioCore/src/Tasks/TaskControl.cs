@@ -567,7 +567,7 @@ namespace ElbeRix.ScriptStudio.Core.Tasks
                 // moves under the cursor.
                 CursorPositionOnBeginMove = Cursor.Position;
                 ControlLocationOnBeginMove = this.Location;
-                short ret = User32.GetKeyState(32);
+                short ret = User32.GetKeyState((int)Keys.Space);
                 // GetKeyState sets its high bit while the key is held down.
                 bool space = ((ret & 0x8000) != 0);
 
@@ -930,10 +930,10 @@ namespace ElbeRix.ScriptStudio.Core.Tasks
         {
             switch (e.KeyChar)
             {
-                case (char)0xD:
+                case (char)Keys.Enter:
                     EndEditName(true);
                     break;
-                case (char)0x1B:
+                case (char)Keys.Escape:
                     EndEditName(false);
                     break;
             }
