@@ -61,7 +61,7 @@ namespace ElbeRix.ScriptStudio.Core.Data
         #endregion
 
 
-        #region Contructors
+        #region Constructors
 
         public ProgramSnippet(Program program, ProgramSnippet parentSnippet)
         {

@@ -74,10 +74,10 @@ namespace ElbeRix.ScriptStudio.Core.Design
             }
 
             List<TaskCore> newSelectedTaskImplementations = new List<TaskCore>();
-            foreach (TaskControl selectedtaskControl in e.TaskControlsSelected)
+            foreach (TaskControl selectedTaskControl in e.TaskControlsSelected)
             {
-                selectedtaskControl.TaskCore.RunResultChanged += new EventHandler(TaskCore_RunResultChanged);
-                newSelectedTaskImplementations.Add(selectedtaskControl.TaskCore);
+                selectedTaskControl.TaskCore.RunResultChanged += new EventHandler(TaskCore_RunResultChanged);
+                newSelectedTaskImplementations.Add(selectedTaskControl.TaskCore);
             }
 
             this.uxPropertyGrid.SelectedObjects = newSelectedTaskImplementations.ToArray();
