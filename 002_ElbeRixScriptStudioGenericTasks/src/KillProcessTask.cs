@@ -45,7 +45,7 @@ namespace ElbeRix.ScriptStudio.GenericTasks
 
 	#region Configuration Properties
 
-		#region Browseable false
+		#region Browsable false
 
 		[Browsable(false)]
 		public string TaskTypeName

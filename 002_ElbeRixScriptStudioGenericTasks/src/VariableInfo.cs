@@ -24,7 +24,7 @@ namespace ElbeRix.ScriptStudio.GenericTasks
         private string _expression;
 
         #endregion
-        #region Public propreties
+        #region Public properties
 
         [DisplayName("Variable")]
         [Editor(typeof(VariableEditor), typeof(UITypeEditor))]
