@@ -228,9 +228,7 @@ namespace ElbeRix.Utilities.Update
 			if (LocalVersion == null)
 				throw new InvalidOperationException("You must set the Version property before calling IsUpdateAvailable().");
 
-			string uri = Url;
-
-			HttpWebRequest http = (HttpWebRequest)HttpWebRequest.Create(uri);
+			HttpWebRequest http = (HttpWebRequest)HttpWebRequest.Create(Url);
 			http.Timeout = this.Timeout;
 
 			HttpWebResponse httpResponse = null;

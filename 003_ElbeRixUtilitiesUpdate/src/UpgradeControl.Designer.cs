@@ -59,7 +59,7 @@ namespace ElbeRix.Utilities.Update
 			this.Controls.Add(this.uxText);
 			this.Name = "UpgradeControl";
 			this.Size = new System.Drawing.Size(345, 208);
-			this.Load += new System.EventHandler(this.UpdateControl_Load);
+			this.Load += new System.EventHandler(this.UpgradeControl_Load);
 			this.ResumeLayout(false);
 		}
 

@@ -191,7 +191,7 @@ namespace ElbeRix.Utilities.Update
 			this.CreateHandle();
 		}
 
-		private void UpdateControl_Load(object sender, EventArgs e)
+		private void UpgradeControl_Load(object sender, EventArgs e)
 		{
 		}
 

@@ -168,14 +168,14 @@ namespace ElbeRix.Utilities.Update
 		{
 			try
 			{
-				this.Invoke(new System.Threading.ThreadStart(ShowDialogThreadProc));
+				this.Invoke(new System.Threading.ThreadStart(ShowDialogIfHidden));
 			}
 			catch (InvalidOperationException) when (this.IsDisposed || !this.IsHandleCreated)
 			{
 			}
 		}
 
-		private void ShowDialogThreadProc()
+		private void ShowDialogIfHidden()
 		{
 			// Skips showing the dialog when the form is already visible.
 			if (!this.Visible)
