@@ -244,7 +244,7 @@ namespace ElbeRix.ScriptStudio.Core.Design
             Dirty = true;
         }
 
-        void uxTimer_Tick(object sender, EventArgs e)
+        void uxDirtyTimer_Tick(object sender, EventArgs e)
         {
             RefreshView();
         }
@@ -559,7 +559,7 @@ namespace ElbeRix.ScriptStudio.Core.Design
             // uxDirtyTimer
             // 
             this.uxDirtyTimer.Interval = 250;
-            this.uxDirtyTimer.Tick += new System.EventHandler(this.uxTimer_Tick);
+            this.uxDirtyTimer.Tick += new System.EventHandler(this.uxDirtyTimer_Tick);
             // 
             // uxViewportWindow
             // 

@@ -47,7 +47,7 @@ namespace ElbeRix.ScriptStudio.Core.Navigation
             e.Graphics.DrawRectangle(Pens.Black, rect);
         }
 
-        private void NavigationViewportWindow_MouseDown(object sender, MouseEventArgs e)
+        private void ViewportWindow_MouseDown(object sender, MouseEventArgs e)
         {
             if (e.Button == MouseButtons.Left)
             {
@@ -62,7 +62,7 @@ namespace ElbeRix.ScriptStudio.Core.Navigation
             }
         }
 
-        private void NavigationViewportWindow_MouseMove(object sender, MouseEventArgs e)
+        private void ViewportWindow_MouseMove(object sender, MouseEventArgs e)
         {
             if (CurrentlyScrolling)
             {
@@ -75,7 +75,7 @@ namespace ElbeRix.ScriptStudio.Core.Navigation
             }
         }
 
-        private void NavigationViewportWindow_MouseUp(object sender, MouseEventArgs e)
+        private void ViewportWindow_MouseUp(object sender, MouseEventArgs e)
         {
             Capture = false;
             CurrentlyScrolling = false;
@@ -88,7 +88,7 @@ namespace ElbeRix.ScriptStudio.Core.Navigation
         /// </summary>
         internal void BeginCapture()
         {
-            NavigationViewportWindow_MouseDown(this, new MouseEventArgs(MouseButtons.Left, 1, Control.MousePosition.X, Control.MousePosition.Y, 0));
+            ViewportWindow_MouseDown(this, new MouseEventArgs(MouseButtons.Left, 1, Control.MousePosition.X, Control.MousePosition.Y, 0));
         }
     }
 }

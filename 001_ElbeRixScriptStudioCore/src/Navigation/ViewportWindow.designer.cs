@@ -37,9 +37,9 @@ namespace ElbeRix.ScriptStudio.Core.Navigation
             this.BackColor = System.Drawing.Color.Transparent;
             this.Cursor = System.Windows.Forms.Cursors.SizeAll;
             this.Name = "NavigationViewportWindow";
-            this.MouseDown += new System.Windows.Forms.MouseEventHandler(this.NavigationViewportWindow_MouseDown);
-            this.MouseMove += new System.Windows.Forms.MouseEventHandler(this.NavigationViewportWindow_MouseMove);
-            this.MouseUp += new System.Windows.Forms.MouseEventHandler(this.NavigationViewportWindow_MouseUp);
+            this.MouseDown += new System.Windows.Forms.MouseEventHandler(this.ViewportWindow_MouseDown);
+            this.MouseMove += new System.Windows.Forms.MouseEventHandler(this.ViewportWindow_MouseMove);
+            this.MouseUp += new System.Windows.Forms.MouseEventHandler(this.ViewportWindow_MouseUp);
             this.ResumeLayout(false);
         }
 

@@ -915,7 +915,7 @@ namespace ElbeRix.ScriptStudio.Core.Tasks
             // continuing on with the flashing cycle, thus this two-step process.)
             uxFlashTimer.Start();
         }
-        private void TaskControlBase_Load(object sender, EventArgs e)
+        private void TaskControl_Load(object sender, EventArgs e)
         {
             RefreshView();
             SetToolTip();
@@ -966,7 +966,7 @@ namespace ElbeRix.ScriptStudio.Core.Tasks
             }
         }
 
-        private void createFunctionFromSelectedToolStripMenuItem_Click(object sender, EventArgs e)
+        private void uxCreateFunctionFromSelectedToolStripMenuItem_Click(object sender, EventArgs e)
         {
             if (CreateUserDefinedFunctionRequested != null)
             {
@@ -2487,7 +2487,7 @@ namespace ElbeRix.ScriptStudio.Core.Tasks
             this.uxCreateFunctionFromSelectedToolStripMenuItem.Name = "uxCreateFunctionFromSelectedToolStripMenuItem";
             this.uxCreateFunctionFromSelectedToolStripMenuItem.Size = new System.Drawing.Size(268, 22);
             this.uxCreateFunctionFromSelectedToolStripMenuItem.Text = "Create Function From Selected Tasks";
-            this.uxCreateFunctionFromSelectedToolStripMenuItem.Click += new System.EventHandler(this.createFunctionFromSelectedToolStripMenuItem_Click);
+            this.uxCreateFunctionFromSelectedToolStripMenuItem.Click += new System.EventHandler(this.uxCreateFunctionFromSelectedToolStripMenuItem_Click);
             // 
             // toolStripMenuItem3
             // 
@@ -2567,7 +2567,7 @@ namespace ElbeRix.ScriptStudio.Core.Tasks
             this.Font = new System.Drawing.Font("Arial", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.Name = "TaskControl";
             this.Size = new System.Drawing.Size(105, 76);
-            this.Load += new System.EventHandler(this.TaskControlBase_Load);
+            this.Load += new System.EventHandler(this.TaskControl_Load);
             this.VisibleChanged += new System.EventHandler(this.TaskControl_VisibleChanged);
             this.MouseMove += new System.Windows.Forms.MouseEventHandler(this.TaskControl_MouseMove);
             this.DragDrop += new System.Windows.Forms.DragEventHandler(this.TaskControl_DragDrop);
