@@ -71,7 +71,7 @@ namespace ElbeRix.ScriptStudio.Core.Connections
             switch (e.ListChangedType) // Shouldn't occur.
             {
                 case ListChangedType.Reset:
-                    // Create look a like.
+                    // Copy the list.
                     List<Connection> connectionsCopy = new List<Connection>();
                     // Disconnecting edits this same list, so the items are copied first to avoid
                     // changing it while iterating.
